@@ -1,0 +1,14 @@
+using System;
+namespace Dortatro.MultiSelector
+{
+    public class SelectionMadeEventArgs : EventArgs
+    {
+        public SelectionMadeEventArgs(SelectionItem item)
+        {
+            // May carry a null item. Nothing is checked here.
+            this.SelectionItem = item;
+        }
+
+        public SelectionItem SelectionItem { get; private set; }
+    }
+}

@@ -1,0 +1,30 @@
+using BradaVio.Interfaces.ActionSelectionSMK;
+
+namespace DortaTro.Scanner.Bridge.Codes
+{
+    /// <summary>
+    /// An untyped list; every element must be a CodeListItem or the enumeration throws
+    /// InvalidCastException.
+    /// </summary>
+    public class CodeListItemArray : System.Collections.ArrayList
+    {
+        /// <summary>
+        /// Returns the first attribute of the given type on the first item with the given code id
+        /// that has one, or null when there is none.
+        /// </summary>
+        public CodeListAttribute this[int codeid, CodeAttributeType attrType]
+        {
+            get
+            {
+                foreach (CodeListItem item in this)
+                {
+                    if (item.CodeId == codeid)
+                        foreach (CodeListAttribute attr in item.CodeListAttributeList)
+                            if (attr.CodeListAttributeType == attrType)
+                                return attr;
+                }
+                return null;
+            }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace DortaTro.Interfaces.ScannerBridge.Codes
+{
+    /// <summary>
+    /// Manual code entry list.
+    /// </summary>
+    public interface IManualCodeList : ICodeList
+    {
+        byte[] SelectedManualCodes { get; }
+    }
+}

@@ -1,0 +1,14 @@
+namespace DortaTro.Interfaces.ScannerBridge
+{
+    /// <summary>
+    /// Name of the active system.
+    /// </summary>
+    public interface ISystemNameService
+    {
+        #region Public Properties
+
+        string System { get; }
+
+        #endregion Public Properties
+    }
+}

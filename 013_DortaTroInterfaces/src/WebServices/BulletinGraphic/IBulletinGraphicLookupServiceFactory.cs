@@ -1,0 +1,7 @@
+namespace DortaTro.Interfaces.WebServices.BulletinGraphic
+{
+    public interface IBulletinGraphicLookupServiceFactory
+    {
+        IBulletinGraphicLookupService CreateBulletinGraphicLookupService(bool isDemoVehicle);
+    }
+}

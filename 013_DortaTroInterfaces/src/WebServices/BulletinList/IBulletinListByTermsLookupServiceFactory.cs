@@ -1,0 +1,7 @@
+namespace DortaTro.Interfaces.WebServices.BulletinList
+{
+    public interface IBulletinListByTermsLookupServiceFactory
+    {
+        IBulletinListByTermsLookupService CreateBulletinListByTermsLookupService(bool isDemoVehicle);
+    }
+}

@@ -1,0 +1,7 @@
+namespace DortaTro.Interfaces.WebServices.BulletinList
+{
+    public interface IBulletinListLookupServiceFactory
+    {
+        IBulletinListLookupService CreateBulletinListLookupService(bool isDemoVehicle);
+    }
+}

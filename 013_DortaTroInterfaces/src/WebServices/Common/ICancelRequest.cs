@@ -1,0 +1,10 @@
+namespace DortaTro.Interfaces.WebServices.Common
+{
+    public interface ICancelRequest
+    {
+        /// <summary>
+        /// Stops the request that is in flight.
+        /// </summary>
+        void CancelRequest();
+    }
+}

@@ -1,0 +1,7 @@
+namespace DortaTro.Interfaces.WebServices.CppGraphData
+{
+    public interface ICppGraphByTermsDataLookupServiceFactory
+    {
+        ICppGraphByTermsDataLookupService CreateCppGraphByTermsDataLookupService(bool isDemoVehicle);
+    }
+}

@@ -1,0 +1,7 @@
+namespace DortaTro.Interfaces.WebServices.CppGraphData
+{
+    public interface ICppGraphDataLookupServiceFactory
+    {
+        ICppGraphDataLookupService CreateCppGraphDataLookupService(bool isDemoVehicle);
+    }
+}

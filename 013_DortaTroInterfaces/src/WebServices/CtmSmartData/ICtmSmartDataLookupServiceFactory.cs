@@ -1,0 +1,7 @@
+namespace DortaTro.Interfaces.WebServices.CtmSmartData
+{
+    public interface ICtmSmartDataLookupServiceFactory
+    {
+        ICtmSmartDataLookupService CreateCtmSmartDataLookupService(bool isDemoVehicle);
+    }
+}

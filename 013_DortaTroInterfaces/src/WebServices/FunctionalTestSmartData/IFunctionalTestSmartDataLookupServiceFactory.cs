@@ -1,0 +1,7 @@
+namespace DortaTro.Interfaces.WebServices.FunctionalTestSmartData
+{
+    public interface IFunctionalTestSmartDataLookupServiceFactory
+    {
+        IFunctionalTestSmartDataLookupService CreateFunctionalTestSmartDataLookupService(bool isDemoVehicle);
+    }
+}

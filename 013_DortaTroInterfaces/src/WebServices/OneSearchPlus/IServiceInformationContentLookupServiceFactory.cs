@@ -1,0 +1,7 @@
+namespace DortaTro.Interfaces.WebServices.OneSearchPlus
+{
+    public interface IServiceInformationContentLookupServiceFactory
+    {
+        IServiceInformationContentLookupService CreateServiceInformationContentLookupService(bool isDemoVehicle);
+    }
+}

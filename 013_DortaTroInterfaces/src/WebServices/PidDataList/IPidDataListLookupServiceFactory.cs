@@ -1,0 +1,7 @@
+namespace DortaTro.Interfaces.WebServices.PidDataList
+{
+    public interface IPidDataListLookupServiceFactory
+    {
+        IPidDataListLookupService CreatePidDataListLookupService(bool isDemoVehicle);
+    }
+}

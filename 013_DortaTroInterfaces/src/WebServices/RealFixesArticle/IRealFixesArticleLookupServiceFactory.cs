@@ -1,0 +1,7 @@
+namespace DortaTro.Interfaces.WebServices.RealFixesArticle
+{
+    public interface IRealFixesArticleLookupServiceFactory
+    {
+        IRealFixesArticleLookupService CreateRealFixesArticleLookupService(bool isDemoVehicle);
+    }
+}

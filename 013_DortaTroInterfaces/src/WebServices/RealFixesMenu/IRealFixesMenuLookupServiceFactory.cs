@@ -1,0 +1,7 @@
+namespace DortaTro.Interfaces.WebServices.RealFixesMenu
+{
+    public interface IRealFixesMenuLookupServiceFactory
+    {
+        IRealFixesMenuLookupService CreateRealFixesMenuLookupService(bool isDemoVehicle);
+    }
+}

@@ -1,0 +1,7 @@
+namespace DortaTro.Interfaces.WebServices.RelatedTipArticle
+{
+    public interface IRelatedTipArticleLookupServiceFactory
+    {
+        IRelatedTipArticleLookupService CreateRelatedTipArticleLookupService(bool isDemoVehicle);
+    }
+}

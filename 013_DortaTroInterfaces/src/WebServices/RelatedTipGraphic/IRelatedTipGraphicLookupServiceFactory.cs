@@ -1,0 +1,7 @@
+namespace DortaTro.Interfaces.WebServices.RelatedTipGraphic
+{
+    public interface IRelatedTipGraphicLookupServiceFactory
+    {
+        IRelatedTipGraphicLookupService CreateRelatedTipGraphicLookupService(bool isDemoVehicle);
+    }
+}

@@ -1,0 +1,7 @@
+namespace DortaTro.Interfaces.WebServices.RelatedTipsMenu
+{
+    public interface IRelatedTipsMenuLookupServiceFactory
+    {
+        IRelatedTipsMenuLookupService CreateRelatedTipsMenuLookupService(bool isDemoVehicle);
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+
+namespace DortaTro.Interfaces.WebServices.SecureGateway.Initiate
+{
+    /// <summary>
+    /// Equatable, so a repeated initiate result can be compared with the one already held.
+    /// </summary>
+    public interface IInitiateDataFca : IEquatable<IInitiateDataFca>
+    {
+        string OemBuffer { get; }
+        string SessionId { get; }
+    }
+}

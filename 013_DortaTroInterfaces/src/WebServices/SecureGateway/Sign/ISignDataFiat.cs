@@ -1,0 +1,12 @@
+using System;
+
+namespace DortaTro.Interfaces.WebServices.SecureGateway.Sign
+{
+    /// <summary>
+    /// Equatable, so a repeated sign result can be compared with the one already held.
+    /// </summary>
+    public interface ISignDataFiat : IDataFiat, IEquatable<ISignDataFiat>
+    {
+        string SignedChallenge { get; }
+    }
+}

@@ -1,0 +1,97 @@
+using System;
+using System.Xml;
+using NUnit.Framework;
+
+using DortaTro.XtFramework;
+namespace TALTANOR.Host.Test
+{
+	/// <summary>
+	/// Tests for ModuleManager.
+	/// </summary>
+	[TestFixture()]
+	public class ModuleManagerTest
+	{
+        /// <summary>
+        /// Test LoadModulesFromAppConfig ensures all modules load from configuration 'XtModules'
+        /// </summary>
+        [Test]
+        [Description("Ensures all modules in app.config 'XtFramework/XtModules' section load and initialise correctly")]
+        public void LoadModulesFromAppConfigTest()
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.Load("config files\\app.config");
+
+            // Counting ChildNodes includes any comment nodes, so this expectation holds only while
+            // the section has no commented-out entries.
+            XmlNode node = doc.SelectSingleNode("configuration/XtFramework/XtModules");
+            Assert.IsNotNull(node, "Failed to load 'XtModules' section from app.config");
+            Assert.IsNotNull(node.ChildNodes, "Failed to load 'XtModules' section from app.config");
+
+            int modules = node.ChildNodes.Count;
+
+            XtServiceBroker broker = new XtServiceBroker();
+            broker.Initialize(null);
+
+            ModuleManager manager = new ModuleManager();
+            // The manager loads modules through the broker, which must already be initialised.
+            manager.Initialize(broker);
+
+            Assert.AreEqual(modules, manager.Count,
+                "Failed to initialise shopstream connect modules from configuration");
+        }
+
+        [Test]
+        public void LoadModulesFromConfigWithCommentedModuleTest()
+        {
+            XmlDocument doc = new XmlDocument();
+            // The document loaded here is only checked for its XtModules section; the expected
+            // count below is hard-coded rather than read from it.
+            doc.Load("config files\\module_manager_test1.config");
+
+            XmlNode node = doc.SelectSingleNode("configuration/XtFramework/XtModules");
+            Assert.IsNotNull(node, "Failed to load 'XtModules' section from app.config");
+            Assert.IsNotNull(node.ChildNodes, "Failed to load 'XtModules' section from app.config");
+
+            // Two entries are declared and one is commented out, so exactly one module is expected
+            // to load.
+            int modules = 2;
+            int commentedModules = 1;
+
+            XtServiceBroker broker = new XtServiceBroker();
+            broker.Initialize(null);
+
+            ModuleManager manager = new ModuleManager();
+            manager.Initialize(broker);
+
+            Assert.AreEqual(modules - commentedModules, manager.Count,
+                "Failed to initialise shopstream connect modules from configuration");
+        }
+
+        [Test]
+        public void LoadModulesFromConfigWithMissingModuleTest()
+        {
+            XmlDocument doc = new XmlDocument();
+            // Loaded only to check that the section exists; the manager below does not receive
+            // this document.
+            doc.Load("config files\\module_manager_test2.config");
+
+            XmlNode node = doc.SelectSingleNode("configuration/XtFramework/XtModules");
+            Assert.IsNotNull(node, "Failed to load 'XtModules' section from app.config");
+            Assert.IsNotNull(node.ChildNodes, "Failed to load 'XtModules' section from app.config");
+
+            // Expects one of the two declared modules to load, matching the count used in the
+            // commented-module test.
+            int modules = 2;
+            int commentedModules = 1;
+
+            XtServiceBroker broker = new XtServiceBroker();
+            broker.Initialize(null);
+
+            ModuleManager manager = new ModuleManager();
+            manager.Initialize(broker);
+
+            Assert.AreEqual(modules - commentedModules, manager.Count,
+                "Failed to initialise shopstream connect modules from configuration");
+        }
+    }
+}
