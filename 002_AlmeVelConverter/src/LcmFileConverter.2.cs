@@ -1463,6 +1463,8 @@ namespace AlmeVel.Converter
                             primaryUnits = CommonMethods.CombinePIDName(primaryUnits, temp);
                         }
                         primaryUnitsTextLength[0] = Convert.ToByte(primaryUnits.Length.ToString());
+                        // PIDHeaderInformations writes this many unit words, so all of them.
+                        primaryUnitsValue = primaryUnits.Length;
                         break;
                 }
             }

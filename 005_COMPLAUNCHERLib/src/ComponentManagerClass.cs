@@ -21,6 +21,21 @@ namespace COMPLAUNCHERLib
         public virtual extern void DeactivateComponent();
         [DispId(2), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         public virtual extern void SetStatusBar([MarshalAs(UnmanagedType.IUnknown)] object pUnk);
+
+        public virtual extern event _IComponentManagerEvents_ExitComponentEventHandler ExitComponent;
+        public virtual extern event _IComponentManagerEvents_ShellActivateEventHandler ShellActivate;
+    }
+
+    [ComImport, Guid("57C0A004-C720-481D-A821-B069CD59CFA4"), CoClass(typeof(ComponentManagerClass))]
+    public interface ComponentManager : IComponentManager, _IComponentManagerEvents_Event
+    {
+    }
+
+    [ComVisible(false), ComEventInterface(typeof(_IComponentManagerEvents), typeof(_IComponentManagerEvents_EventProvider)), TypeLibType(TypeLibTypeFlags.FHidden)]
+    public interface _IComponentManagerEvents_Event
+    {
+        event _IComponentManagerEvents_ExitComponentEventHandler ExitComponent;
+        event _IComponentManagerEvents_ShellActivateEventHandler ShellActivate;
     }
 
     /// <summary>

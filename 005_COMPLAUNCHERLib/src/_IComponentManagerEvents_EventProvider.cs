@@ -76,7 +76,7 @@ namespace COMPLAUNCHERLib
 
         public void Dispose()
         {
-            this.Finalize();
+            this.ReleaseConnection();
             GC.SuppressFinalize(this);
         }
 

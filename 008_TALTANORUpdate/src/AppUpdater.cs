@@ -19,7 +19,7 @@ namespace TALTANOR.Update
 	public class AppUpdater : Updater
 	{
 		private Process m_InstallerProc;
-		private TALTANORProxyWebService.TALTANORProxyWebService m_proxySvc;
+		private TALTANORProxyService m_proxySvc;
 		private UpdateMechanismTypes m_UpdateMechanismType;
 		
 		public AppUpdater(string verUriString, UpdateMechanismTypes updateType) : base(verUriString)
@@ -27,7 +27,7 @@ namespace TALTANOR.Update
 			m_InstallerProc = new Process();
 
 			m_UpdateMechanismType = updateType;
-			m_proxySvc = new TALTANORProxyWebService.TALTANORProxyWebService(General.GetProxyURL(), updateType.ToString(), CommonResources.Market);
+			m_proxySvc = new TALTANORProxyService(Configuration.InternalConfigurationSettings.GetCurrentCommunicationEndpointUri(), updateType.ToString(), CommonResources.Market);
 		}
 		
 		protected override event EventHandler<UpdateEventArgs.ApplyUpdateBeginEventArgs> m_updateApplyBegin;

@@ -254,10 +254,10 @@ namespace TALTANOR.Update
 			UpgradeInfoEx upgradeInfoEx = (UpgradeInfoEx)e.UpdateEx;
 			string did = update.DID;
 			string platform = string.Empty;
-			if (Dortatro.Diagnostics.Products.CLI.LicenseInterfaceHelper.IsDID(update.DID))
+			if (Dortatro.Diagnostics.Products.CLI.LicenseHelpers.IsDID(update.DID))
 			{
-				did = Dortatro.Diagnostics.Products.CLI.LicenseInterfaceHelper.GetExtractedDID(update.DID);
-				platform = Dortatro.Diagnostics.Products.CLI.LicenseInterfaceHelper.GetPlatform(update.DID);
+				did = Dortatro.Diagnostics.Products.CLI.LicenseHelpers.GetExtractedDID(update.DID);
+				platform = Dortatro.Diagnostics.Products.CLI.LicenseHelpers.GetPlatform(update.DID);
 			}
 			upgradeMgr.UpdateStatus(m_device.DeviceSerial, platform, upgradeInfoEx.DidStartWith, did, actionType);
 		}
@@ -299,7 +299,7 @@ namespace TALTANOR.Update
 		/// </summary>
 		private bool IsValidUpdate(IUpdate update)
 		{
-			string market = Dortatro.Diagnostics.Products.CLI.LicenseInterfaceHelper.GetMarket(m_device.DID);
+			string market = Dortatro.Diagnostics.Products.CLI.LicenseHelpers.GetMarket(m_device.DID);
 			if (update.CountryCode != market)
 			{
 				return false;
@@ -308,8 +308,8 @@ namespace TALTANOR.Update
 			{
 				return update.Targets.Contains(m_device.DID);
 			}
-			string devicePlatform = Dortatro.Diagnostics.Products.CLI.LicenseInterfaceHelper.GetPlatform(m_device.DID).ToLower();
-			string updatePlatform = Dortatro.Diagnostics.Products.CLI.LicenseInterfaceHelper.GetPlatform(update.DID).ToLower();
+			string devicePlatform = Dortatro.Diagnostics.Products.CLI.LicenseHelpers.GetPlatform(m_device.DID).ToLower();
+			string updatePlatform = Dortatro.Diagnostics.Products.CLI.LicenseHelpers.GetPlatform(update.DID).ToLower();
 			if (devicePlatform != updatePlatform)
 			{
 				return false;
@@ -767,7 +767,7 @@ namespace TALTANOR.Update
 				// A serial that cannot be converted gives null instead of throwing.
 				try
 				{
-					return SystemBin.GetLongSerialString(m_device.DeviceSerial);
+					return Dortatro.Diagnostics.Products.CLI.LicenseHelpers.GetLongSerialString(m_device.DeviceSerial);
 				}
 				catch
 				{

@@ -242,11 +242,11 @@ namespace TALTANOR.Update
 			info.FullUpdate.DID = BundleDID;
 			info.FullUpdate.Filename = BundleName;
 			info.FullUpdate.Description = BundlePrompt;
-			info.FullUpdate.CountryCode = Dortatro.Diagnostics.Products.CLI.LicenseInterfaceHelper.GetMarket(BundleDID);
+			info.FullUpdate.CountryCode = Dortatro.Diagnostics.Products.CLI.LicenseHelpers.GetMarket(BundleDID);
 			// BundleSize must be a decimal integer string; a non-numeric value throws
 			// FormatException to the caller, and null gives 0.
 			info.FullUpdate.Size = Convert.ToInt64(BundleSize);
-			info.FullUpdate.Type = Dortatro.Diagnostics.Products.CLI.LicenseInterfaceHelper.GetPlatform(BundleDID);
+			info.FullUpdate.Type = Dortatro.Diagnostics.Products.CLI.LicenseHelpers.GetPlatform(BundleDID);
 			info.FullUpdate.PayloadType = PayloadType.BundleOnly;
 			info.SubscriptionStatus = Status;
 			return info;

@@ -442,6 +442,18 @@ namespace TALTANOR.Update {
             return Path.Combine(appPath, relUpdatePath);
         }
 
+        /// <summary>
+        /// The folder legacy packages are extracted in, under local application data; created
+        /// when missing.
+        /// </summary>
+        internal static string GetWorkFolder() {
+            string workFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "TALTANOR_Work");
+            if (!Directory.Exists(workFolder)) {
+                Directory.CreateDirectory(workFolder);
+            }
+            return workFolder;
+        }
+
         internal static string GetCommonUpdatePath() {
             String commAppData = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
             commAppData = Path.Combine(commAppData, Settings.Default.CommAppDataFolder);

@@ -246,18 +246,18 @@ namespace TALTANOR.Update
             {
                 IUpdate update = new Update();
                 update.DID = this.UpgradeInfo.VersionInfo;
-                update.Type = LicenseInterfaceHelper.GetPlatform(update.DID);
+                update.Type = LicenseHelpers.GetPlatform(update.DID);
                 update.Uri = new Uri(this.UpgradeInfo.DownloadURL);
                 // The extracted version is preferred, and the plain DID version is only a
                 // fallback. If both are null, ver.Major throws and the result is null.
-                Version ver = LicenseInterfaceHelper.GetExtractedDIDVersion(update.DID);
+                Version ver = LicenseHelpers.GetExtractedDIDVersion(update.DID);
                 if (ver == null)
                 {
-                    ver = LicenseInterfaceHelper.GetDIDVersion(update.DID);
+                    ver = LicenseHelpers.GetDIDVersion(update.DID);
                 }
                 update.Version = new Version(ver.Major, ver.Minor, ver.Build, 0);
                 update.Description = this.UpgradeInfo.Description;
-                update.CountryCode = LicenseInterfaceHelper.GetMarket(this.UpgradeInfo.VersionInfo);
+                update.CountryCode = LicenseHelpers.GetMarket(this.UpgradeInfo.VersionInfo);
                 update.Filename = this.UpgradeInfo.FileName;
                 update.Size = this.UpgradeInfo.FileSize;
                 // OUSUpgrade must be set before FullUpdate is first read, because the payload type

@@ -15,7 +15,7 @@ namespace TALTANOR.Update
     /// <summary>
     /// Checks the internet connection and downloads strings and files.
     /// </summary>
-    public class WebCtrl
+    public partial class WebCtrl
     {
         /// <summary>
         /// Defines the downloading delegate. Invoked when the downloading start.
@@ -331,7 +331,7 @@ namespace TALTANOR.Update
                     {
                         // Any successful response to this request counts as connected. An
                         // exception from it falls through to the prompt logic.
-                        using (client.OpenRead("http://google.com/generate_204"))
+                        using (client.OpenRead(Settings.Default.ConnectivityProbeURL))
                         {
                             this.m_bDisplayConnectivityMessage = false;
                             return true;

@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using System.Drawing;
+using BradaVio.ScannerApp.DataDisplay.Graphing;
 
 namespace BradaVio.Graphs.SimpleClient
 {

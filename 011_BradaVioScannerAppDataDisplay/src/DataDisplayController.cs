@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using BradaVio.ScannerApp.DataDisplay.Dialogs;
+using DortaTro.Interfaces.ScannerDisplay.DataDisplay;
 
 namespace BradaVio.ScannerApp.DataDisplay
 {

@@ -16,8 +16,8 @@ namespace BradaVio.ScannerApp.DataDisplay
       set { m_fontProvider = value; }
     }
 
-    private static BradaVioXt.ServiceInterfaces.ISSXtFontProvider m_xtFontProvider = null;
-    public static BradaVioXt.ServiceInterfaces.ISSXtFontProvider XtFontProvider
+    private static ShopStreamXt.ServiceInterfaces.ISSXtFontProvider m_xtFontProvider = null;
+    public static ShopStreamXt.ServiceInterfaces.ISSXtFontProvider XtFontProvider
     {
       get { return m_xtFontProvider; }
       set { m_xtFontProvider = value; }
@@ -57,11 +57,11 @@ namespace BradaVio.ScannerApp.DataDisplay
     /// <summary>
     /// FontChanged is declared but never raised here, and reading or setting FontSize throws.
     /// </summary>
-    public class DefaultXtFontProvider : Control, BradaVioXt.ServiceInterfaces.ISSXtFontProvider
+    public class DefaultXtFontProvider : Control, ShopStreamXt.ServiceInterfaces.ISSXtFontProvider
     {
-      public event EventHandler<BradaVioXt.ServiceInterfaces.FontChangedEventArgs> FontChanged;
+      public event EventHandler<ShopStreamXt.ServiceInterfaces.FontChangedEventArgs> FontChanged;
 
-      public BradaVioXt.ServiceInterfaces.ShellFontSize FontSize
+      public ShopStreamXt.ServiceInterfaces.ShellFontSize FontSize
       {
         get
         {

@@ -11,6 +11,7 @@ namespace TALTANOR.DeviceManagement
 	public abstract class DeviceControllerBase : IDisposable, IDeviceConnectionWatcher
 	{
 		private ManagementEventWatcher m_deviceEventWatcher;
+		private Timer m_drivePollTimer;
 		private List<DriveInfo> _driveList;
 
 		#region IDeviceConnectionWatcher Implementation
@@ -59,6 +60,11 @@ namespace TALTANOR.DeviceManagement
 			if (m_deviceEventWatcher != null)
 			{
 				m_deviceEventWatcher.Stop();
+			}
+
+			if (m_drivePollTimer != null)
+			{
+				m_drivePollTimer.Dispose();
 			}
 		}
 
@@ -204,16 +210,60 @@ namespace TALTANOR.DeviceManagement
 		/// </summary>
 		private void StartDiskConnectionWatcher()
 		{
-			WqlEventQuery devChangedQuery = new WqlEventQuery();
-			devChangedQuery.EventClassName = "__InstanceOperationEvent";
-			devChangedQuery.WithinInterval = new TimeSpan(0, 0, 3);
-			devChangedQuery.Condition = "TargetInstance ISA 'Win32_DiskDrive'";
+			TimeSpan interval = new TimeSpan(0, 0, 3);
+			try
+			{
+				WqlEventQuery devChangedQuery = new WqlEventQuery();
+				devChangedQuery.EventClassName = "__InstanceOperationEvent";
+				devChangedQuery.WithinInterval = interval;
+				devChangedQuery.Condition = "TargetInstance ISA 'Win32_DiskDrive'";
 
-			ManagementScope deviceEventScope = new ManagementScope(@"root\CIMV2");
-			m_deviceEventWatcher = new ManagementEventWatcher(deviceEventScope, devChangedQuery);
-			m_deviceEventWatcher.Options.Timeout = ManagementOptions.InfiniteTimeout;
-			m_deviceEventWatcher.EventArrived += new EventArrivedEventHandler(OnDiskEvent);
-			m_deviceEventWatcher.Start();
+				ManagementScope deviceEventScope = new ManagementScope(@"root\CIMV2");
+				m_deviceEventWatcher = new ManagementEventWatcher(deviceEventScope, devChangedQuery);
+				m_deviceEventWatcher.Options.Timeout = ManagementOptions.InfiniteTimeout;
+				m_deviceEventWatcher.EventArrived += new EventArrivedEventHandler(OnDiskEvent);
+				m_deviceEventWatcher.Start();
+			}
+			catch (NotImplementedException)
+			{
+				// No WMI here (Mono): poll the drive list at the query's interval instead
+				m_deviceEventWatcher = null;
+				m_drivePollTimer = new Timer(OnDrivePoll, null, interval, interval);
+			}
+		}
+
+		/// <summary>
+		/// Compares the drive list with the last one and adds the new and removes the missing drives,
+		/// as the disk events do
+		/// </summary>
+		/// <param name="state">not used</param>
+		private void OnDrivePoll(object state)
+		{
+			// nothing to compare with until Start has listed the drives
+			if (_driveList == null)
+				return;
+
+			try
+			{
+				List<DriveInfo> newDriveList = GetDriveList();
+
+				DriveInfoSearcher searchInstance = new DriveInfoSearcher(_driveList);
+				foreach (DriveInfo drive in newDriveList.FindAll(searchInstance.IsNewDevice))
+				{
+					AddDevice(drive);
+				}
+
+				foreach (DriveInfo drive in DriveInfoSearcher.FindRemovedDrives(_driveList, newDriveList))
+				{
+					RemoveDevice(drive);
+				}
+
+				_driveList = newDriveList;
+			}
+			catch (Exception ex)
+			{
+				Logger.WriteLine("DeviceControllerBase.OnDrivePoll() " + ex.Message);
+			}
 		}
 
         /// <summary>

@@ -15,7 +15,7 @@ namespace TALTANOR.DeviceManagement
 
         public bool FindDevice(IDevice device)
         {
-            string driveName = _driveName.Trim(Path.DirectorySeparatorChar);
+            string driveName = _driveName.TrimEnd(Path.DirectorySeparatorChar);
 
             return String.Compare(device.DriveLetter, driveName, true) == 0;
         }

@@ -19,7 +19,7 @@ namespace TALTANOR.DeviceManagement
             bool isDisk = false;
 
             // To avoid having IsDiskDrive return true on drives that DeviceController has already marked a dortatro device, check for their existence first!
-            if (TALTANOR.Common.DeviceSettings.IsDortaTroDevice(driveInfo.Name))
+            if (TALTANOR.Common.DeviceSettings.IsDortaTroDevice(driveInfo))
             {
                 return false;
             }

@@ -18,7 +18,7 @@ namespace TALTANOR.DeviceManagement
         {
             if (!IsCLIValid())
             {
-                throw new LicenseException("CLI is invalid!", LicenseError.LEnterpriseViolation);
+                throw new LicenseExeception("CLI is invalid!", LicenseError.ERROR_AUTHENTICATION);
             }
 
             if (licenseProvider == null)

@@ -73,7 +73,7 @@ namespace TALTANOR.DeviceManagement
 			{
                 StringBuilder name = new StringBuilder(DriveLetter + "\\");
 
-                _serialNumberBytes = SPIFInterface.GetSysbinDeviceSerialNumberByteArray(name.ToString(), IsSmxDevice);
+                _serialNumberBytes = LicenseHelpers.GetSerial(Path.Combine(name.ToString(), "system.bin"));
 
                 if (_serialNumberBytes == null)
 					throw new Exception(DevMgmt_Resources.Text_Missing_Invalid_SerialNumber);
@@ -89,7 +89,8 @@ namespace TALTANOR.DeviceManagement
 					throw new Exception(DevMgmt_Resources.Text_Invalid_Missing_DID);
 
 				StringBuilder szVINsAsHex = new StringBuilder(255);
-                bool retval = SPIFInterface.GetDeviceSerialNumberDisplayString(name, szVINsAsHex, IsSmxDevice);
+                szVINsAsHex.Append(LicenseHelpers.GetLongSerialString(_serialNumberBytes));
+                bool retval = true;
 
 				if (!String.IsNullOrEmpty(szVINsAsHex.ToString()) && retval != false)
 					m_serialNumberDisplay = szVINsAsHex.ToString();
@@ -356,7 +357,7 @@ namespace TALTANOR.DeviceManagement
             try
             {
                 if (licenseFiles.IsPreL2026License())
-                    device = LicenseProvider.LoadLicense(serial, licenseFiles.License, NagIdentifier.NagVersion1);
+                    device = LicenseProvider.LoadLicense(serial, licenseFiles.License, NagIdentifier.NoCode);
                 else
                     device = LicenseProvider.LoadLicense(serial, licenseFiles.License, licenseFiles.BuildFile, null);
 

@@ -44,8 +44,9 @@ namespace TALTANOR.Host.Test
       string cd = Directory.GetCurrentDirectory();
       string assembliesDirectory = Path.Combine(cd, ASSEMBLIES_DIRECTORY_NAME);
 
-      // m_assembliesDirectory is still null at this point, so only the executing assembly is
-      // loaded here. The folder's types first arrive on a timer tick.
+      // The folder is set first, so the executing assembly and the folder's assemblies are both
+      // loaded here.
+      StartDirectoryWatch(assembliesDirectory);
       LoadAssemblies();
 
       clbModules.DataSource = m_modules;
@@ -69,8 +70,6 @@ namespace TALTANOR.Host.Test
         UpdateDescription(clbServiceProviders.Items[0]);
         clbServiceProviders.Select();
       }
-
-      StartDirectoryWatch(assembliesDirectory);
     }
     #region private methods
 
@@ -104,7 +103,7 @@ namespace TALTANOR.Host.Test
         Assembly currentAssembly;
         try
         {
-          currentAssembly = Assembly.ReflectionOnlyLoad(f);
+          currentAssembly = Assembly.LoadFrom(f);
         }
         catch
         {
@@ -153,7 +152,7 @@ namespace TALTANOR.Host.Test
         Assembly assembly;
         try
         {
-          assembly = Assembly.ReflectionOnlyLoad(f);
+          assembly = Assembly.LoadFrom(f);
         }
         catch
         {

@@ -447,6 +447,23 @@ namespace LicenseCodec
 			return !text.Contains(StringTable.StringDecoder.Decode(-1330159438 ^ -1330155908));
 		}
 
+		public static bool IsWellFormed(byte[] data)
+		{
+			// Encoded text whose trailing two hex digits hold the checksum, as DecryptLicense checks it.
+			if (!LicenseCrypto.IsEncoded(data))
+			{
+				return false;
+			}
+			int length = LicenseCrypto.GetTextLength(data);
+			if (length < 3)
+			{
+				return false;
+			}
+			byte checksum = (byte)(LicenseCrypto.FromHexDigit(data[length - 1]) + LicenseCrypto.FromHexDigit(data[length - 2]) * 16);
+			checksum ^= data[0];
+			return LicenseCrypto.XorChecksum(data, 1, length - 3) == checksum;
+		}
+
 		public static bool DecryptLicense(byte[] output, byte[] input, byte[] key)
 		{
 			byte[] decoded = new byte[256];

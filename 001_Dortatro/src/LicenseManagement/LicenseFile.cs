@@ -54,7 +54,7 @@ namespace LicenseManagement
             }
             else
             {
-                this.AuthenticationStatus = fullAccess ? Dortatro.Diagnostics.Products.CLI.AuthenticationStatus.Granted : Dortatro.Diagnostics.Products.CLI.AuthenticationStatus.Limited;
+                this.AuthenticationStatus = fullAccess ? Dortatro.Diagnostics.Products.CLI.AuthenticationStatus.Granted : Dortatro.Diagnostics.Products.CLI.AuthenticationStatus.GrantedDevelopmentAccess;
             }
             this.LicenseStatus = Dortatro.Diagnostics.Products.CLI.LicenseStatus.Unknown;
             // The license bytes are cloned, so later changes to the caller's array do not affect

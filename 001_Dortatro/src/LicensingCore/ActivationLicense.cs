@@ -124,6 +124,19 @@ namespace LicensingCore
             return S == StringDecoder.Decode(328);
         }
 
+        // Constructor for the activation section met while parsing the licence file
+        internal ActivationLicense(LicenseManagement.LicenseFile licenseFile, bool readOnly)
+            : base(StringDecoder.Decode(328), readOnly)
+        {
+            SetLicenseManager(licenseFile);
+        }
+
+        // Days left until the AldaRel expiry date; negative once it has passed
+        public int GetRemainingDays()
+        {
+            return (GetAldaRelDate().Date - DateTime.Today).Days;
+        }
+
         // Constructor to initialize an ActivationLicense object from another ActivationLicense object  
         protected ActivationLicense(ActivationLicense O)
             : base(O)
@@ -150,7 +163,7 @@ namespace LicensingCore
                     // If the license data is empty, return Corrupted status
                     if (String.IsNullOrEmpty(this[StringDecoder.Decode(1326)]))
                         return LicenseStatus.Corrupted;
-                    SetSignatureValid(GetLicenseManager().GetValidator().IsWellFormed(this[StringDecoder.Decode(1326)]));
+                    SetSignatureValid(GetLicenseManager().GetEncryptedBuffer().IsWellFormed(this[StringDecoder.Decode(1326)]));
                     if (IsSignatureValid())
                         __DecodeBasicData(); // Decode the stored license data
                     GetAldaRelDate();
@@ -207,7 +220,7 @@ namespace LicensingCore
                         throw new System.NullReferenceException(StringDecoder.Decode(1420)); // Throw exception if property is missing  
                     if (String.IsNullOrEmpty(this[StringDecoder.Decode(1382)])) // Check if the activation property is empty or null  
                         return false; // Return false if property is empty or null  
-                    if (!GetLicenseManager().GetValidator().VerifyCode(StringDecoder.Decode(1382), this[StringDecoder.Decode(1382)], System.DateTime.Now)) // Verify the  
+                    if (!GetLicenseManager().GetEncryptedBuffer().VerifyCode(StringDecoder.Decode(1382), this[StringDecoder.Decode(1382)], System.DateTime.Now)) // Verify the  
                                                                                                                                                         // activation code against the current date  
                         return false; // Return false if the code is invalid  
                     __IsActivated = true; // Mark as activated  
@@ -226,12 +239,12 @@ namespace LicensingCore
         {
             if (!ContainsKey(S) || String.IsNullOrEmpty(this[S])) // Check if the key exists and the value is not null or empty  
                 return false; // Return false if the conditions are not met  
-            return GetLicenseManager().GetValidator().VerifyCode(S, this[S], System.DateTime.Now); // Verify the value using the key and current date  
+            return GetLicenseManager().GetEncryptedBuffer().VerifyCode(S, this[S], System.DateTime.Now); // Verify the value using the key and current date  
         }
 
         private void __EncodeBasicData()
         {
-            string S = GetLicenseManager().GetValidator().EncodeSerial(this[StringDecoder.Decode(1326)]);
+            string S = GetLicenseManager().GetEncryptedBuffer().EncodeSerial(this[StringDecoder.Decode(1326)]);
             this[StringDecoder.Decode(1326)] = S;
         }
 
@@ -242,7 +255,7 @@ namespace LicensingCore
 
         private void __DecodeBasicData()
         {
-            string T = GetLicenseManager().GetValidator().DecodeSerial(this[StringDecoder.Decode(1326)]);
+            string T = GetLicenseManager().GetEncryptedBuffer().DecodeSerial(this[StringDecoder.Decode(1326)]);
             this[StringDecoder.Decode(1326)] = T;
             Regex re = new Regex(StringDecoder.Decode(736));
             if (!re.IsMatch(T))
@@ -358,7 +371,7 @@ namespace LicensingCore
         {
             get
             {
-                return GetLicenseManager().GetValidator().ExtractDate(StringDecoder.Decode(1382), base[StringDecoder.Decode(1382)]);
+                return GetLicenseManager().GetEncryptedBuffer().ExtractDate(StringDecoder.Decode(1382), base[StringDecoder.Decode(1382)]);
             }
         }
 
@@ -377,7 +390,7 @@ namespace LicensingCore
                 if (!re.IsMatch(base[StringDecoder.Decode(1774)]))
                 {
                     // The stored date is encoded
-                    value = GetLicenseManager().GetValidator().DecodeSerial(base[StringDecoder.Decode(1774)]);
+                    value = GetLicenseManager().GetEncryptedBuffer().DecodeSerial(base[StringDecoder.Decode(1774)]);
                     if (string.IsNullOrEmpty(value))
                         return LicenseValidator.EpochDate;
                     if (!re.IsMatch(value))
@@ -421,7 +434,7 @@ namespace LicensingCore
                 string value;
                 if (!re.IsMatch(base[StringDecoder.Decode(1774)]))
                 {
-                    value = GetLicenseManager().GetValidator().DecodeSerial(base[StringDecoder.Decode(1774)]);
+                    value = GetLicenseManager().GetEncryptedBuffer().DecodeSerial(base[StringDecoder.Decode(1774)]);
                     if (string.IsNullOrEmpty(value))
                         return false;
                     if (!re.IsMatch(value))
@@ -449,7 +462,7 @@ namespace LicensingCore
         private string __DecodeCreator()
         {
             var re = new Regex(StringDecoder.Decode(1978));
-            string value = GetLicenseManager().GetValidator().DecodeSerial(base[StringDecoder.Decode(2046)]);
+            string value = GetLicenseManager().GetEncryptedBuffer().DecodeSerial(base[StringDecoder.Decode(2046)]);
             if (string.IsNullOrEmpty(value) || !re.IsMatch(value))
             {
                 CreatorString = null;
@@ -485,7 +498,7 @@ namespace LicensingCore
                 {
                     if (IsActivated && ExpirationDate == LicenseValidator.ReferenceDate)
                         return ActivationTypes.Evergreen;
-                    if (GetLicenseManager().GetValidator().VerifyCode(StringDecoder.Decode(1382), base[StringDecoder.Decode(1382)], LicenseValidator.EpochDate))
+                    if (GetLicenseManager().GetEncryptedBuffer().VerifyCode(StringDecoder.Decode(1382), base[StringDecoder.Decode(1382)], LicenseValidator.EpochDate))
                         return ActivationTypes.SetForTrial;
                 }
                 catch
@@ -518,7 +531,7 @@ namespace LicensingCore
                 return true;
             }
             __IsActivated = null;
-            string code = GetLicenseManager().GetValidator().GenerateLicenseCode(StringDecoder.Decode(1382), expiration);
+            string code = GetLicenseManager().GetEncryptedBuffer().GenerateLicenseCode(StringDecoder.Decode(1382), expiration);
             if (code != null)
             {
                 base[StringDecoder.Decode(1382)] = code;
@@ -545,7 +558,7 @@ namespace LicensingCore
 
         internal override void serialize(StreamWriter writer)
         {
-            if (!GetLicenseManager().GetValidator().IsWellFormed(base[StringDecoder.Decode(1326)]))
+            if (!GetLicenseManager().GetEncryptedBuffer().IsWellFormed(base[StringDecoder.Decode(1326)]))
             {
                 if (IsAldaRel)
                     base[StringDecoder.Decode(1326)] = base[StringDecoder.Decode(1326)].Replace(base[StringDecoder.Decode(1356)], StringDecoder.Decode(1336));
@@ -555,14 +568,14 @@ namespace LicensingCore
             {
                 if (!ContainsKey(StringDecoder.Decode(1618)))
                     Add(StringDecoder.Decode(1618), StringDecoder.Decode(2086));
-                base[StringDecoder.Decode(1618)] = GetLicenseManager().GetValidator().GenerateLicenseCode(StringDecoder.Decode(1618), LicenseValidator.ReferenceDate);
+                base[StringDecoder.Decode(1618)] = GetLicenseManager().GetEncryptedBuffer().GenerateLicenseCode(StringDecoder.Decode(1618), LicenseValidator.ReferenceDate);
             }
             if (_FTADate.HasValue)
             {
                 if (!ContainsKey(StringDecoder.Decode(1774)))
                     Add(StringDecoder.Decode(1774), StringDecoder.Decode(2092));
                 string ftaText = string.Format(StringDecoder.Decode(2100), new object[] { StringDecoder.Decode(1774), _FTADate.Value.Year, _FTADate.Value.Month, _FTADate.Value.Day });
-                base[StringDecoder.Decode(1774)] = GetLicenseManager().GetValidator().EncodeSerial(ftaText);
+                base[StringDecoder.Decode(1774)] = GetLicenseManager().GetEncryptedBuffer().EncodeSerial(ftaText);
             }
             if (ContainsKey(StringDecoder.Decode(2046)))
                 Remove(StringDecoder.Decode(2046));
@@ -571,7 +584,7 @@ namespace LicensingCore
                 if (!ContainsKey(StringDecoder.Decode(2152)))
                     Add(StringDecoder.Decode(2152), StringDecoder.Decode(2086));
                 string aldaRelText = string.Format(StringDecoder.Decode(2182), new object[] { AldaRelExpiration.Value.Year, AldaRelExpiration.Value.Month, AldaRelExpiration.Value.Day, AldaRelExpiration.Value.Hour, AldaRelExpiration.Value.Minute, AldaRelDuration });
-                base[StringDecoder.Decode(2152)] = GetLicenseManager().GetValidator().EncodeSerial(aldaRelText);
+                base[StringDecoder.Decode(2152)] = GetLicenseManager().GetEncryptedBuffer().EncodeSerial(aldaRelText);
             }
             base.serialize(writer);
         }
@@ -617,7 +630,7 @@ namespace LicensingCore
             if (!re.IsMatch(base[StringDecoder.Decode(2152)]))
             {
                 // The stored value is encoded
-                value = GetLicenseManager().GetValidator().DecodeSerial(base[StringDecoder.Decode(2152)]);
+                value = GetLicenseManager().GetEncryptedBuffer().DecodeSerial(base[StringDecoder.Decode(2152)]);
                 if (string.IsNullOrEmpty(value) || !re.IsMatch(value))
                 {
                     AldaRelExpiration = LicenseValidator.EpochDate;

@@ -5,6 +5,7 @@ using System.Resources;
 using System.Text.RegularExpressions;
 using System.Collections.Generic;
 using CodeSigning;
+using LicenseManagement;
 
 
 namespace Storage
@@ -22,6 +23,16 @@ namespace Storage
 		{
 			var regex = new Regex("(md|xm|xsd|sch|dtd|xslt|xsl|asd|prf|dtx|dtm|rdl|xml|json|rdlc|xsf|bim|jsh|asx|atx|bin|awfx|ahelp|xaml|wxx|wsd|gif|jpg|bmp|png|emf|wmf|ico|pdf|htm|html|css|js|dll|80|exe|swf|resources|resx|bas|7z|dat|rb|nunit|csv|jrxml|txt|rtf|_|)");
 			return regex.IsMatch(value);
+		}
+
+		internal ProtectedStringMap(IniDocument source, LicenseFile licenseFile) : base(source)
+		{
+			SetLicenseManager(licenseFile);
+		}
+
+		internal ProtectedStringMap(LicenseFile licenseFile, bool readOnly) : base(StringTable.StringDecoder.Decode(~308966840 ^ -308966659), readOnly)
+		{
+			SetLicenseManager(licenseFile);
 		}
 
 		protected ProtectedStringMap(ProtectedStringMap source) : base(source)
@@ -44,8 +55,8 @@ namespace Storage
 
 			foreach (KeyValuePair<string, string> entry in this)
 			{
-				string key = GetLicenseManager().NuLoQ6H1bR().ThZCa2kx7j(entry.Key);
-				string value = GetLicenseManager().NuLoQ6H1bR().ThZCa2kx7j(entry.Value);
+				string key = GetLicenseManager().GetEncryptedBuffer().EncodeSerial(entry.Key);
+				string value = GetLicenseManager().GetEncryptedBuffer().EncodeSerial(entry.Value);
 				section.Add(key, value);
 			}
 			section.serialize(c);

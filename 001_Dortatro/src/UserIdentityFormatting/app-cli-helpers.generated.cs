@@ -18,7 +18,7 @@ namespace UserIdentityFormatting
 
                             // Any application type other than Android, including the default
                             // value, falls through to the second label.
-                            if (this.ApplicationType == Dortatro.Diagnostics.Products.CLI.HostApplicationType.Android)
+                            if (this.ApplicationType == Dortatro.Diagnostics.Products.CLI.HostApplicationType.ClientApplication)
                             {
                                 return StringTable.StringDecoder.G5wsoQCN9T(100476369^100481483);
                             }

@@ -30,7 +30,7 @@ namespace VersionRegistry
 			Regex regex = new Regex(StringTable.StringDecoder.Decode(-1693984603 ^ -144640854 ^ 1818698469));
 			if (!regex.IsMatch(text))
 			{
-				text = GetLicenseManager().GetEncryptedBuffer().Decrypt(text);
+				text = GetLicenseManager().GetEncryptedBuffer().DecodeSerial(text);
 				if (string.IsNullOrEmpty(text))
 				{
 					return version;
@@ -67,7 +67,7 @@ namespace VersionRegistry
 				string text;
 				if (regex.IsMatch(keyValuePair.Value))
 				{
-					text = this.GetLicenseManager().GetEncryptedBuffer().Encrypt(keyValuePair.Value);
+					text = this.GetLicenseManager().GetEncryptedBuffer().EncodeSerial(keyValuePair.Value);
 					if (string.IsNullOrEmpty(text))
 					{
 						text = StringTable.StringDecoder.Decode(-854840021 >> 2 ^ -213711680);

@@ -244,8 +244,8 @@ namespace Dortatro.Scope.Data
                 // recognises degC and degF.
                 switch (settings.TemperatureUnits)
                 {
-                    case TemperatureUnits.LegacyDegC: settings.TemperatureUnits = TemperatureUnits.degC; break;
-                    case TemperatureUnits.LegacyDegF: settings.TemperatureUnits = TemperatureUnits.degF; break;
+                    case TemperatureUnits.degC_oneTenth: settings.TemperatureUnits = TemperatureUnits.degC; break;
+                    case TemperatureUnits.degF_oneTenth: settings.TemperatureUnits = TemperatureUnits.degF; break;
                 }
 
                 UpdateProbeUnit();

@@ -34,10 +34,10 @@ namespace TALTANOR.Update.Configuration
             // Each channel key may be added only once; a second Add for the same key throws
             // ArgumentException and, inside a static constructor, makes the whole type unusable
             // (TypeInitializationException).
-            InternalConfigurationSettings.CommunicationEndpointUri.Add(UpdateMechanismTypes.Live, "https://sscpws.vendor.example/TALTANORProxyWebService.asmx");
-            InternalConfigurationSettings.CommunicationEndpointUri.Add(UpdateMechanismTypes.Staging, "https://testsscpws.vendor.example/TALTANORProxyWebService.asmx");
-            InternalConfigurationSettings.CommunicationEndpointUri.Add(UpdateMechanismTypes.CMS_Sandbox, "https://sandboxnasubs.vendor.example/TALTANORProxyService/TALTANORProxyWebService.asmx");
-            InternalConfigurationSettings.CommunicationEndpointUri.Add(UpdateMechanismTypes.RD, "https://dev-server.corp.example/TALTANORProxyService/TALTANORProxyWebService.asmx");
+            InternalConfigurationSettings.CommunicationEndpointUri.Add(UpdateMechanismTypes.Live, TALTANOR.Update.Properties.Settings.Default.ProxyURL_Live);
+            InternalConfigurationSettings.CommunicationEndpointUri.Add(UpdateMechanismTypes.Staging, TALTANOR.Update.Properties.Settings.Default.ProxyURL_Staging);
+            InternalConfigurationSettings.CommunicationEndpointUri.Add(UpdateMechanismTypes.CMS_Sandbox, TALTANOR.Update.Properties.Settings.Default.ProxyURL_CMS_Sandbox);
+            InternalConfigurationSettings.CommunicationEndpointUri.Add(UpdateMechanismTypes.RD, TALTANOR.Update.Properties.Settings.Default.ProxyURL_RD);
             // Live has no dedicated configuration file; the empty string keeps every channel
             // present in this dictionary.
             InternalConfigurationSettings.CommunicationConfigurationFilePath.Add(UpdateMechanismTypes.Live, string.Empty);

@@ -5,7 +5,7 @@ using System.Net.NetworkInformation;
 using System.Windows.Forms;
 using System.Linq;
 using BundleExtractor;
-using EventEntities;
+using SOD.Common.EventEntities;
 using SOD.Common;
 
 namespace SubscriptionUpgrade

@@ -28,7 +28,8 @@ namespace SubscriptionUpgrade
         TALTANORWebService _taltanorWS;
         Device _device;
         LicenseFiles _licenseFiles;
-        DriveInfo _driveInfo;
+        // The device root: a drive root such as "E:\" or, where drives are folders, the folder.
+        string _driveName;
         string _urlToPackage;
         string _mode;
         long _size;
@@ -54,9 +55,9 @@ namespace SubscriptionUpgrade
 
         private delegate void SetControlPropertyThreadSafeDelegate(Control control, string propertyName, object propertyValue);
 
-        public Form1(DriveInfo driveInfo, string mode, string packageURL, string size, string market, byte[] token)
+        public Form1(string driveName, string mode, string packageURL, string size, string market, byte[] token)
         {
-            _driveInfo = driveInfo;
+            _driveName = driveName;
             _mode = mode;
             _urlToPackage = packageURL;
             // The package name is the last URL segment, e.g. ".../updates/pkg.zip" gives
@@ -80,10 +81,10 @@ namespace SubscriptionUpgrade
             {
                 Directory.CreateDirectory(_downloadfolder);
             }
-            _serial = Utilities.GetSerial(_driveInfo.Name);
+            _serial = Utilities.GetSerial(_driveName);
             _deviceID = Utilities.DeviceSerialByteToString(_serial);
-            _device = new Device(_driveInfo.Name);
-            _licenseFiles = new LicenseFiles(_driveInfo.Name);
+            _device = new Device(_driveName);
+            _licenseFiles = new LicenseFiles(_driveName);
             // A null or zero-length license counts as missing.
             if (_licenseFiles.License == null || _licenseFiles.License.GetLength(0) == 0)
             {
@@ -105,7 +106,7 @@ namespace SubscriptionUpgrade
             textBox1.Text = Resources.ValidatingDeviceText;
             try
             {
-                OnNewPlatformDeviceArrived(_deviceID, _driveInfo.Name);
+                OnNewPlatformDeviceArrived(_deviceID, _driveName);
             }
             catch (Exception ex)
             {
@@ -226,7 +227,7 @@ namespace SubscriptionUpgrade
             // Order matters: the license is written only after ProgramDevice returns, then
             // directories are prepared, and the marker file comes last. A failure at any step
             // stops before the marker file is written.
-            if (!(new ProductLicense()).SaveLicense(_updatedLicense, _driveInfo.Name, _updatedLicenseFileName))
+            if (!(new ProductLicense()).SaveLicense(_updatedLicense, _driveName, _updatedLicenseFileName))
             {
                 OnError(Resources.LicenseSaveFailed);
                 return;
@@ -313,7 +314,7 @@ namespace SubscriptionUpgrade
             string zipFile = System.IO.Path.Combine(_downloadfolder, _fileName);
             _device.ProgramDevice(zipFile, tempExePath);
 
-            if (!(new ProductLicense()).SaveLicense(_updatedLicense, _driveInfo.Name, _updatedLicenseFileName))
+            if (!(new ProductLicense()).SaveLicense(_updatedLicense, _driveName, _updatedLicenseFileName))
             {
                 OnError(Resources.LicenseSaveFailed);
                 return;

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using BradaVio.ScannerApp.DataDisplay.SimpleClient;
+using DortaTro.Interfaces.ScannerDisplay.DataDisplay;
 
 namespace BradaVio.ScannerApp.DataDisplay.Graphing
 {

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
 using BradaVio.ScannerApp.DataDisplay.Graphing;
+using DortaTro.Interfaces.ScannerDisplay.DataDisplay;
 
 namespace BradaVio.ScannerApp.DataDisplay.SimpleClient
 {
@@ -16,6 +17,16 @@ namespace BradaVio.ScannerApp.DataDisplay.SimpleClient
 		AxisRange m_xAxisRange = new AxisRange( 0, 99 );
 		AxisRange m_yAxisRange = new AxisRange( 0, 100 );
 		bool m_autoScale = true;
+		IGraphDataSource m_attachedAutoScaleSource;
+
+		/// <summary>
+		/// Null detaches the source. Nothing is raised here, so listeners see the new Y range only
+		/// after some later notification.
+		/// </summary>
+		public void SetAutoScaleSource( IGraphDataSource dataSource )
+		{
+			m_attachedAutoScaleSource = dataSource;
+		}
 
 		public event PropertyChangedEventHandler PropertyChanged;
 
@@ -81,6 +92,10 @@ namespace BradaVio.ScannerApp.DataDisplay.SimpleClient
 		public virtual Color AxesColor { get { return Color.Black; } }
 		public virtual bool ShowGridLines { get { return false; } }
 		public virtual Color GridLineColor { get { return Color.LightGray; } }
+		public virtual bool ShowXAxisValues { get { return true; } }
+		public virtual bool ShowYAxisValues { get { return true; } }
+		public virtual ICollection<IGraphMarker> GraphMarkers { get { return null; } }
+		public virtual ICollection<IGraphMarker> PlotMarkers { get { return null; } }
 
 		/// <summary>
 		/// Gets the number of samples of data to display on the X axis.
@@ -105,7 +120,15 @@ namespace BradaVio.ScannerApp.DataDisplay.SimpleClient
 		/// </summary>
 		public virtual AxisRange YAxisRange
 		{
-			get { return m_yAxisRange; }
+			get
+			{
+				// While auto-scaling with a source attached, each read builds a new range from the
+				// source's current minimum and maximum.
+				if( m_autoScale && m_attachedAutoScaleSource != null )
+					return new AxisRange( m_attachedAutoScaleSource.MinimumValue, m_attachedAutoScaleSource.MaximumValue );
+
+				return m_yAxisRange;
+			}
 			set
 			{
 				// DrawGraph assigns this on every draw when autoscale is on, so the event fires

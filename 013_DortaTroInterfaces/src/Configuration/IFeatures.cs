@@ -9,7 +9,8 @@ namespace DortaTro.Interfaces.Configuration
         /// Unknown is 0, so an unset account type reads as Unknown.
         /// </summary>
         Unknown = 0,
-        General = 1
+        General = 1,
+        Aldarel = 2
     }
 
     /// <summary>

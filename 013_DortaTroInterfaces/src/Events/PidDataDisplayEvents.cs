@@ -3,7 +3,6 @@ using System.Linq;
 using DortaTro.Interfaces.PidDataDisplayBridge;
 using BradaVio.Interfaces.ActionSelectionSMK;
 using Prism.Events;
-using DortaTro.Interfaces.ScannerBridge.Confirm;
 
 namespace DortaTro.Interfaces.Events
 {

@@ -1,6 +1,5 @@
 using System;
 using DortaTro.Interfaces.Infrastructure;
-using DortaTro.Interfaces.PidDataInterface;
 
 namespace DortaTro.Interfaces.PeripheralManager
 {

@@ -47,4 +47,11 @@ namespace DortaTro.Interfaces.PeripheralManager
         Done,
         Error
     }
+
+    /// <summary>
+    /// Raised when pairing a device has finished.
+    /// </summary>
+    public class PairDeviceCompletedEventArgs : System.EventArgs
+    {
+    }
 }

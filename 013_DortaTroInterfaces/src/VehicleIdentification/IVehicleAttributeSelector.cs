@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using DortaTro.Interfaces.CommonControls;
 using DortaTro.Interfaces.Infrastructure;
 
 namespace DortaTro.Interfaces.VehicleIdentification

@@ -1074,8 +1074,8 @@ namespace DortaTro.Scanner
                 // A null signature or a mismatch both fall to Restricted mode. Restricted mode
                 // means no troubleshooter is loaded, and Run passes the mode on to the database
                 // selection adaptor.
-                if ((authenticationToken.authenticationSignature != null)
-                    && (authenticationToken.authenticationSignature == AuthenticationCryptoHelper.BuildAuthenticationResponse(authenticationChallenge)))
+                if ((authenticationToken.AuthenticationSignature != null)
+                    && (authenticationToken.AuthenticationSignature == AuthenticationCryptoHelper.BuildAuthenticationResponse(authenticationChallenge)))
                 {
                     // Module is fully authorized
                     scannerSettings.OperatingMode = ScannerOperatingMode.Unrestricted;

@@ -1,5 +1,4 @@
 using System;
-using DortaTro.Sheva.DataTypes;
 
 namespace Dortatro.Scope.Common.Library
 {   

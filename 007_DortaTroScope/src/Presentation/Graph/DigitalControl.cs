@@ -653,7 +653,7 @@ namespace Dortatro.Scope.Presentation.Graph {
                 if (scopeSettings != null && scopeSettings.Traces != null) {
                     // The hardware type is taken from the settings only while it is still UNKNOWN.
                     // A type that is already known is kept.
-                    if (hardwareType == ScopeHardwareType.UNKNOWN) {
+                    if (hardwareType == ScopeHardwareType.ScopeHardwareType_Unknown) {
                         hardwareType = scopeSettings.ScopeHardwareType;
                     }
                     // Only the trace with displayOnlyTraceId (trace 1) is shown. If it is absent,

@@ -9,21 +9,24 @@ namespace DortaTro.XtFramework
 	/// </summary>
 	/// <seealso cref="IXtServiceBroker"></seealso>
 	/// <seealso cref="XtFramework"></seealso>
-	public interface IXtServiceProvider
+	public interface IXtServiceProvider : IServiceProvider, IDisposable
 	{
+		/// <summary>
+		/// Called by the service broker once the provider is created; the provider may keep the broker.
+		/// </summary>
+		/// <param name="broker">The broker that created the provider.</param>
+		void Initialize(IXtServiceBroker broker);
 		/// <summary>
 		/// Human-readable identifier for this service provider; for debug purposes.
 		/// </summary>
-		string ServiceProviderName { get; }
+		string Name { get; }
+		/// <summary>
+		/// Returns the types of service objects the provider needs from other providers.
+		/// </summary>
+		ReadOnlyCollection<Type> RequiredServices { get; }
 		/// <summary>
 		/// Returns the types of service objects that are supported by the provider.
 		/// </summary>
 		ReadOnlyCollection<Type> SupportedServices { get; }
-		/// <summary>
-		/// Asks the service provider to provide an object instance for a specified service type.
-		/// </summary>
-		/// <param name="serviceType">The service type to be requested.</param>
-		/// <returns>The instance of the service object.</returns>
-		object GetService(Type serviceType);
 	}
 }

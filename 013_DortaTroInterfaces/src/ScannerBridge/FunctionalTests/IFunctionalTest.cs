@@ -1,5 +1,4 @@
 using System;
-using Prism.Mvvm;
 using DortaTro.Interfaces.PidDataDisplayBridge;
 using DortaTro.Interfaces.ScannerBridge.VCSEngineConnection;
 using DortaTro.Interfaces.ScannerDisplay.FunctionalTests;

@@ -1,6 +1,5 @@
 using System;
 using BradaVio.Interfaces.ActionSelectionSMK;
-using DortaTro.Interfaces.Utility;
 
 namespace DortaTro.Interfaces.ScannerBridge.SecureGateway
 {

@@ -1,5 +1,4 @@
 using System;
-using DortaTro.Interfaces.Utility;
 
 namespace DortaTro.Interfaces.ScannerBridge.SecureGateway
 {

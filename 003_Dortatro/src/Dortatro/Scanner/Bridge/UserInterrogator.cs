@@ -1,12 +1,4 @@
 using System;
-using DortaTro.ReferenceWeb.Interfaces.OEMCommon;
-using DortaTro.InternalUtilities;
-using DortaTro.ReferenceWeb.Interfaces.OEMPortal;
-using DortaTro.ReferenceWeb.Interfaces.RequestResponse;
-using DortaTro.ReferenceWeb.Interfaces.TroubleTree;
-using DortaTro.ReferenceWeb.Interfaces.FaultData;
-using DortaTro.ReferenceWeb.Interfaces.ServiceProcedures;
-using DortaTro.ReferenceWeb.Interfaces.TireData;
 
 using System.Threading;
 using BradaVio.Interfaces.Scanner;

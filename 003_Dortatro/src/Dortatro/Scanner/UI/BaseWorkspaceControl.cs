@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using DortaTro.Scanner.Bridge;
 using DortaTro.Scanner.Bridge.LegacyDisplay;
-using DortaTro.Scanner.DataDisplay.UIBase;
+using static BradaVio.ScannerApp.DataDisplay.UIBase;
 using Properties = DortaTro.Scanner.Properties;
 
 namespace DortaTro.Scanner.UI

@@ -6,7 +6,6 @@ using System.Data;
 using System.Windows.Forms;
 
 using DortaTro.Scanner.Bridge.Menus;
-using ShopStreamXt.SelectionHandling;
 using DortaTro.Scanner.UI.Navigation;
 using Menu = DortaTro.Scanner.Bridge.Menus.Menu;
 using MenuItem = DortaTro.Scanner.Bridge.Menus.MenuItem;

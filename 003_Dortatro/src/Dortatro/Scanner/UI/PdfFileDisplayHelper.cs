@@ -1,5 +1,5 @@
 using System.Diagnostics;
-using DortaTro.Scanner.DataDisplay.UIBase;
+using static BradaVio.ScannerApp.DataDisplay.UIBase;
 using DortaTro.Scanner.Properties;
 using System.IO;
 using System.Windows.Forms;

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using DortaTro.Scanner.Bridge.Firmware;
-using DortaTro.Scanner.DataDisplay.UIBase;
+using static BradaVio.ScannerApp.DataDisplay.UIBase;
 
 namespace DortaTro.Scanner.UI
 {

@@ -1,11 +1,6 @@
 using System.Windows.Forms;
-using BradaVio.Interfaces.Data;
-using DortaTro.Scanner.Bridge.VAT;
-using BradaVio.Interfaces.VehicleCommunication;
-using DortaTro.Scanner.DataDisplay.UIBase;
+using static BradaVio.ScannerApp.DataDisplay.UIBase;
 using System.Reflection;
-using DortaTro.Scanner.Bridge.Communication;
-using DortaTro.Scanner.Bridge.Exceptions;
 
 namespace DortaTro.Scanner.UI
 {

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using DortaTro.Scanner.Bridge;
 using DortaTro.Scanner.Bridge.Menus;
 using DortaTro.Scanner.Bridge.VinSummary;
-using DortaTro.Scanner.DataDisplay.UIBase;
+using static BradaVio.ScannerApp.DataDisplay.UIBase;
 using DortaTro.Scanner.Properties;
 using DortaTro.Scanner.UI.Navigation;
 using DortaTro.XtFramework;

@@ -4,8 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using BradaVio.Interfaces.ActionSelectionSMK;
 using DortaTro.Scanner.Bridge.UnitsSetup;
-using DortaTro.Scanner.DataDisplay.ConfigurationManagement;
-using DortaTro.Scanner.DataDisplay.UIBase;
+using static BradaVio.ScannerApp.DataDisplay.UIBase;
 using DortaTro.Scanner.Properties;
 
 namespace DortaTro.Scanner.UI

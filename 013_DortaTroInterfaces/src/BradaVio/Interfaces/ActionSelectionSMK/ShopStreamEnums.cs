@@ -50,6 +50,15 @@ namespace BradaVio.Interfaces.ActionSelectionSMK
 		/// Sender for PrePostScan
 		/// </summary>
 		PrePostScan,
+		/// <summary>
+		/// Names the scanner bridge uses for the scan engine it drives.
+		/// </summary>
+		ModuleID,
+		RestoreBuffer,
+		ONLINE_DIRECTED,
+		TECH_2_WIN_DIRECTED,
+		Basic,
+		AutoNav = AutoNavigation,
 	}
 
 	/// <summary>
@@ -69,7 +78,11 @@ namespace BradaVio.Interfaces.ActionSelectionSMK
 		HigherPressure,
 		Weight,
 		Volume,
-		Torque
+		Torque,
+		/// <summary>
+		/// Names the scanner bridge uses for the scan engine it drives.
+		/// </summary>
+		VehicleSpeed = Speed,
 	}
 
 	
@@ -97,7 +110,15 @@ namespace BradaVio.Interfaces.ActionSelectionSMK
 		Previous,
 		Ignore,
 		Read,
-		Stop
+		Stop,
+		/// <summary>
+		/// Names the scanner bridge uses for the scan engine it drives.
+		/// </summary>
+		SelectNewSystem,
+		MinimiseChecks,
+		DoNotUse,
+		NONE = None,
+		NO = No,
 	}
 
 	/// <summary>
@@ -128,6 +149,12 @@ namespace BradaVio.Interfaces.ActionSelectionSMK
 		Complete,
 		Start,
 		Reset,
+		/// <summary>
+		/// Names the scanner bridge uses for the scan engine it drives.
+		/// </summary>
+		Undefined,
+		NONE = None,
+		OK = Ok,
 	}
 
 	/// <summary>
@@ -300,7 +327,11 @@ namespace BradaVio.Interfaces.ActionSelectionSMK
 		Saving,
 		Communicating,
 		SGW,
-		SGWLearnMore
+		SGWLearnMore,
+		/// <summary>
+		/// Names the scanner bridge uses for the scan engine it drives.
+		/// </summary>
+		Connection,
 	}
 
 	/// <summary>
@@ -328,7 +359,12 @@ namespace BradaVio.Interfaces.ActionSelectionSMK
 		Rejected = -1,
 		Interrupt = -2,
 		Up = -3,
-		Down = -4
+		Down = -4,
+		/// <summary>
+		/// Names the scanner bridge uses for the scan engine it drives.
+		/// </summary>
+		Yes = Confirmed,
+		No = Rejected,
 	}
 
 	/// <summary>
@@ -388,7 +424,11 @@ namespace BradaVio.Interfaces.ActionSelectionSMK
 		Timer,
 		ErrorCode,
 		UserReconfig,
-		Exception
+		Exception,
+		/// <summary>
+		/// Names the scanner bridge uses for the scan engine it drives.
+		/// </summary>
+		ReturnCode,
 	}
 
 	/// <summary>

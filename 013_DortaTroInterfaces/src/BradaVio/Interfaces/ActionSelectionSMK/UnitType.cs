@@ -574,7 +574,31 @@ namespace BradaVio.Interfaces.ActionSelectionSMK
         /// This is the last member. Counting runs from UnitTypeNotAvailable = -2, so UnitTypeNone
         /// is -1, UnitTypeDegreesCentigrade is 0 and UnitTypeDegreesFarenheit is 1.
         /// </summary>
-        UnitTypeMB
+        UnitTypeMB,
+
+        /// <summary>
+        /// Short names the scanner, data display and data viewer callers use; each stands for the
+        /// UnitTypeXxx member of the same value.
+        /// </summary>
+        NotAvailable = UnitTypeNotAvailable,
+        None = UnitTypeNone,
+        DegreesCentigrade = UnitTypeDegreesCentigrade,
+        DegreesFarenheit = UnitTypeDegreesFarenheit,
+        SpeedKilometres = UnitTypeSpeedKilometres,
+        SpeedMiles = UnitTypeSpeedMiles,
+        PressureKiloPascals = UnitTypePressureKiloPascals,
+        PressureInchesOfMercury = UnitTypePressureInchesOfMercury,
+        PressurePoundsPerSquareInch = UnitTypePressurePoundsPerSquareInch,
+        String = UnitTypeString,
+        Celsius = UnitTypeDegreesCentigrade,
+        Fahrenheit = UnitTypeDegreesFarenheit,
+        Kph = UnitTypeSpeedKilometres,
+        KPH = UnitTypeSpeedKilometres,
+        Mph = UnitTypeSpeedMiles,
+        Kpa = UnitTypePressureKiloPascals,
+        InHg = UnitTypePressureInchesOfMercury,
+        InchesOfMercury = UnitTypePressureInchesOfMercury,
+        Psi = UnitTypePressurePoundsPerSquareInch
     };//enum
 
 }//namespace

@@ -114,6 +114,26 @@ namespace TALTANOR.DeviceManagement.Interface
 
 
         /// <summary>
+        /// The license read from the device (null when the device has none)
+        /// </summary>
+        Dortatro.Diagnostics.Products.CLI.ILicenseInfo License { get; }
+
+        /// <summary>
+        /// The subscription status last reported for the device
+        /// </summary>
+        string SubscriptionStatus { get; set; }
+
+        /// <summary>
+        /// The free space, in MB, the device needs for an update
+        /// </summary>
+        int FreeSpaceThresholdMB { get; }
+
+        /// <summary>
+        /// Whether the device has at least FreeSpaceThresholdMB free for an update
+        /// </summary>
+        bool HasEnoughFreeSpace { get; }
+
+        /// <summary>
         /// Initializes and internally caches device information before use, if device is ready
         /// </summary>
         void InitDeviceInfo();

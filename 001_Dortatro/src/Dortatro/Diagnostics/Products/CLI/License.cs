@@ -478,8 +478,8 @@ namespace Dortatro.Diagnostics.Products.CLI
         throw new LicenseExeception("Authentication Error: " + callingAssembly.ToString(), LicenseError.ERROR_AUTHENTICATION);
       if (LicenseHelpers.GetLicenseType(licenseIni) != LicenseType.LicenseINI)
         throw new LicenseExeception("This entry point is for INI file. Use LoadLicense(..., string productFile, string buildFile = null, string contentFile = null) or LoadLicense(..., byte[] productFile, byte[] buildFile = null, byte[] contentFile = null) instead.", LicenseError.ERROR_LICENSE_TYPE);
-      LicenseFile licenseData = new LicenseFile("04125314A3D4.ini", serial, !isValid);
-      if (licenseData.AuthenticationStatus == AuthenticationStatus.Failure)
+      LicenseFile licenseData = new LicenseFile("04125314A3D4.ini", serial, isValid);
+      if (licenseData.AuthenticationStatus == AuthenticationStatus.Denied)
         throw new LicenseExeception("Authentication Error", LicenseError.ERROR_AUTHENTICATION);
       LicenseStatus licenseStatus = licenseData.LoadFromIniText(licenseIni);
       if (licenseStatus != LicenseStatus.Valid && licenseStatus != LicenseStatus.Untied)
@@ -513,8 +513,8 @@ namespace Dortatro.Diagnostics.Products.CLI
       bool isValid = License.Authenticate(callingAssembly, identity);
       if (!isValid && !License.IsDebug())
         throw new LicenseExeception("Authentication Error: " + callingAssembly.ToString(), LicenseError.ERROR_AUTHENTICATION);
-      LicenseFile licenseData = new LicenseFile("DDDDDDDDDDDD", serial, !isValid);
-      if (licenseData.AuthenticationStatus == AuthenticationStatus.Failure)
+      LicenseFile licenseData = new LicenseFile("DDDDDDDDDDDD", serial, isValid);
+      if (licenseData.AuthenticationStatus == AuthenticationStatus.Denied)
         throw new LicenseExeception("Authentication Error", LicenseError.ERROR_AUTHENTICATION);
       LicenseStatus licenseStatus = licenseData.LoadFromStream(new MemoryStream(licenseFile));
       if (licenseStatus != LicenseStatus.Valid && licenseStatus != LicenseStatus.Untied)
@@ -551,8 +551,8 @@ namespace Dortatro.Diagnostics.Products.CLI
       license.userIdentity = new FormattedUserIdentity(identity);
       license.arrSerial = LicenseHelpers.GetASCIISerialString(serial);
       license.LicenseType = LicenseType.LicenseCFG;
-      license.AuthenticationStatus = isValid ? AuthenticationStatus.Granted : AuthenticationStatus.Debug;
-      if (!license.Core.LoadLicenseData(license.arrSerial, productFile, buildFile, contentFile))
+      license.AuthenticationStatus = isValid ? AuthenticationStatus.Granted : AuthenticationStatus.GrantedDevelopmentAccess;
+      if (license.Core.LoadLicenseData(license.arrSerial, productFile, buildFile, contentFile))
         throw new LicenseExeception("CLI Core can't load the license.", LicenseError.ERROR_LOAD_LICENSE);
       license.LicenseStatus = LicenseStatus.Valid;
       return (ILicense) license;
@@ -584,9 +584,9 @@ namespace Dortatro.Diagnostics.Products.CLI
       License license = new License(new LicenseClient());
       license.userIdentity = new FormattedUserIdentity(identity);
       license.arrSerial = LicenseHelpers.GetASCIISerialString(serial);
-      if (!license.Core.ValidateLicense(license.arrSerial, productFile, buildFile, contentFile))
+      if (license.Core.ValidateLicense(license.arrSerial, productFile, buildFile, contentFile))
         throw new LicenseExeception("CLI Core can't load the license.", LicenseError.ERROR_LOAD_LICENSE);
-      license.AuthenticationStatus = isValid ? AuthenticationStatus.Granted : AuthenticationStatus.Debug;
+      license.AuthenticationStatus = isValid ? AuthenticationStatus.Granted : AuthenticationStatus.GrantedDevelopmentAccess;
       license.LicenseType = LicenseType.LicenseCFG;
       license.LicenseStatus = LicenseStatus.Valid;
       return (ILicense) license;

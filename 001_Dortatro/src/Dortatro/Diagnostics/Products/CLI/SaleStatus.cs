@@ -11,6 +11,7 @@ namespace Dortatro.Diagnostics.Products.CLI
 		Loaner,
 		Demo,
 		NationalAccount,
-		DemoLoanerConverted
+		DemoLoanerConverted,
+		Nag_Subscription
 	}
 }

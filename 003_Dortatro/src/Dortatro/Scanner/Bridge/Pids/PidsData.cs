@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using BradaVio.Interfaces.ActionSelectionSMK;
 using BradaVio.Interfaces.Scanner;
-using DortaTro.ReferenceWeb.Interfaces.FaultData;
-using DortaTro.ReferenceWeb.Interfaces.ServiceProcedures;
 
 namespace DortaTro.Scanner.Bridge.Pids
 {

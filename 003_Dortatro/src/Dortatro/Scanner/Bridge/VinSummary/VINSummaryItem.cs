@@ -15,6 +15,34 @@ namespace DortaTro.Scanner.Bridge.VinSummary
         private List<char> vinLetters = new List<char>();
         private List<int> vinLetterPositions = new List<int>();
 
+        /// <summary>
+        /// One answered question of the vehicle selection. vinLetters are the VIN characters the
+        /// answer stands for and vinInfo their VIN positions (1 to 17), separated by commas.
+        /// </summary>
+        public VINSummaryItem(string question, string answer, string vinLetters, string vinInfo)
+        {
+            label = question;
+            data = answer;
+            if (!string.IsNullOrEmpty(vinLetters))
+            {
+                foreach (char vinLetter in vinLetters)
+                {
+                    AddVINLetterChar(vinLetter);
+                }
+            }
+            if (!string.IsNullOrEmpty(vinInfo))
+            {
+                foreach (string position in vinInfo.Split(','))
+                {
+                    int vinPosition;
+                    if (int.TryParse(position.Trim(), out vinPosition))
+                    {
+                        AddVINLetterPosition(vinPosition - 1);
+                    }
+                }
+            }
+        }
+
         public String Label
         {
             get { return label; }

@@ -7,8 +7,6 @@ using System.Xml;
 using DortaTro.Scanner.Bridge.Menus;
 using ShopStreamXt.XtUtilities;
 using DortaTro.XtFramework;
-using DortaTro.XtFramework.Data;
-using DortaTro.Scanner.Bridge.Utilities;
 
 namespace DortaTro.Scanner.UI.Navigation
 {
@@ -248,8 +246,8 @@ namespace DortaTro.Scanner.UI.Navigation
                 IXtAuthenticationToken authenticationToken =
                     xtAuthorization.IsFeatureAuthorized(databaseFileVersioned,
                                         GenerateDatabaseVersion(databaseFile), rand);
-                if (authenticationToken.authenticationSignature != null &&
-                    authenticationToken.authenticationSignature == AuthenticationCryptoHelper.BuildAuthenticationResponse(rand))
+                if (authenticationToken.AuthenticationSignature != null &&
+                    authenticationToken.AuthenticationSignature == AuthenticationCryptoHelper.BuildAuthenticationResponse(rand))
                 {
 
                     return true;

@@ -2,10 +2,6 @@ using System.Collections.Generic;
 using ShopStreamXt.ServiceInterfaces;
 using DortaTro.Scanner.Bridge;
 using DortaTro.Scanner.Bridge.Menus;
-using DortaTro.Scanner.Bridge.Services;
-using DortaTro.Scanner.Diagnostics;
-using DortaTro.Scanner.Diagnostics.MessageCode;
-using XtCore.Navigation;
 
 namespace DortaTro.Scanner.UI.Navigation
 {

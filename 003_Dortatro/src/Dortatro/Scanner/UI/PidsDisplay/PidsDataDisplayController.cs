@@ -4,7 +4,7 @@ using DortaTro.Scanner.Bridge;
 using DortaTro.Scanner.Bridge.Pids;
 using DortaTro.Scanner.Bridge.UnitsSetup;
 using DortaTro.Scanner.DataDisplay;
-using DortaTro.Scanner.DataDisplay.UIBase;
+using static BradaVio.ScannerApp.DataDisplay.UIBase;
 using DortaTro.Scanner.Properties;
 using DortaTro.Scanner.UI.PidsDisplay.Dialogs;
 

@@ -5,7 +5,6 @@ using DortaTro.Scanner.Bridge;
 using DortaTro.Scanner.Bridge.LegacyDisplay;
 using DortaTro.Scanner.Properties;
 using System.Drawing;
-using ShopStream.Framework.UI.WorkspaceControls;
 
 namespace DortaTro.Scanner.UI.ScannerMessageViews
 {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel;
+using DortaTro.Interfaces.Infrastructure;
 
 namespace Dortatro.Shell.Infrastructure.Interfaces
 {

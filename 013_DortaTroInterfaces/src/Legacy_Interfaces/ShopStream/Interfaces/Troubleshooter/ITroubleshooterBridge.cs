@@ -1,5 +1,4 @@
 using System;
-using DortaTro.Interfaces.Legacy_Interfaces.ShopStream.Interfaces.TroubleshooterEventArgs;
 using DortaTro.Interfaces.ScannerBridge.VCSEngineConnection;
 using BradaVio.Interfaces.Troubleshooter;
 

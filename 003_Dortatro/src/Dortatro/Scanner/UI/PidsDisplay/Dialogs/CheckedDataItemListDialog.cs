@@ -4,7 +4,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 using System.Windows.Forms;
 using DortaTro.Scanner.DataDisplay;
-using DortaTro.Scanner.DataDisplay.UIBase;
+using static BradaVio.ScannerApp.DataDisplay.UIBase;
 using DortaTro.Scanner.Properties;
 
 namespace DortaTro.Scanner.UI.PidsDisplay.Dialogs

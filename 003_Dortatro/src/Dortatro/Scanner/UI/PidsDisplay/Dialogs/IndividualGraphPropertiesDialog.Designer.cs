@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using DortaTro.Scanner.Properties;
-using DortaTro.Scanner.DataDisplay.UIBase;
+using static BradaVio.ScannerApp.DataDisplay.UIBase;
 using DortaTro.Scanner.UI.PidsDisplay.Dialogs.NumericEntryControl;
 
 namespace DortaTro.Scanner.UI.PidsDisplay.Dialogs

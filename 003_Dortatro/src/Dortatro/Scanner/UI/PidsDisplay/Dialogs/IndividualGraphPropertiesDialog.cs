@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using DortaTro.Scanner.DataDisplay;
 using DortaTro.Scanner.Graphs;
 using DortaTro.Scanner.Properties;
-using DortaTro.Scanner.DataDisplay.UIBase;
+using static BradaVio.ScannerApp.DataDisplay.UIBase;
 using DortaTro.Scanner.UI.PidsDisplay.Dialogs.NumericEntryControl;
 
 namespace DortaTro.Scanner.UI.PidsDisplay.Dialogs

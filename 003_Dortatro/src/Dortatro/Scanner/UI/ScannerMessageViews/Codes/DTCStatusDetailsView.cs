@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using System;
 using System.Collections.Generic;
-using ShopStream.Framework.UI.WorkspaceControls;
 using DortaTro.Scanner.Bridge.DTCs;
 using DortaTro.Scanner.Properties;
 using DortaTro.Scanner.Bridge;

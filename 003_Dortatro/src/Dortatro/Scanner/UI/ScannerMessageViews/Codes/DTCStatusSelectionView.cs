@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 using DortaTro.Scanner.Bridge;
 using DortaTro.Scanner.Bridge.DTCs;
-using DortaTro.Scanner.DataDisplay.UIBase;
+using static BradaVio.ScannerApp.DataDisplay.UIBase;
 using DortaTro.Scanner.Properties;
 
 namespace DortaTro.Scanner.UI.ScannerMessageViews.Codes

@@ -1,5 +1,5 @@
 using System;
-namespace Dortatro.MultiSelector
+namespace DortaTro.Interfaces.CommonControls
 {
     public class SelectionMadeEventArgs : EventArgs
     {

@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 
-namespace Dortatro.MultiSelector
+namespace DortaTro.Interfaces.CommonControls
 {
     /// <summary>
     /// A selection item is effectively a button that we'll want to allow the

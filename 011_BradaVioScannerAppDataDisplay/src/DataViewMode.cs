@@ -1,0 +1,13 @@
+namespace BradaVio.ScannerApp.DataDisplay
+{
+    /// <summary>
+    /// How the workspace lays out the data item list and the graphs.
+    /// </summary>
+    public enum DataViewMode
+    {
+        TextOnly,
+        GraphsOnly,
+        TextAndGraphs,
+        GraphsAndList
+    }
+}

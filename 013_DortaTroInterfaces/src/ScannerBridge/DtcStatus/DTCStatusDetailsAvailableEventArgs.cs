@@ -1,0 +1,11 @@
+using System;
+
+namespace DortaTro.Interfaces.ScannerBridge.DtcStatus
+{
+    /// <summary>
+    /// Raised when DTC status details are available.
+    /// </summary>
+    public class DTCStatusDetailsAvailableEventArgs : EventArgs
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace DortaTro.Interfaces.ScannerBridge.Menus
+{
+    /// <summary>
+    /// Raised when a menu item has been selected.
+    /// </summary>
+    public class MenuSelectedEventArgs : EventArgs
+    {
+    }
+}

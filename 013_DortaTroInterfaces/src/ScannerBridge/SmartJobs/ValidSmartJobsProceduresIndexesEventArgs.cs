@@ -1,0 +1,11 @@
+using System;
+
+namespace DortaTro.Interfaces.ScannerBridge.SmartJobs
+{
+    /// <summary>
+    /// Raised when the valid smart job procedures are known.
+    /// </summary>
+    public class ValidSmartJobsProceduresIndexesEventArgs : EventArgs
+    {
+    }
+}

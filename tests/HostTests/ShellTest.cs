@@ -1,0 +1,52 @@
+using NUnit.Framework;
+
+using DortaTro.XtFramework;
+
+namespace TALTANOR.Host.Test
+{
+    /// <summary>
+    /// The Shell with the running configuration (config files/app.config): TestModule and TestServiceProvider.
+    /// </summary>
+    [TestFixture]
+    public class ShellTest
+    {
+        [Test]
+        public void SwitchWaitsForTheRestrictor()
+        {
+            using (Shell shell = new Shell())
+            {
+                shell.Show();
+                TestModule active = (TestModule)shell.ActiveModule;
+                TestModule other = new TestModule();
+
+                active.AllowSwitch = false;
+                Assert.IsFalse(shell.ActivateModule(other));
+                Assert.AreSame(active, shell.ActiveModule);
+
+                active.AllowSwitch = true;
+                Assert.IsTrue(shell.ActivateModule(other));
+                Assert.AreSame(other, shell.ActiveModule);
+            }
+        }
+
+        [Test]
+        public void CloseWaitsForTheRestrictorAndDisposesTheProviders()
+        {
+            Shell shell = new Shell();
+            shell.Show();
+            TestModule module = (TestModule)shell.ActiveModule;
+            Assert.AreSame(shell, module.Broker.GetService(typeof(IXtModuleHost)));
+            XtServiceProviderBase provider = (XtServiceProviderBase)((XtServiceBroker)module.Broker).Providers[0];
+
+            module.AllowClose = false;
+            shell.Close();
+            Assert.IsFalse(shell.IsDisposed);
+            Assert.IsFalse(provider.Disposed);
+
+            module.AllowClose = true;
+            shell.Close();
+            Assert.IsTrue(shell.IsDisposed);
+            Assert.IsTrue(provider.Disposed);
+        }
+    }
+}
