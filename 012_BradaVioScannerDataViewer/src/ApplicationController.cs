@@ -2,15 +2,13 @@ using System;
 using System.Windows.Forms;
 using System.IO;
 
-using BradaVio.Graphs;
-using BradaVio.Graphs.SimpleClient;
+using BradaVio.ScannerApp.DataDisplay.Graphing;
+using BradaVio.ScannerApp.DataDisplay.SimpleClient;
 using BradaVio.Interfaces;
 using BradaVio.Interfaces.Module;
-using BradaVio.Interfaces.Scanner;
 using BradaVio.ScannerApp;
 using BradaVio.ScannerApp.DataDisplay;
-using BradaVio.ScannerApp.DataDisplay.CLI;
-using BradaVio.ScannerApp.DataDisplay.Settings;
+using DortaTro.Interfaces.ScannerDisplay.DataDisplay;
 using BradaVio.ScannerDataViewer.DataLoaders;
 using BradaVio.ScannerDataViewer.Printing;
 
@@ -149,6 +147,9 @@ namespace BradaVio.ScannerDataViewer
         private void LoadScmFile(string fileName)
         {
             ScmDataLoader loader = new ScmDataLoader();
+            (DataSource as StaticDisplayData).AssignDataTo(loader.Load(fileName));
+
+            // The trigger and break positions are known only once the file has been read.
             if (loader.TriggerIsValid)
             {
                 (DataDisplaySystem as ViewerDataDisplaySystem).SetTriggerFiredPosition(loader.TriggerSampleNumber);
@@ -156,8 +157,6 @@ namespace BradaVio.ScannerDataViewer
 
             foreach (int sampleIndex in loader.BreakLineSampleIndexes)
                 (DataDisplaySystem as ViewerDataDisplaySystem).AddBreakInDataMarker(sampleIndex);
-
-            (DataSource as StaticDisplayData).AssignDataTo(loader.Load(fileName));
         }
 
         private void LoadSpmFile(string fileName)

@@ -8,7 +8,6 @@ namespace Dortatro.Scope.Presentation
     using Dortatro.Scope.Common.Library;
     using Dortatro.Scope.Business.Interfaces;
     using Dortatro.Scope.Presentation.Interfaces;
-    using Dortatro.Scope.Presentation.Scope.ToolStrips;
     using Dortatro.Scope.Presentation.Properties;
     using DortaTro.Interfaces.Configuration;
     #endregion

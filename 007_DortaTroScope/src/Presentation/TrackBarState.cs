@@ -1,7 +1,6 @@
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using SOEM = Dortatro.Scope.Common.Library;
-using SODL = Dortatro.Scope.Data.LabScope;
 using Dortatro.Scope.Common.Library;
 
 namespace Dortatro.Scope.Presentation

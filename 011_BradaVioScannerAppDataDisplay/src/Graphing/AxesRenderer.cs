@@ -38,22 +38,24 @@ namespace BradaVio.ScannerApp.DataDisplay.Graphing
 			m_font = font;
 			AxisRange xRange = m_graphProperties.XAxisRange;
 			AxisRange yRange = m_plotProperties.YAxisRange;
+			int labelHeight = TextRenderer.MeasureText( "0", font ).Height;
 
+			if( m_plotProperties.ShowXAxisValues )
+				plotArea.Bottom -= labelHeight + TICK_LENGTH;
+
+			// Fewer Y ticks on short graphs, so their labels never overlap.
+			int yIntervals = Math.Max( 1, Math.Min( TICK_INTERVALS, plotArea.Height / ( labelHeight + 2 ) ) );
 			List<string> yTexts = new List<string>();
 			int labelWidth = 0;
-			for( int i = 0; i <= TICK_INTERVALS; i++ )
+			for( int i = 0; i <= yIntervals; i++ )
 			{
 				string text = m_plotProperties.ShowYAxisValues
-					? m_dataSource.GetFormattedAxisValue( yRange.Minimum + yRange.Interval * i / TICK_INTERVALS )
+					? m_dataSource.GetFormattedAxisValue( yRange.Minimum + yRange.Interval * i / yIntervals )
 					: string.Empty;
 				yTexts.Add( text );
 				labelWidth = Math.Max( labelWidth, TextRenderer.MeasureText( text, font ).Width );
 			}
-			int labelHeight = TextRenderer.MeasureText( "0", font ).Height;
-
 			plotArea.Left += labelWidth + TICK_LENGTH;
-			if( m_plotProperties.ShowXAxisValues )
-				plotArea.Bottom -= labelHeight + TICK_LENGTH;
 
 			m_xAxisMarks.Clear();
 			m_yAxisMarks.Clear();
@@ -63,8 +65,10 @@ namespace BradaVio.ScannerApp.DataDisplay.Graphing
 				double sample = xRange.Minimum + xRange.Interval * i / TICK_INTERVALS;
 				m_xAxisMarks.Add( new AxisMark( x, plotArea.Bottom,
 					m_plotProperties.ShowXAxisValues ? ( (int)Math.Round( sample ) ).ToString() : string.Empty ) );
-
-				int y = plotArea.Bottom - plotArea.Height * i / TICK_INTERVALS;
+			}
+			for( int i = 0; i <= yIntervals; i++ )
+			{
+				int y = plotArea.Bottom - plotArea.Height * i / yIntervals;
 				m_yAxisMarks.Add( new AxisMark( plotArea.Left, y, yTexts[i] ) );
 			}
 		}

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 
+using BradaVio.Interfaces.ActionSelectionSMK;
 using BradaVio.ScannerApp.DataDisplay;
 
 namespace BradaVio.ScannerDataViewer.DataLoaders

@@ -1,4 +1,5 @@
 using System.Drawing;
+using DortaTro.Interfaces.CommonControls;
 using System.Windows.Forms;
 namespace Dortatro.MultiSelector
 {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
+using DortaTro.Interfaces.CommonControls;
 
 namespace Dortatro.MultiSelector
 {

@@ -30,7 +30,6 @@ namespace DortaTro.Scanner
     using DortaTro.Scanner.UI.PidsDisplay;
     using UI;
     using UI.PrintingAndImageSaving;
-    using UI.Codes;
     using Bridge.VinSummary;
     using XtFramework;
 

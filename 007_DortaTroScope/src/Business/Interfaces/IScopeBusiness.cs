@@ -7,8 +7,6 @@ using DortaTro.Interfaces.PeripheralManager;
 
 namespace Dortatro.Scope.Business.Interfaces
 {
-  // Recording event
-  public delegate void PlaybackStatusUpdate(ScopeInstanceEventArgs eventArgs);
 
   // About box event
   public delegate void AboutBoxDataComplete(AboutBoxEventArgs eventArgs);

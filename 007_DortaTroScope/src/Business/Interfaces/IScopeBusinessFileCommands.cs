@@ -2,15 +2,6 @@ using Dortatro.Scope.Common.Library;
 
 namespace Dortatro.Scope.Business.Interfaces
 {
-  // Open Configuration Complete event
-  public delegate void OpenConfigurationComplete(object openConfigurationComplete, ConfigurationInformationEventArgs eventArgs);
-  /// <summary>
-  /// Completion delegates carry no sender, only the result arguments.
-  /// </summary>
-  public delegate void SaveConfigurationComplete(SaveCompleteEventArgs eventArgs);
-  public delegate void SaveSingleFrameComplete(SaveCompleteEventArgs eventArgs);
-  public delegate void SaveAllFramesComplete(SaveCompleteEventArgs eventArgs);
-  public delegate void SaveSnapshotComplete(SaveCompleteEventArgs eventArgs);
 
   public interface IScopeBusinessFileCommands
   {

@@ -2,8 +2,6 @@ using Dortatro.Scope.Common.Library;
 
 namespace Dortatro.Scope.Business.Interfaces
 {
-  // save snapshot event
-  public delegate void SaveSnapshot(SaveCompleteEventArgs eventArgs);
 
   /// <summary>
   /// Commands to record, play back and take snapshots, and queries over buffer positions.

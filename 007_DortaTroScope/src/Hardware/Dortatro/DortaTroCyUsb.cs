@@ -2,7 +2,6 @@ using CyUSB;
 using SOEM = Dortatro.Scope.Common.Library;
 using SODI = Dortatro.Scope.Data.Interfaces;
 using SOHI = Dortatro.Scope.Hardware.Interface;
-using SODL = Dortatro.Scope.Data.LabScope;
 using Dortatro.Scope.Common.Library;
 using Dortatro.Scope.Common.Library.Exceptions;
 

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using Dortatro.Scope.Common.Library;
-using Dortatro.Scope.Common.Library.Extensions;
 
 namespace Dortatro.Scope.Hardware.Dortatro
 {

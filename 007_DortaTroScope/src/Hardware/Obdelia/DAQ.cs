@@ -2,7 +2,6 @@ using InTheHand.Net;
 using InTheHand.Net.Bluetooth;
 using InTheHand.Net.Sockets;
 using Dortatro.Scope.Common.Library;
-using Dortatro.Scope.Hardware.SST;
 using DortaTro.Interfaces.PeripheralManager;
 using System;
 using System.Diagnostics;

@@ -1,10 +1,10 @@
 namespace Dortatro.Scope.Hardware.Obdelia
 {
     using System;
-    using Dortatro.Scope.Common.Library;
-    using Dortatro.Scope.Common.Library.Exceptions;
-    using Dortatro.Scope.Data.Interfaces;
-    using Dortatro.Scope.Hardware.Interface;
+    using global::Dortatro.Scope.Common.Library;
+    using global::Dortatro.Scope.Common.Library.Exceptions;
+    using global::Dortatro.Scope.Data.Interfaces;
+    using global::Dortatro.Scope.Hardware.Interface;
     using System.Collections.ObjectModel;
     using DortaTro.Interfaces.PeripheralManager;
     using System.Collections.Generic;

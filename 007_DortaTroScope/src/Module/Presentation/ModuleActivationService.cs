@@ -1,10 +1,8 @@
 using DortaTro.Interfaces.PeripheralManager;
-using DortaTro.PrintService.Interface;
 using Dortatro.Scope.Business.Interfaces;
 using Dortatro.Scope.Common.Library;
 using Dortatro.Scope.Data;
 using Dortatro.Scope.Data.Interfaces;
-using Dortatro.Scope.Data.LabScope;
 using Dortatro.Scope.Hardware.Interface;
 
 namespace Dortatro.Scope.Module.Presentation

@@ -1,7 +1,6 @@
 namespace Dortatro.Scope.Presentation.Graph {
     using Dortatro.Scope.Business.Interfaces;
     using Dortatro.Scope.Common.Library;
-    using Dortatro.Scope.Presentation.Constant;
     using Dortatro.Scope.Presentation.Graph.Properties;
     using Dortatro.Scope.Presentation.Interfaces;
     using DortaTro.Interfaces.PeripheralManager;

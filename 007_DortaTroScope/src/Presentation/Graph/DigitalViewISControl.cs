@@ -1,6 +1,5 @@
 using Dortatro.Scope.Business.Interfaces;
 using Dortatro.Scope.Common.Library;
-using Dortatro.Scope.Presentation.Digital.Properties;
 using Dortatro.Scope.Presentation.Interfaces;
 using System;
 using System.ComponentModel;

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using Dortatro.Scope.Common.Library;
 using Dortatro.Scope.Business.Interfaces;
 using Dortatro.Scope.Presentation.Interfaces;
-using Dortatro.Scope.Presentation.Common;
 using Dortatro.Scope.Presentation.Graph.Properties;
 
 

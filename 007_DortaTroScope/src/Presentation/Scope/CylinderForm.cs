@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Dortatro.Resources;
 using Dortatro.Scope.Common.Library;
 using Dortatro.Scope.Business.Interfaces;
 

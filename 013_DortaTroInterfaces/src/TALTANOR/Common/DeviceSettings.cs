@@ -86,6 +86,9 @@ namespace TALTANOR.Common
 				return string.Empty;
 			if (label.StartsWith("<") && label.Contains(">"))
 				label = label.Substring(label.IndexOf('>') + 1);
+			// Mono reports a drive's mount point as its label: the label is its last folder name
+			if (label.Contains("/"))
+				label = label.Substring(label.TrimEnd('/').LastIndexOf('/') + 1).TrimEnd('/');
 			return label.Replace("(TM)", string.Empty).Trim();
 		}
 

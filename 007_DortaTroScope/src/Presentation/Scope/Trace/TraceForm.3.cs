@@ -1,5 +1,4 @@
 using Dortatro.Scope.Common.Library;
-using Dortatro.Scope.Presentation.Common;
 using System;
 using System.Drawing;
 using System.Windows.Forms;

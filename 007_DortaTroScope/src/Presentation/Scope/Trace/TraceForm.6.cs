@@ -4,11 +4,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.IO.Ports;
 using System.Resources;
-using Dortatro.Tools;
-using Dortatro.Tools.Viewer;
-using Dortatro.Tools.Scope;
-using Dortatro.Scope.Presentation.Common;
-using Dortatro.Tools.DortaTro.Ploter;
 using System.Diagnostics;
 
 namespace Dortatro.Scope.Presentation.Scope.Trace

@@ -9,7 +9,7 @@ namespace Dortatro.Scope.Presentation.Scope.Trace
 {
     #region Class TraceForm
 
-    public class TraceForm : Form
+    public partial class TraceForm : Form
     {
         /// <summary>
         /// Names the trace settings this enum distinguishes; the values follow declaration order,

@@ -1,0 +1,110 @@
+// Example of the calling host's part: it creates the XtServiceBroker (the providers come from
+// BrokerClient.exe.config), asks it for a service and uses it. The first argument picks the
+// branch; each branch asks the broker for one service.
+//
+//   BrokerClient.exe update [--exit-after-download]
+//       IUpdateService: a background check for an application update, then DoUpdate (the
+//       update window checks, finds the update and downloads it; the installer is not run).
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.Windows.Forms;
+using DortaTro.XtFramework;
+using TALTANOR.Update.Interface;
+using TALTANOR.Update.Interface.UpdateEventArgs;
+
+namespace BrokerClient
+{
+    internal static class Program
+    {
+        // Branch name -> what it does with the broker. A branch for another service is added here.
+        private static readonly Dictionary<string, Func<IXtServiceBroker, string[], int>> Branches =
+            new Dictionary<string, Func<IXtServiceBroker, string[], int>>(StringComparer.OrdinalIgnoreCase)
+            {
+                { "update", UpdateBranch.Run },
+            };
+
+        [STAThread]
+        private static int Main(string[] args)
+        {
+            string branch = args.Length > 0 ? args[0] : "update";
+            Func<IXtServiceBroker, string[], int> run;
+            if (!Branches.TryGetValue(branch, out run))
+            {
+                Console.Error.WriteLine("usage: BrokerClient.exe <" + string.Join("|", Branches.Keys) + "> [options]");
+                return 2;
+            }
+            Application.EnableVisualStyles();
+            using (XtServiceBroker broker = new XtServiceBroker())
+            {
+                broker.Initialize(null);
+                foreach (IXtServiceProvider provider in broker.Providers)
+                {
+                    Console.WriteLine("provider loaded: " + provider.Name);
+                }
+                return run(broker, args);
+            }
+        }
+    }
+
+    internal static class UpdateBranch
+    {
+        public static int Run(IXtServiceBroker broker, string[] args)
+        {
+            bool exitAfterDownload = Array.IndexOf(args, "--exit-after-download") >= 0;
+            IUpdateService service = (IUpdateService)broker.GetService(typeof(IUpdateService));
+            if (service == null)
+            {
+                Console.Error.WriteLine("The broker offers no IUpdateService.");
+                return 1;
+            }
+            Console.WriteLine("IUpdateService: " + service.GetType().FullName + " (" + service.UpdateMechanismType + ")");
+
+            // The background check: no window; the result comes through the updater's events.
+            IUpdater backgroundUpdater = service.CreateApplicationUpdater();
+            backgroundUpdater.UpdateCheckComplete += (s, e) =>
+                Console.WriteLine("background check: " + (e.UpdateFound ? "update " + e.Update.Version + " (" + e.Update.Filename + ")" : "no update"));
+            backgroundUpdater.UpdateFailed += (s, e) =>
+                Console.WriteLine("background check failed: " + (e.Error != null ? e.Error.Message : e.Message));
+            using (ManualResetEvent done = new ManualResetEvent(false))
+            {
+                EventHandler complete = (s, e) => done.Set();
+                service.BackgroundCheckComplete += complete;
+                service.DoBackgroundCheck(backgroundUpdater);
+                if (!done.WaitOne(TimeSpan.FromSeconds(60)))
+                    Console.WriteLine("background check: no answer within 60 s");
+                service.BackgroundCheckComplete -= complete;
+            }
+
+            // DoUpdate: the update window checks and downloads; the program stops short of
+            // ApplyUpdate, which would run the (Windows) installer.
+            IUpdater updater = service.CreateApplicationUpdater();
+            updater.UpdateCheckComplete += (s, e) =>
+                Console.WriteLine("update window: " + (e.UpdateFound ? "update " + e.Update.Version + " found" : "no update"));
+            updater.UpdateFailed += (s, e) =>
+                Console.WriteLine("update window: failed: " + (e.Error != null ? e.Error.Message : e.Message));
+            updater.UpdateGetComplete += (s, e) =>
+            {
+                Console.WriteLine("update window: downloaded " + e.Update.FullPath + " (" + e.Update.Size + " bytes); the installer is not run");
+                if (exitAfterDownload)
+                {
+                    System.Windows.Forms.Timer delay = new System.Windows.Forms.Timer { Interval = 2000 };
+                    delay.Tick += (ts, te) => Application.Exit();
+                    delay.Start();
+                }
+            };
+
+            // The program ends when the update window is closed.
+            System.Windows.Forms.Timer watch = new System.Windows.Forms.Timer { Interval = 500 };
+            watch.Tick += (s, e) =>
+            {
+                if (!service.UpdateInProgress)
+                    Application.Exit();
+            };
+            service.DoUpdate(updater);
+            watch.Start();
+            Application.Run();
+            return 0;
+        }
+    }
+}
