@@ -73,7 +73,7 @@ namespace TALTANOR.Update.TALTANORProxyWebService {
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ServiceModel.ServiceContractAttribute(ConfigurationName="TALTANORProxyWebService.TALTANORProxyWebServiceSoap")]
+    [System.ServiceModel.ServiceContractAttribute(ConfigurationName="TALTANOR.Update.TALTANORProxyWebService.TALTANORProxyWebServiceSoap, TALTANOR.Update")]
     public interface TALTANORProxyWebServiceSoap {
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/AppPing", ReplyAction="*")]

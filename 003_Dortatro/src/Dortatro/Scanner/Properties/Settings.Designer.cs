@@ -150,7 +150,7 @@ namespace DortaTro.Scanner.Properties {
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("Help\\ScannerHelp.pdf")]
+        [global::System.Configuration.DefaultSettingValueAttribute("\\Help\\ScannerHelp.pdf")]
         public string HelpFile {
             get {
                 return ((string)(this["HelpFile"]));

@@ -42,7 +42,7 @@ namespace DortaTro.Scanner.UI
             this.m_progressView = new ScannerMessageViews.ProgressView();
             this.m_messageView = new ScannerMessageViews.MessageView();
             this.m_workspaceMenuView = new WorkspaceMenuView();
-            this.m_pidWorkspace = new DortaTro.Scanner.DataDisplay.Controls.DataWorkspace();
+            this.m_pidWorkspace = new BradaVio.ScannerApp.DataDisplay.Controls.DataWorkspace();
             this.m_toolStrip = new System.Windows.Forms.ToolStrip();
             this.m_toolstripMenuButton = new System.Windows.Forms.ToolStripButton();
             this.m_selectNewVehicleToolStripButton = new System.Windows.Forms.ToolStripButton();
@@ -231,7 +231,7 @@ namespace DortaTro.Scanner.UI
         private ScannerMessageViews.Codes.CodeListView m_codeListView;
         private ScannerMessageViews.Codes.DTCStatusSelectionView m_dtcStatusSelectionView;
         private ScannerMessageViews.Codes.DTCStatusDetailsView m_dtcStatusDetailsView;
-        private DataDisplay.Controls.DataWorkspace m_pidWorkspace;
+        private BradaVio.ScannerApp.DataDisplay.Controls.DataWorkspace m_pidWorkspace;
 
         public Panel HostPanel
         {
@@ -281,7 +281,7 @@ namespace DortaTro.Scanner.UI
             get { return m_dtcStatusDetailsView; }
         }
 
-        public DortaTro.Scanner.DataDisplay.Controls.DataWorkspace PidWorkspace
+        public BradaVio.ScannerApp.DataDisplay.Controls.DataWorkspace PidWorkspace
         {
             get { return m_pidWorkspace; }
         }
@@ -383,7 +383,7 @@ namespace DortaTro.Scanner.UI
                 DortaTro.Scanner.Properties.Resources.IfYouWantToProceedWithModifyingTheScannerVehicleId +
                 DortaTro.Scanner.Properties.Resources.IfYouAreTestingADifferentVehiclePressCancel;
 
-            if ((SelectNewVehicle != null) && (DortaTro.Scanner.DataDisplay.UIBase.MessageBoxProvider.ShowMessageBox(warningMessage, DortaTro.Scanner.Properties.Resources.ChangeVehicleIdentification, MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK))
+            if ((SelectNewVehicle != null) && (BradaVio.ScannerApp.DataDisplay.UIBase.MessageBoxProvider.ShowMessageBox(warningMessage, DortaTro.Scanner.Properties.Resources.ChangeVehicleIdentification, MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK))
                 SelectNewVehicle(this, new DortaTro.Scanner.Bridge.ChangeVehicleEventArgs());
         }
 

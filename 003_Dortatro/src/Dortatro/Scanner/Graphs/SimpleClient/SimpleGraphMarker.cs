@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using DortaTro.Scanner.Properties;
 using System.ComponentModel;
-using DortaTro.Scanner.DataDisplay;
+using BradaVio.ScannerApp.DataDisplay;
 
 
 namespace DortaTro.Scanner.Graphs.SimpleClient

@@ -1,6 +1,6 @@
 using System;
 using DortaTro.Scanner.Bridge.Pids;
-using DortaTro.Scanner.DataDisplay;
+using BradaVio.ScannerApp.DataDisplay;
 using System.Collections.ObjectModel;
 
 using System.Collections.Generic;

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using DortaTro.Scanner.Bridge;
 using DortaTro.Scanner.Bridge.Pids;
 using DortaTro.Scanner.Bridge.UnitsSetup;
-using DortaTro.Scanner.DataDisplay;
+using BradaVio.ScannerApp.DataDisplay;
 using static BradaVio.ScannerApp.DataDisplay.UIBase;
 using DortaTro.Scanner.Properties;
 using DortaTro.Scanner.UI.PidsDisplay.Dialogs;
@@ -65,7 +65,7 @@ namespace DortaTro.Scanner.UI.PidsDisplay
             }
         }
 
-        public void Initialise(ScannerBridgeAdaptor scanner, DataDisplay.Controls.DataWorkspace dataWorkspaceControl)
+        public void Initialise(ScannerBridgeAdaptor scanner, BradaVio.ScannerApp.DataDisplay.Controls.DataWorkspace dataWorkspaceControl)
         {
             // Initialize data source
             this.pidsData = scanner.PidsData;
@@ -214,7 +214,7 @@ namespace DortaTro.Scanner.UI.PidsDisplay
             }
         }
 
-        private DataDisplay.Controls.DataListViewItem CreateShopStreamDataTextListItem()
+        private BradaVio.ScannerApp.DataDisplay.Controls.DataListViewItem CreateShopStreamDataTextListItem()
         {
             return new PidsDataListViewItem();
         }
@@ -224,7 +224,7 @@ namespace DortaTro.Scanner.UI.PidsDisplay
             this.dataItemWatcher.InvalidateTriggers();
         }
 
-        private void AddShopStreamUIControls(DataDisplay.Controls.DataWorkspace dataWorkspaceControl)
+        private void AddShopStreamUIControls(BradaVio.ScannerApp.DataDisplay.Controls.DataWorkspace dataWorkspaceControl)
         {
             var toolStripSeparator = new ToolStripSeparator { Size = new System.Drawing.Size(6, 27) };
 

@@ -1,8 +1,8 @@
 using System.ComponentModel;
 
 using DortaTro.Scanner.Bridge.Pids;
-using DortaTro.Scanner.DataDisplay;
-using DortaTro.Scanner.DataDisplay.Controls;
+using BradaVio.ScannerApp.DataDisplay;
+using BradaVio.ScannerApp.DataDisplay.Controls;
 
 namespace DortaTro.Scanner.UI.PidsDisplay
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 
 using DortaTro.Scanner.Bridge.Pids;
-using DortaTro.Scanner.DataDisplay;
+using BradaVio.ScannerApp.DataDisplay;
 
 namespace DortaTro.Scanner.UI.PidsDisplay
 {

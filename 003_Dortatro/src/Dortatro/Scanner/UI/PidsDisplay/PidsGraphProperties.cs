@@ -2,8 +2,8 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 
-using DortaTro.Scanner.DataDisplay;
-using DortaTro.Scanner.Graphs;
+using BradaVio.ScannerApp.DataDisplay;
+using BradaVio.ScannerApp.DataDisplay.Graphing;
 using DortaTro.Scanner.Graphs.SimpleClient;
 
 namespace DortaTro.Scanner.UI.PidsDisplay

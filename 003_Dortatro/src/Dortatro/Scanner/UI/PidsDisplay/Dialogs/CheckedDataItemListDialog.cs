@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 using System.Windows.Forms;
-using DortaTro.Scanner.DataDisplay;
+using BradaVio.ScannerApp.DataDisplay;
 using static BradaVio.ScannerApp.DataDisplay.UIBase;
 using DortaTro.Scanner.Properties;
 

@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using DortaTro.Scanner.DataDisplay;
-using DortaTro.Scanner.Graphs;
+using BradaVio.ScannerApp.DataDisplay;
+using BradaVio.ScannerApp.DataDisplay.Graphing;
 using DortaTro.Scanner.Properties;
 using static BradaVio.ScannerApp.DataDisplay.UIBase;
 using DortaTro.Scanner.UI.PidsDisplay.Dialogs.NumericEntryControl;

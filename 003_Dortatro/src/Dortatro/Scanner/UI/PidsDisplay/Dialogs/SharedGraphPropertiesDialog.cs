@@ -4,7 +4,7 @@ using System;
 using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
-using DortaTro.Scanner.DataDisplay;
+using BradaVio.ScannerApp.DataDisplay;
 using static BradaVio.ScannerApp.DataDisplay.UIBase;
 using DortaTro.Scanner.Properties;
 
@@ -71,7 +71,7 @@ namespace DortaTro.Scanner.UI.PidsDisplay.Dialogs
 
             if (!isTextNumerical)
             {
-                DortaTro.Scanner.DataDisplay.UIBase.MessageBoxProvider.ShowMessageBox(
+                BradaVio.ScannerApp.DataDisplay.UIBase.MessageBoxProvider.ShowMessageBox(
                   Resources.SweepShouldBeNumericalOnly, Resources.Error, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 // Setting Text raises TextChanged again, but the restored value is numeric, so the
                 // check passes without a loop.
