@@ -13,6 +13,7 @@ using Dortatro.Scope.Common.Library.Exceptions;
 using Dortatro.Scope.Common.Library.Interfaces;
 using Dortatro.Scope.Business.Interfaces;
 using Dortatro.Scope.Hardware.Interface;
+using Dortatro.Scope.Hardware.Business;
 using Dortatro.Scope.Data.Interfaces;
 using DortaTro.Interfaces.PeripheralManager;
 

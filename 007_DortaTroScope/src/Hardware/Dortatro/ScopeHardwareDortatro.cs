@@ -570,7 +570,7 @@ namespace Dortatro.Scope.Hardware.Dortatro
         /// </summary>
         /// <param name="tracedata">the trace to be used in this calibration</param>
         /// <returns>True if successful otherwise false</returns>
-        protected bool DoProbeCalibration(Trace tracedata)
+        protected bool DoProbeCalibration(Common.Library.Trace tracedata)
         {
             float adjustedReading5V = 0;
             float adjustedReadingAtm = 0;

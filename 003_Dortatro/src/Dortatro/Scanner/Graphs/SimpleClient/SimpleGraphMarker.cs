@@ -3,6 +3,7 @@ using System.Drawing;
 using DortaTro.Scanner.Properties;
 using System.ComponentModel;
 using BradaVio.ScannerApp.DataDisplay;
+using BradaVio.ScannerApp.DataDisplay.Graphing;
 
 
 namespace DortaTro.Scanner.Graphs.SimpleClient

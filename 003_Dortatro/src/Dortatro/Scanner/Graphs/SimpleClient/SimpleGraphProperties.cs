@@ -2,6 +2,8 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Collections;
 using System.Collections.Generic;
+using BradaVio.ScannerApp.DataDisplay.Graphing;
+using DortaTro.Interfaces.ScannerDisplay.DataDisplay;
 
 namespace DortaTro.Scanner.Graphs.SimpleClient {
     /// <summary>
