@@ -3,11 +3,11 @@
 // branch; each branch asks the broker for one service.
 //
 //   BrokerClient.exe update [--exit-after-download]
-//       IUpdateService: a background check for an application update, then DoUpdate (the
-//       update window checks, finds the update and downloads it; the installer is not run).
+//       IUpdateService: from a host window, a background check for an application update, then
+//       DoUpdate (the update window checks, finds the update and downloads it; the installer is
+//       not run). With --exit-after-download the program ends 3 s after the download.
 using System;
 using System.Collections.Generic;
-using System.Threading;
 using System.Windows.Forms;
 using DortaTro.XtFramework;
 using TALTANOR.Update.Interface;
@@ -47,6 +47,11 @@ namespace BrokerClient
         }
     }
 
+    /// <summary>
+    /// The update branch, as a host does it from its own window: a background check for an
+    /// application update, then DoUpdate, whose window checks, finds the update and downloads it.
+    /// ApplyUpdate, which would run the (Windows) installer, is left out.
+    /// </summary>
     internal static class UpdateBranch
     {
         public static int Run(IXtServiceBroker broker, string[] args)
@@ -60,24 +65,37 @@ namespace BrokerClient
             }
             Console.WriteLine("IUpdateService: " + service.GetType().FullName + " (" + service.UpdateMechanismType + ")");
 
-            // The background check: no window; the result comes through the updater's events.
+            // The host's window; the update window is opened from it, as in a host program.
+            Form host = new Form { Text = "BrokerClient (host)", Width = 360, Height = 120, StartPosition = FormStartPosition.Manual, Left = 10, Top = 10 };
+            Label status = new Label { Dock = DockStyle.Fill, Text = "Background check..." };
+            host.Controls.Add(status);
+            host.Shown += (s, e) => StartBackgroundCheck(service, host, status, exitAfterDownload);
+            Application.Run(host);
+            return 0;
+        }
+
+        private static void StartBackgroundCheck(IUpdateService service, Form host, Label status, bool exitAfterDownload)
+        {
+            // The background check: no window; the result comes through the updater's events and
+            // the end through BackgroundCheckComplete (raised on the check's thread).
             IUpdater backgroundUpdater = service.CreateApplicationUpdater();
             backgroundUpdater.UpdateCheckComplete += (s, e) =>
                 Console.WriteLine("background check: " + (e.UpdateFound ? "update " + e.Update.Version + " (" + e.Update.Filename + ")" : "no update"));
             backgroundUpdater.UpdateFailed += (s, e) =>
                 Console.WriteLine("background check failed: " + (e.Error != null ? e.Error.Message : e.Message));
-            using (ManualResetEvent done = new ManualResetEvent(false))
+            EventHandler complete = null;
+            complete = (s, e) =>
             {
-                EventHandler complete = (s, e) => done.Set();
-                service.BackgroundCheckComplete += complete;
-                service.DoBackgroundCheck(backgroundUpdater);
-                if (!done.WaitOne(TimeSpan.FromSeconds(60)))
-                    Console.WriteLine("background check: no answer within 60 s");
                 service.BackgroundCheckComplete -= complete;
-            }
+                host.BeginInvoke(new Action(() => StartUpdate(service, status, exitAfterDownload)));
+            };
+            service.BackgroundCheckComplete += complete;
+            service.DoBackgroundCheck(backgroundUpdater);
+        }
 
-            // DoUpdate: the update window checks and downloads; the program stops short of
-            // ApplyUpdate, which would run the (Windows) installer.
+        private static void StartUpdate(IUpdateService service, Label status, bool exitAfterDownload)
+        {
+            status.Text = "Update window open";
             IUpdater updater = service.CreateApplicationUpdater();
             updater.UpdateCheckComplete += (s, e) =>
                 Console.WriteLine("update window: " + (e.UpdateFound ? "update " + e.Update.Version + " found" : "no update"));
@@ -88,11 +106,12 @@ namespace BrokerClient
                 Console.WriteLine("update window: downloaded " + e.Update.FullPath + " (" + e.Update.Size + " bytes); the installer is not run");
                 if (exitAfterDownload)
                 {
-                    System.Windows.Forms.Timer delay = new System.Windows.Forms.Timer { Interval = 2000 };
+                    System.Windows.Forms.Timer delay = new System.Windows.Forms.Timer { Interval = 3000 };
                     delay.Tick += (ts, te) => Application.Exit();
                     delay.Start();
                 }
             };
+            service.DoUpdate(updater);
 
             // The program ends when the update window is closed.
             System.Windows.Forms.Timer watch = new System.Windows.Forms.Timer { Interval = 500 };
@@ -101,10 +120,7 @@ namespace BrokerClient
                 if (!service.UpdateInProgress)
                     Application.Exit();
             };
-            service.DoUpdate(updater);
             watch.Start();
-            Application.Run();
-            return 0;
         }
     }
 }

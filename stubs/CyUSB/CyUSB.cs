@@ -50,10 +50,21 @@ namespace CyUSB
     public class CyUSBDevice : USBDevice
     {
         public CyControlEndPoint ControlEndPt { get; private set; }
+
+        private readonly List<CyUSBEndPoint> m_endPoints = new List<CyUSBEndPoint>();
+
+        /// <summary>
+        /// The endpoint with the given address, or null.
+        /// </summary>
+        public CyUSBEndPoint EndPointOf(byte address)
+        {
+            return m_endPoints.Find(e => e.Address == address);
+        }
     }
 
     public class CyUSBEndPoint
     {
+        public byte Address { get; protected set; }
         public int MaxPktSize { get; protected set; }
         public uint TimeOut { get; set; }
         public SafeFileHandle hSafeDeviceHandle { get; protected set; } = new SafeFileHandle(IntPtr.Zero, false);

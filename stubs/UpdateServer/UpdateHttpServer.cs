@@ -53,7 +53,7 @@ namespace UpdateServer
         public TextWriter Log { get; set; }
 
         /// <summary>
-        /// Upgrade reports and OUS events received, in order.
+        /// Upgrade reports, OUS events and licence refusals, in order.
         /// </summary>
         public List<string> Reports { get; private set; }
 
@@ -377,13 +377,16 @@ namespace UpdateServer
         {
             XElement req = Child(op, "request");
             string refusal = CheckDevice(req);
-            Write("  licence refused" + (refusal == null ? "" : " (" + refusal + ")"));
+            string line = "licence refused: " + op.Name.LocalName + (refusal == null ? "" : " (" + refusal + ")");
+            lock (Reports) Reports.Add(line);
+            Write("  " + line);
             return Response(exception: true, action: "Stop", message: refusal == null ? LicenceRefusal : refusal + " " + LicenceRefusal);
         }
 
         XElement RefusePlatformLicence(string op)
         {
-            Write("  licence refused");
+            lock (Reports) Reports.Add("licence refused: " + op);
+            Write("  licence refused: " + op);
             return new XElement(Tempuri + (op + "Response"),
                 new XElement(Tempuri + (op + "Result"),
                     new XElement(Tempuri + "LicenseRequired", B(true))));

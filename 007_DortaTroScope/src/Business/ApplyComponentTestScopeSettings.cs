@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using Dortatro.Scope.Common.Library;
 using Dortatro.Scope.Business.Interfaces;
 
@@ -598,7 +597,7 @@ namespace Dortatro.Scope.Business
             if (traceId > 0 && traceId <= this.settings.Traces.Count)
             {
                 ThresholdSlope thresholdSlope = new ThresholdSlope();
-                thresholdSlope.Slope = (int.Parse(slope) == 0) ? ThresholdSlope.ThresholdSlopeType.Rising : ThresholdSlope.ThresholdSlopeType.Falling;
+                thresholdSlope.Slope = (int.Parse(slope) == 0) ? ThresholdSlope.ThresholdSlopeType.Up : ThresholdSlope.ThresholdSlopeType.Down;
 
                 Trace trace = this.settings.Traces[new TraceId(traceId)];
                 this.settingsCommands.SetTraceThresholdSlope(trace.Id, thresholdSlope);

@@ -74,11 +74,11 @@ namespace Dortatro.Scope.Business
 			// Peak-detect and filter rules are rechecked only for a trace that is now enabled.
 			if (trace.Enabled.Value)
 			{
-				if (trace.PeakDetect.Value == PeakDetect.PeakDetectType.On)
+				if (trace.PeakDetect.Value == TracePeakDetect.PeakDetectStatus.On)
 				{
 					this.VerifyChange(ChangeDueTo.PeakDetectChanging, eventArgs.TraceIdThatCausedChange, eventArgs.NewScopeSettings);
 				}
-				if (trace.Filter.Value == Filter.TraceFilterType.On)
+				if (trace.Filter.Value == TraceFilter.FilterStatus.On)
 				{
 					this.VerifyChange(ChangeDueTo.FilterChanging, eventArgs.TraceIdThatCausedChange, eventArgs.NewScopeSettings);
 				}

@@ -108,9 +108,9 @@ namespace Dortatro.Scope.Business
         /// <param name="eventArgs"></param>
         public void OnTracePeakDetectChangeEvent(object changePeakDetect, ScopeSettingsChangeEventArgs eventArgs)
         {
-            // Only the ScopeMeter type treats filter and peak detect on one trace as mutually
+            // Only the lab scope treats filter and peak detect on one trace as mutually
             // exclusive; other scope types leave both as they are.
-            if (ScopeType.ScopeType_ScopeMeter == eventArgs.NewScopeSettings.ScopeType)
+            if (ScopeType.ScopeType_LabScope == eventArgs.NewScopeSettings.ScopeType)
             {
                 if (TraceFilter.FilterStatus.Off != eventArgs.NewScopeSettings.Traces[eventArgs.TraceIdThatCausedChange].Filter.Value &&
                      TracePeakDetect.PeakDetectStatus.Off != eventArgs.NewScopeSettings.Traces[eventArgs.TraceIdThatCausedChange].PeakDetect.Value)

@@ -104,9 +104,9 @@ namespace Dortatro.Scope.Business
         /// <param name="eventArgs"></param>
         public void OnTraceFilterChangeEvent(object changeFilter, ScopeSettingsChangeEventArgs eventArgs)
         {
-            // On the ScopeMeter type, a filter change that leaves both active on this trace forces
+            // On the lab scope, a filter change that leaves both active on this trace forces
             // peak detect back to Off.
-            if (ScopeType.ScopeType_ScopeMeter == eventArgs.NewScopeSettings.ScopeType)
+            if (ScopeType.ScopeType_LabScope == eventArgs.NewScopeSettings.ScopeType)
             {
                 if (TraceFilter.FilterStatus.Off != eventArgs.NewScopeSettings.Traces[eventArgs.TraceIdThatCausedChange].Filter.Value &&
                      TracePeakDetect.PeakDetectStatus.Off != eventArgs.NewScopeSettings.Traces[eventArgs.TraceIdThatCausedChange].PeakDetect.Value)

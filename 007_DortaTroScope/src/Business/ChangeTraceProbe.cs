@@ -70,7 +70,7 @@ namespace Dortatro.Scope.Business
           // trace 4.
           if (eventArgs.NewScopeSettings.ScopeType == ScopeType.ScopeType_GraphingMeter)
           {
-            if ((trace1.Id.Value != (uint)TraceId.TRACE_ID_E.TRACE_ID_4) && (probe.Type == TraceProbe.TraceProbeType.PROBE_OHMS))
+            if ((trace1.Id.Value != 4) && (probe.Type == TraceProbe.TraceProbeType.PROBE_OHMS))
             {
               // The error dialog is shown before the throw. The caller gets both the message box
               // and an exception, and the trace is left unchanged.
@@ -82,7 +82,7 @@ namespace Dortatro.Scope.Business
         }
 
         // Validate ProbeType can be selected only on channel1 and channel 2 
-        if (trace1.Id.Value > (uint)TraceId.TRACE_ID_E.TRACE_ID_2)
+        if (trace1.Id.Value > 2)
         {
           // Calculated probes and the AC rms and DC average test lead probes are rejected on any
           // trace above trace 2.

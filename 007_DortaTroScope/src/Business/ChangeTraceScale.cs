@@ -150,7 +150,7 @@ namespace Dortatro.Scope.Business
       bool previousIgnition = eventArgs.PreviousScopeSettings.Sweep.IsIgnitionSweep();
       // Trace 1 is the reference. When entering an ignition sweep, every other trace copies trace
       // 1's scale.
-      Trace channel1 = eventArgs.NewScopeSettings.Traces[new TraceId((uint)TraceId.TRACE_ID_E.TRACE_ID_1)];
+      Trace channel1 = eventArgs.NewScopeSettings.Traces[new TraceId(1)];
 
       foreach (Trace trace in eventArgs.NewScopeSettings.Traces)
       {

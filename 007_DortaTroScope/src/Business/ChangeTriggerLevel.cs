@@ -52,7 +52,7 @@ namespace Dortatro.Scope.Business
       else if (associatedTrace == null)
       {
         // A trigger without an associated trace is checked against trace 1's scale.
-        associatedTrace = eventArgs.NewScopeSettings.Traces[new TraceId((uint)TraceId.TRACE_ID_E.TRACE_ID_1)];
+        associatedTrace = eventArgs.NewScopeSettings.Traces[new TraceId(1)];
       }
 
       if (associatedTrace != null)

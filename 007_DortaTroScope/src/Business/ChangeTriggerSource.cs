@@ -158,7 +158,7 @@ namespace Dortatro.Scope.Business
                     }
                 }
             }
-            else if (eventArgs.NewScopeSettings.ScopeType == ScopeType.ScopeType_VariousScope)
+            else if (eventArgs.NewScopeSettings.ScopeType == ScopeType.ScopeType_LabScope)
             {
                 // At 2 seconds and longer, the trigger is forced to None. For example, a 2.0 s
                 // sweep bypasses the trigger but a 1.0 s sweep does not.

@@ -25,7 +25,7 @@ namespace Dortatro.Scope.Business
         /// Static, so every ScopeBusiness instance in the process shares and reports the last
         /// peripheral communication state any of them received.
         /// </summary>
-        private static PeripheralCommunicationState peripheralCommState = PeripheralCommunicationState.Connected;
+        private static PeripheralCommunicationState peripheralCommState = PeripheralCommunicationState.Communication_Ok;
 
         // Settings backup and restore events
         private IBackupRestore backupRestore;
@@ -937,7 +937,7 @@ namespace Dortatro.Scope.Business
         public void ScopeHardware_PeripheralCommState(object sender, PeripheralCommunicationEventArgs eventArgs)
         {
             peripheralCommState = eventArgs.PeripheralCommState;
-            if (eventArgs.PeripheralCommState == PeripheralCommunicationState.Connected)
+            if (eventArgs.PeripheralCommState == PeripheralCommunicationState.Communication_Ok)
             {
                 // The link came back while this instance still held the hardware, so Open is
                 // restored.
@@ -3453,7 +3453,7 @@ namespace Dortatro.Scope.Business
                     }
 
                     // Finally set the internal trigger for channel 1
-                    if (!Single.IsInfinity(min) && !Single.IsInfinity(max) && this.ScopeSettings.ScopeType == ScopeType.ScopeType_MeasuringScope)
+                    if (!Single.IsInfinity(min) && !Single.IsInfinity(max) && this.ScopeSettings.ScopeType == ScopeType.ScopeType_LabScope)
                     {
                         // The trigger for this trace is selected so the level applies to it, and
                         // the original source is selected again afterwards. With min -2 and max 6,

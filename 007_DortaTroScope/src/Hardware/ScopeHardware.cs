@@ -231,7 +231,7 @@ namespace Dortatro.Scope.Hardware
                 if (this.m_currentPeripheralReprogramming != null)
                     return this.m_currentPeripheralReprogramming.DeviceType;
 
-                return PeripheralDeviceType.PeripheralDevice;
+                return PeripheralDeviceType.Unknown;
             }
         }
 
@@ -247,7 +247,7 @@ namespace Dortatro.Scope.Hardware
                 if (this.m_currentPeripheralReprogramming != null)
                     return this.m_currentPeripheralReprogramming.PeripheralCategory;
 
-                return PeripheralCategory.ScopeModule;
+                return PeripheralCategory.Scope;
             }
         }
 
@@ -324,7 +324,7 @@ namespace Dortatro.Scope.Hardware
             if (peripheralManagerService != null)
             {
                 // Is there any type of scope hardware attached?
-                IPeripheralDevice peripheralDevice = peripheralManagerService.GetPeripheralDevice(PeripheralCategory.ScopeModule);
+                IPeripheralDevice peripheralDevice = peripheralManagerService.GetPeripheralDevice(PeripheralCategory.Scope);
                 if (peripheralDevice == null)
                     this.SwitchHardwareLayer(ScopeHardwareType.ScopeHardwareType_Unknown, string.Empty);
             }
@@ -927,7 +927,7 @@ namespace Dortatro.Scope.Hardware
                 this.OnReprogrammingStatusEvent3(this, eventArgs);
 
                 // for "complete" or "abort" release the download file object
-                if (eventArgs.State != PeripheralReprogrammingState.Downloading)
+                if (eventArgs.State != PeripheralReprogrammingState.InProgress)
                     this.downloadFinishedEvent.Set();
             }
         }

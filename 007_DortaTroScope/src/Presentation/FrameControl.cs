@@ -281,7 +281,7 @@ namespace Dortatro.Scope.Presentation
         protected void SetAllChildControlVisibility()
         {
             // Until settings arrive, the frame behaves as a plain scope.
-            ScopeType scopeType = (this.scopeSettings == null) ? ScopeType.ScopeType_Scope : this.scopeSettings.ScopeType;
+            ScopeType scopeType = (this.scopeSettings == null) ? ScopeType.ScopeType_LabScope : this.scopeSettings.ScopeType;
             bool flag = this.scopeSettings != null && this.scopeSettings.Sweep.IsIgnitionSweep();
 
             // Digital meter mode shows only the meter and the details panel.
@@ -365,7 +365,7 @@ namespace Dortatro.Scope.Presentation
 
         protected void ResizeAllChildControls()
         {
-            var scopeType = (this.scopeSettings == null) ? ScopeType.ScopeType_Scope : this.scopeSettings.ScopeType;
+            var scopeType = (this.scopeSettings == null) ? ScopeType.ScopeType_LabScope : this.scopeSettings.ScopeType;
             bool flag = this.scopeSettings != null && this.scopeSettings.Sweep.IsIgnitionSweep();
             // Same condition as the kV branch of SetAllChildControlVisibility. The two must agree
             // on which layout is active.
@@ -555,7 +555,7 @@ namespace Dortatro.Scope.Presentation
                 {
                     // The previous type and ignition-sweep state are read before the field is
                     // overwritten. The check below needs them to detect a change.
-                    ScopeType scopeType = (this.scopeSettings == null) ? ScopeType.ScopeType_Scope : this.scopeSettings.ScopeType;
+                    ScopeType scopeType = (this.scopeSettings == null) ? ScopeType.ScopeType_LabScope : this.scopeSettings.ScopeType;
                     bool flag = this.scopeSettings != null && this.scopeSettings.Sweep.IsIgnitionSweep();
                     this.scopeSettings = value;
                     this.graphControl.ScopeSettings = value;
@@ -626,7 +626,7 @@ namespace Dortatro.Scope.Presentation
             get
             {
                 bool flag = this.ignitionScopeDigitalKvVisible;
-                if (((this.scopeSettings == null) ? ScopeType.ScopeType_Scope : this.scopeSettings.ScopeType) != ScopeType.ScopeType_IgnitionScope)
+                if (((this.scopeSettings == null) ? ScopeType.ScopeType_LabScope : this.scopeSettings.ScopeType) != ScopeType.ScopeType_IgnitionScope)
                 {
                     flag = false;
                 }
@@ -783,7 +783,7 @@ namespace Dortatro.Scope.Presentation
         {
             set
             {
-                ScopeType scopeType = (this.scopeSettings == null) ? ScopeType.ScopeType_Scope : this.scopeSettings.ScopeType;
+                ScopeType scopeType = (this.scopeSettings == null) ? ScopeType.ScopeType_LabScope : this.scopeSettings.ScopeType;
                 // Digital meter mode shows only the first value. A null or empty list clears both
                 // the meter and the panel.
                 if (scopeType == ScopeType.ScopeType_DigitalMeter)

@@ -73,7 +73,7 @@ namespace Dortatro.Scope.Presentation
         /// <summary>
         /// Presentation style
         /// </summary>
-        private PresentationStyle presentationStyle = PresentationStyle.Default;
+        private PresentationStyle presentationStyle = PresentationStyle.None;
 
         /// <summary>
         /// The label object that represents the snapshot button.
@@ -311,7 +311,7 @@ namespace Dortatro.Scope.Presentation
             this.CanOverflow = false;
             this.Renderer = new ToolStripRender();
             // The 2010/default style uses black; any other style uses the blue background.
-            this.BackColor = (presentationStyle == PresentationStyle.Default) ? Color.Black : Color.FromArgb(76, 114, 153);
+            this.BackColor = (presentationStyle == PresentationStyle.None) ? Color.Black : Color.FromArgb(76, 114, 153);
             this.GripStyle = ToolStripGripStyle.Hidden;
             this.GripMargin = new Padding(0, 0, 0, 0);
             this.Margin = new Padding(0, 0, 0, 0);
@@ -1817,7 +1817,7 @@ namespace Dortatro.Scope.Presentation
                             snapShotButton.Image = GetImage(snapShotButton, digitalISVisible ? PlaybackButtonState.Disabled : PlaybackButtonState.Up);
                             // For ignition sweeps, the digital IS display disables both snapshot
                             // and the trackbar during recording.
-                            trackBar.TrackBarState = digitalISVisible ? TrackBarState.TrackBarDisabled : TrackBarState.Moving;
+                            trackBar.TrackBarState = digitalISVisible ? TrackBarState.Disabled : TrackBarState.Blinking;
                         }
                         else
                         {
@@ -1945,7 +1945,7 @@ namespace Dortatro.Scope.Presentation
             forwardButton.Image = GetImage(forwardButton, (enable) ? PlaybackButtonState.Up : PlaybackButtonState.Disabled);
             // The trackbar state follows the navigation buttons, so it is idle when enabled and
             // disabled otherwise.
-            trackBar.TrackBarState = (enable) ? TrackBarState.Idle : TrackBarState.TrackBarDisabled;
+            trackBar.TrackBarState = (enable) ? TrackBarState.Enabled : TrackBarState.Disabled;
         }
 
         /// <summary>
@@ -2177,7 +2177,7 @@ namespace Dortatro.Scope.Presentation
         private DortaTro.Interfaces.Configuration.PresentationStyle GetPresentationStyle()
         {
             // Default applies when no service is found.
-            var presentationStyle = PresentationStyle.Default;
+            var presentationStyle = PresentationStyle.None;
 
             // If no configuration service is registered, the default style is kept, which maps to
             // the "2010" images.
@@ -2202,11 +2202,11 @@ namespace Dortatro.Scope.Presentation
             // Unknown styles fall back to the "2010" image set.
             switch (this.presentationStyle)
             {
-                case PresentationStyle.Default:
-                case PresentationStyle.PresentationStyle_2010:
+                case PresentationStyle.None:
+                case PresentationStyle.Atlas2010:
                     presentationStyle = "2010";
                     break;
-                case PresentationStyle.PresentationStyle_2017:
+                case PresentationStyle.Atlas2017:
                     presentationStyle = "2017";
                     break;
                 default:

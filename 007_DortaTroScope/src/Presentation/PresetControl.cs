@@ -321,7 +321,7 @@ namespace Dortatro.Scope.Presentation
                     cmdBack.Executed -= new System.EventHandler(this.BackButton_Executed);
                 }
 
-                cmdBack = cmdManager.AddCommand(contextKey, Properties.Resources.BackButton, ImageKeyBackButton, CommandType.Navigation, CommandPriority.High, true, CommandIdBackButton);
+                cmdBack = cmdManager.AddCommand(contextKey, Properties.Resources.BackButton, ImageKeyBackButton, CommandType.NavBackwards, CommandPriority.PriorityHigh, true, CommandIdBackButton);
                 cmdBack.Enabled = true;
 
                 // The command is committed before the handler is attached.
@@ -717,7 +717,7 @@ namespace Dortatro.Scope.Presentation
             {
                 PopulateScopeItemListsVerdict();
             }
-            else if (IsModuleHardwareType())
+            else if (IsModuleHardwareType() || hardwareType == ScopeHardwareType.ScopeHardwareType_Simulator)
             {
                 PopulateScopeItemListsVerus();
             }

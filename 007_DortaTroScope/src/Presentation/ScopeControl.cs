@@ -674,7 +674,7 @@ namespace Dortatro.Scope.Presentation
             // control. The form must be hidden before Owner is changed or Show is called again.
             if ((zoomForm != null) && (!zoomForm.Disposed))
             {
-                bool handleOwnershipForMeterState = (meterState != DortaTro.Interfaces.DaqDisplay.MeterState.MeterState_ManualSnapshot);
+                bool handleOwnershipForMeterState = (meterState != DortaTro.Interfaces.DaqDisplay.MeterState.floating);
 
                 if ((isActivated == true) ||
                     (handleOwnershipForMeterState == false))
@@ -782,7 +782,7 @@ namespace Dortatro.Scope.Presentation
             }
 
             // Configuration button - Setup
-            cmdConfiguration = cmdManager.AddCommand(contextKey, Dortatro.Scope.Presentation.Properties.Resources.SettingsToolStrip_ConfigurationButton, ImageKeyConfigurationButton, CommandType.CommandType_Menu, CommandPriority.CommandPriority_Normal, false, CommandIdConfigurationButton);
+            cmdConfiguration = cmdManager.AddCommand(contextKey, Dortatro.Scope.Presentation.Properties.Resources.SettingsToolStrip_ConfigurationButton, ImageKeyConfigurationButton, CommandType.Default, CommandPriority.PriorityNormal, false, CommandIdConfigurationButton);
             cmdConfiguration.Enabled = true;
             cmdConfiguration.Executed += new EventHandler(ConfigurationButtonExecuted);
   
@@ -795,7 +795,7 @@ namespace Dortatro.Scope.Presentation
 
             if (scopeSettings.ScopeType != ScopeType.ScopeType_DigitalMeter)
             {
-                cmdDataDisplay = cmdManager.AddCommand(contextKey, Dortatro.Scope.Presentation.Properties.Resources.SettingsToolStrip_DataDisplayButton, ImageKeyDataDisplayButton, CommandType.CommandType_Menu, CommandPriority.CommandPriority_Normal, false, CommandIdDataDisplayButton);
+                cmdDataDisplay = cmdManager.AddCommand(contextKey, Dortatro.Scope.Presentation.Properties.Resources.SettingsToolStrip_DataDisplayButton, ImageKeyDataDisplayButton, CommandType.Default, CommandPriority.PriorityNormal, false, CommandIdDataDisplayButton);
                 cmdDataDisplay.Enabled = true;
                 cmdDataDisplay.Executed += new EventHandler(DataDisplayButtonExecuted);
             }
@@ -808,7 +808,7 @@ namespace Dortatro.Scope.Presentation
 
             if (scopeSettings.ScopeType != ScopeType.ScopeType_DigitalMeter)
             {
-                cmdCursors = cmdManager.AddCommand(contextKey, Dortatro.Scope.Presentation.Properties.Resources.SettingsToolStrip_CursorsButton, ImageKeyCursorsButton, CommandType.CommandType_Menu, CommandPriority.CommandPriority_Normal, false, CommandIdCursorsButton);
+                cmdCursors = cmdManager.AddCommand(contextKey, Dortatro.Scope.Presentation.Properties.Resources.SettingsToolStrip_CursorsButton, ImageKeyCursorsButton, CommandType.Default, CommandPriority.PriorityNormal, false, CommandIdCursorsButton);
                 cmdCursors.Enabled = true;
                 cmdCursors.Executed += new EventHandler(CursorsButtonExecuted);
             }
@@ -819,7 +819,7 @@ namespace Dortatro.Scope.Presentation
                 cmdRefresh.Executed -= new EventHandler(RefreshButtonExecuted);
             }
 
-            cmdRefresh = cmdManager.AddCommand(contextKey, Dortatro.Scope.Presentation.Properties.Resources.ViewToolStrip_RefreshButton, ImageKeyRefreshButton, CommandType.CommandType_Menu, CommandPriority.CommandPriority_Normal, false, CommandIdRefreshButton);
+            cmdRefresh = cmdManager.AddCommand(contextKey, Dortatro.Scope.Presentation.Properties.Resources.ViewToolStrip_RefreshButton, ImageKeyRefreshButton, CommandType.Default, CommandPriority.PriorityNormal, false, CommandIdRefreshButton);
             cmdRefresh.Enabled = true;
             cmdRefresh.Executed += new EventHandler(RefreshButtonExecuted);
 
@@ -831,7 +831,7 @@ namespace Dortatro.Scope.Presentation
             }
             if (scopeSettings.ScopeType != ScopeType.ScopeType_DigitalMeter)
             {
-                cmdFile = cmdManager.AddCommand(contextKey, Dortatro.Scope.Presentation.Properties.Resources.CommandToolStrip_FileButtonText, ImageKeyFileButton, CommandType.CommandType_Menu, CommandPriority.CommandPriority_Normal, false, CommandIdFileButton);
+                cmdFile = cmdManager.AddCommand(contextKey, Dortatro.Scope.Presentation.Properties.Resources.CommandToolStrip_FileButtonText, ImageKeyFileButton, CommandType.Default, CommandPriority.PriorityNormal, false, CommandIdFileButton);
                 cmdFile.Enabled = true;
                 cmdFile.Executed += new EventHandler(FileButtonExecuted);
             }
@@ -842,7 +842,7 @@ namespace Dortatro.Scope.Presentation
                 cmdPrint.Executed -= new EventHandler(PrintButtonExecuted);
             }
 
-            cmdPrint = cmdManager.AddCommand(contextKey, Dortatro.Scope.Presentation.Properties.Resources.CommandToolStrip_PrintButtonText, ImageKeyPrintButton, CommandType.CommandType_Menu, CommandPriority.CommandPriority_Normal, false, CommandIdPrintButton);
+            cmdPrint = cmdManager.AddCommand(contextKey, Dortatro.Scope.Presentation.Properties.Resources.CommandToolStrip_PrintButtonText, ImageKeyPrintButton, CommandType.Default, CommandPriority.PriorityNormal, false, CommandIdPrintButton);
             cmdPrint.Enabled = true;
             cmdPrint.Executed += new EventHandler(PrintButtonExecuted);
 
@@ -853,7 +853,7 @@ namespace Dortatro.Scope.Presentation
                 {
                     cmdPowerOff.Executed -= new EventHandler(PowerOffButtonExecuted);
                 }
-                cmdPowerOff = cmdManager.AddCommand(contextKey, Dortatro.Scope.Presentation.Properties.Resources.CommandToolStrip_PowerOffButtonText, ImageKeyPowerOffButton, CommandType.CommandType_Control, CommandPriority.CommandPriority_Normal, false, CommandIdPowerOffButton);
+                cmdPowerOff = cmdManager.AddCommand(contextKey, Dortatro.Scope.Presentation.Properties.Resources.CommandToolStrip_PowerOffButtonText, ImageKeyPowerOffButton, CommandType.Default, CommandPriority.PriorityNormal, false, CommandIdPowerOffButton);
                 cmdPowerOff.Executed += new EventHandler(PowerOffButtonExecuted);
             }
 
@@ -2499,7 +2499,7 @@ namespace Dortatro.Scope.Presentation
                         }
                         else if (scopeSettings.IsModuleHardwareType())
                         {
-                            frameControl.PeripheralCommState(DortaTro.Interfaces.PeripheralManager.PeripheralCommunicationState.PeripheralCommunicationState_Open);
+                            frameControl.PeripheralCommState(DortaTro.Interfaces.PeripheralManager.PeripheralCommunicationState.Communication_Ok);
                         }
                     }
                     // The power-off command is not touched while the scope is closing.

@@ -31,7 +31,7 @@ namespace Dortatro.Scope.Presentation
         private WaveformList waveforms = null;
         private bool displayCursorData = true;
         private ColorSettings colorSettings = null;
-        private ShowUnits showTraceScaleSetupAs = ShowUnits.ShowUnits_Divisions;
+        private ShowUnits showTraceScaleSetupAs = ShowUnits.PerDivision;
         #endregion
 
         #region Routines

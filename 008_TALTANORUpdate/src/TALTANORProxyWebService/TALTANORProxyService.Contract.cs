@@ -72,6 +72,9 @@ namespace TALTANOR.Update.TALTANORProxyWebService {
         public string UpgradeType { get; set; }
     }
     
+    // The configuration name is the contract's assembly-qualified type name: Mono's WCF resolves
+    // the <endpoint contract="..."> name of the configuration to a type, and for any other name it
+    // reads the types of every loaded assembly, which fails on assemblies typed against WPF.
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.ServiceModel.ServiceContractAttribute(ConfigurationName="TALTANOR.Update.TALTANORProxyWebService.TALTANORProxyWebServiceSoap, TALTANOR.Update")]
     public interface TALTANORProxyWebServiceSoap {

@@ -14,6 +14,8 @@ namespace DortaTro.Scanner
     using Properties;
     using Bridge;
     using DataDisplay;
+    using BradaVio.ScannerApp.DataDisplay;
+    using DortaTro.Interfaces.ScannerDisplay.DataDisplay;
     using Bridge.DTCs;
     using Bridge.Codes;
     using Bridge.LegacyDisplay;
@@ -578,7 +580,7 @@ namespace DortaTro.Scanner
         /// <param name="e">The parameters passed to this method</param>
         private void AboutScannerToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            new About(scanner.EcStreamFirmwareManager).ShowDialog(this);
+            new ScannerInfo(scanner.EcStreamFirmwareManager).ShowDialog(this);
         }
         #endregion
 
@@ -629,13 +631,13 @@ namespace DortaTro.Scanner
         }
 
         /// <summary>
-        /// Sets the data display mode to <see cref="DataViewMode.ListOnly"/>
+        /// Sets the data display mode to <see cref="DataViewMode.TextOnly"/>
         /// </summary>
         /// <param name="sender">The element that calls this method when an event occurs</param>
         /// <param name="e">The parameters passed to this method</param>
         private void ListToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            pidsController.DataDisplaySystem.DataViewMode = DataViewMode.ListOnly;
+            pidsController.DataDisplaySystem.DataViewMode = DataViewMode.TextOnly;
         }
 
         /// <summary>
@@ -2055,7 +2057,7 @@ namespace DortaTro.Scanner
 
             switch (pidsController.DataDisplaySystem.DataViewMode)
             {
-                case DataViewMode.ListOnly:
+                case DataViewMode.TextOnly:
                     m_listToolStripMenuItem.Checked = true;
                     break;
                 case DataViewMode.GraphsOnly:

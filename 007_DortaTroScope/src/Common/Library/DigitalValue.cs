@@ -4,26 +4,27 @@ namespace Dortatro.Scope.Common.Library
     using System.Collections.Generic;
 
     /// <summary>
-    /// One meter reading of a trace: the value with its minimum and maximum since the last
-    /// reset, the alarm limits and the number of decimals to show.
+    /// One meter reading of a trace: the value (the average over the sweep) with its minimum and
+    /// maximum, the limits beyond which minimum and maximum show as out of range, the limits
+    /// beyond which the value shows as out of range, and the number of decimals to show.
     /// </summary>
     public class DigitalValue
     {
-        public DigitalValue(TraceId traceId, float value, float min, float max, float upperLimit, float lowerLimit, int precision)
-            : this(traceId, value, min, max, upperLimit, lowerLimit, upperLimit, lowerLimit, precision)
+        public DigitalValue(TraceId traceId, float value, float min, float max, float highLimit, float lowLimit, int precision)
+            : this(traceId, value, min, max, highLimit, lowLimit, highLimit, lowLimit, precision)
         {
         }
 
-        public DigitalValue(TraceId traceId, float value, float min, float max, float upperLimit, float lowerLimit, float highLimit, float lowLimit, int precision)
+        public DigitalValue(TraceId traceId, float value, float min, float max, float highLimit, float lowLimit, float averageHighLimit, float averageLowLimit, int precision)
         {
             TraceId = traceId;
             Value = value;
             Min = min;
             Max = max;
-            UpperLimit = upperLimit;
-            LowerLimit = lowerLimit;
             HighLimit = highLimit;
             LowLimit = lowLimit;
+            AverageHighLimit = averageHighLimit;
+            AverageLowLimit = averageLowLimit;
             Precision = precision;
         }
 
@@ -31,11 +32,36 @@ namespace Dortatro.Scope.Common.Library
         public float Value { get; set; }
         public float Min { get; set; }
         public float Max { get; set; }
-        public float UpperLimit { get; set; }
-        public float LowerLimit { get; set; }
         public float HighLimit { get; set; }
         public float LowLimit { get; set; }
+        public float AverageHighLimit { get; set; }
+        public float AverageLowLimit { get; set; }
         public int Precision { get; set; }
+
+        public bool IsHighLimitExceeded(float value)
+        {
+            return (value >= HighLimit) || float.IsPositiveInfinity(value);
+        }
+
+        public bool IsLowLimitExceeded(float value)
+        {
+            return (value <= LowLimit) || float.IsNegativeInfinity(value);
+        }
+
+        public bool IsAverageHighLimitExceeded(float value)
+        {
+            return (value >= AverageHighLimit) || float.IsPositiveInfinity(value);
+        }
+
+        public bool IsAverageLowLimitExceeded(float value)
+        {
+            return (value <= AverageLowLimit) || float.IsNegativeInfinity(value);
+        }
+
+        public bool IsValidValue(float value)
+        {
+            return !float.IsNaN(value);
+        }
     }
 
     public class DigitalValueList : List<DigitalValue>
@@ -105,16 +131,16 @@ namespace Dortatro.Scope.Common.Library
     /// </summary>
     public class RpmValue
     {
-        public RpmValue(float value, float min, float max)
+        public RpmValue(int value, int min, int max)
         {
             Value = value;
             Min = min;
             Max = max;
         }
 
-        public float Value { get; set; }
-        public float Min { get; set; }
-        public float Max { get; set; }
+        public int Value { get; set; }
+        public int Min { get; set; }
+        public int Max { get; set; }
     }
 
     public class RpmValueList : List<RpmValue>

@@ -25,7 +25,7 @@ namespace Dortatro.Scope.Common.Library
 			get
 			{
 				if (m_loggingService == null)
-					return LoggingLevel.Normal;
+					return LoggingLevel.Information;
 
 				return m_loggingService.LoggingLevel;
 			}

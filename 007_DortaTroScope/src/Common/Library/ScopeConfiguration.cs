@@ -2206,8 +2206,7 @@ namespace Dortatro.Scope.Common.Library
                     case Market.US:
                         units = TEMPERATURE_DEGF;
                         break;
-                    case Market.Germany:
-                    case Market.Canada:
+                    default:
                         units = TEMPERATURE_DEGC;
                         break;
                 }
@@ -2243,8 +2242,7 @@ namespace Dortatro.Scope.Common.Library
                     case Market.US:
                         units = PRESSURE_PSI;
                         break;
-                    case Market.Germany:
-                    case Market.Canada:
+                    default:
                         units = PRESSURE_KPA;
                         break;
                 }
@@ -2276,8 +2274,7 @@ namespace Dortatro.Scope.Common.Library
                     case Market.US:
                         units = VACUUM_INHG;
                         break;
-                    case Market.Germany:
-                    case Market.Canada:
+                    default:
                         units = VACUUM_KPA;
                         break;
                 }

@@ -51,20 +51,21 @@ namespace Dortatro.Scope.Common.Library
     }
 
     /// <summary>
-    /// What the playback tool strip may offer and what is running, stamped with the time it was
-    /// made so the display can drop statuses that arrive late.
+    /// What the playback tool strip may offer and what is running, whether another instance holds
+    /// the scope (viewer restricted), whether hardware was found or needs a download, stamped with
+    /// the time it was made so the display can drop statuses that arrive late.
     /// </summary>
     public class PlaybackStatusUpdateEventArgs : EventArgs
     {
         public PlaybackStatusUpdateEventArgs(bool canRecord, bool currentlyRecording, bool canPlay, bool currentlyPlaying,
-            bool adapterIsPresent, bool hardwareIsPresent, bool isDownloadNeeded, PeripheralCommunicationState peripheralCommState)
+            bool isViewerRestricted, bool isHardwareFound, bool isDownloadNeeded, PeripheralCommunicationState peripheralCommState)
         {
             CanRecord = canRecord;
             CurrentlyRecording = currentlyRecording;
             CanPlay = canPlay;
             CurrentlyPlaying = currentlyPlaying;
-            AdapterIsPresent = adapterIsPresent;
-            HardwareIsPresent = hardwareIsPresent;
+            IsViewerRestricted = isViewerRestricted;
+            IsHardwareFound = isHardwareFound;
             IsDownloadNeeded = isDownloadNeeded;
             PeripheralCommState = peripheralCommState;
             TimeStamp = DateTime.Now;
@@ -74,8 +75,8 @@ namespace Dortatro.Scope.Common.Library
         public bool CurrentlyRecording { get; private set; }
         public bool CanPlay { get; private set; }
         public bool CurrentlyPlaying { get; private set; }
-        public bool AdapterIsPresent { get; private set; }
-        public bool HardwareIsPresent { get; private set; }
+        public bool IsViewerRestricted { get; private set; }
+        public bool IsHardwareFound { get; private set; }
         public bool IsDownloadNeeded { get; private set; }
         public PeripheralCommunicationState PeripheralCommState { get; private set; }
         public DateTime TimeStamp { get; private set; }

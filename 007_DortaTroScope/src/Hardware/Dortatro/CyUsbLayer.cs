@@ -146,6 +146,41 @@ namespace Dortatro.Scope.Hardware.Dortatro
             }
         }
 
+        /// <summary>
+        /// Finds the scope of the set hardware type among the attached Cypress devices and takes
+        /// its OUT, IN and DSP interrupt endpoints. False when the scope or one of the endpoints
+        /// is not there.
+        /// </summary>
+        internal static bool AssignEndPoints()
+        {
+            switch (m_scopeHardwareType)
+            {
+                case ScopeHardwareType.ScopeHardwareType_M4:
+                    m_ezScopeDev = m_usbDevices[m_m4VendorId, m_m4ProductId] as CyUSBDevice;
+                    break;
+                case ScopeHardwareType.ScopeHardwareType_M5:
+                    m_ezScopeDev = m_usbDevices[m_m5VendorId, m_m5ProductId] as CyUSBDevice;
+                    break;
+                case ScopeHardwareType.ScopeHardwareType_M6:
+                    m_ezScopeDev = m_usbDevices[m_m6VendorId, m_m6ProductId] as CyUSBDevice;
+                    break;
+                default:
+                    m_ezScopeDev = null;
+                    break;
+            }
+
+            if (m_ezScopeDev == null)
+            {
+                return false;
+            }
+
+            m_outEndpoint = m_ezScopeDev.EndPointOf(m_outEndpointNumber);
+            m_inEndpoint = m_ezScopeDev.EndPointOf(m_inEndpointNumber);
+            m_dspInterruptEndpoint = m_ezScopeDev.EndPointOf(m_dspInterruptEndpointNumber) as CyBulkEndPoint;
+
+            return (m_outEndpoint != null) && (m_inEndpoint != null) && (m_dspInterruptEndpoint != null);
+        }
+
         public static void PowerOff()
         {
         }

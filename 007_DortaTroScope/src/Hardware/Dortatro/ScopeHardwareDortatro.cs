@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Diagnostics;
+using Trace = Dortatro.Scope.Common.Library.Trace;
+using TraceFilter = Dortatro.Scope.Common.Library.TraceFilter;
 using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
@@ -570,7 +572,7 @@ namespace Dortatro.Scope.Hardware.Dortatro
         /// </summary>
         /// <param name="tracedata">the trace to be used in this calibration</param>
         /// <returns>True if successful otherwise false</returns>
-        protected bool DoProbeCalibration(Common.Library.Trace tracedata)
+        protected bool DoProbeCalibration(Trace tracedata)
         {
             float adjustedReading5V = 0;
             float adjustedReadingAtm = 0;
@@ -1605,7 +1607,7 @@ namespace Dortatro.Scope.Hardware.Dortatro
                 {
                     m_scopeSettings = new ScopeSettings(temporarySettings);
                     m_scopeSettings.Traces[traceId].Enabled.Value = true;
-                    if (m_scopeSettings.ScopeType == ScopeType.ScopeType_NormalPressureVacuum)
+                    if (m_scopeSettings.ScopeType == ScopeType.ScopeType_LabScope)
                     {
                         m_scopeSettings.Sweep = m_scopeSettings.Sweeps[0.5];
                     }
@@ -1614,7 +1616,7 @@ namespace Dortatro.Scope.Hardware.Dortatro
                         m_scopeSettings.Sweep = m_scopeSettings.Sweeps[1.0];
                     }
 
-                    if (m_scopeSettings.Triggers.SelectedTrigger.Source.Type == TriggerSource.TriggerSourceType.None)
+                    if (m_scopeSettings.Triggers.SelectedTrigger.Source.Type == TriggerSource.SourceType.None)
                     {
                         m_scopeSettings.Triggers.SelectedTrigger.Mode.Value = TriggerMode.TriggerModeType.Auto;
                     }
@@ -1670,7 +1672,7 @@ namespace Dortatro.Scope.Hardware.Dortatro
         /// </summary>
         public void ResetDigitalMinMaxValues()
         {
-            ushort[] min_max_counts = new ushort[(ushort)Scope.Channels.Order.Four * (ushort)Scope.Channels.Order.Two];
+            ushort[] min_max_counts = new ushort[4 * 2];
             for (int i = 0; i < min_max_counts.Length; i++)
             {
                 min_max_counts[i++] = 0xFFFF;
@@ -1874,13 +1876,13 @@ namespace Dortatro.Scope.Hardware.Dortatro
                 switch (ScopeHardwareType)
                 {
                     case global::Dortatro.Scope.Common.Library.ScopeHardwareType.ScopeHardwareType_M4:
-                        peripheralDeviceType = PeripheralDeviceType.LabScopeM4;
+                        peripheralDeviceType = PeripheralDeviceType.DAQ_M4;
                         break;
                     case global::Dortatro.Scope.Common.Library.ScopeHardwareType.ScopeHardwareType_M5:
-                        peripheralDeviceType = PeripheralDeviceType.LabScopeM5;
+                        peripheralDeviceType = PeripheralDeviceType.DAQ_M5;
                         break;
                     case global::Dortatro.Scope.Common.Library.ScopeHardwareType.ScopeHardwareType_M6:
-                        peripheralDeviceType = PeripheralDeviceType.LabScopeM6;
+                        peripheralDeviceType = PeripheralDeviceType.DAQ_M6;
                         break;
                 }
 
@@ -2190,7 +2192,7 @@ namespace Dortatro.Scope.Hardware.Dortatro
         /// </summary>
         public void ResetThresholdDigitalMinMaxValues()
         {
-            ushort[] min_max_counts = new ushort[(ushort)Scope.Channels.Order.Four * (ushort)Scope.Channels.Order.Two];
+            ushort[] min_max_counts = new ushort[4 * 2];
             for (int i = 0; i < min_max_counts.Length; i++)
             {
                 min_max_counts[i++] = 0xFFFF;
@@ -2471,16 +2473,16 @@ namespace Dortatro.Scope.Hardware.Dortatro
                 if (m_communicationStatusOK != commOK)
                 {
                     m_communicationStatusOK = commOK;
-                    PeripheralDeviceType peripheralType = PeripheralDeviceType.LabScopeM4;
+                    PeripheralDeviceType peripheralType = PeripheralDeviceType.DAQ_M4;
                     if (m_scopeHardwareType == ScopeHardwareType.ScopeHardwareType_M5)
                     {
-                        peripheralType = PeripheralDeviceType.LabScopeM5;
+                        peripheralType = PeripheralDeviceType.DAQ_M5;
                     }
                     else if (m_scopeHardwareType == ScopeHardwareType.ScopeHardwareType_M6)
                     {
-                        peripheralType = PeripheralDeviceType.LabScopeM6;
+                        peripheralType = PeripheralDeviceType.DAQ_M6;
                     }
-                    PeripheralCommunicationState communicationState = commOK ? PeripheralCommunicationState.Available : PeripheralCommunicationState.DataLost;
+                    PeripheralCommunicationState communicationState = commOK ? PeripheralCommunicationState.Communication_Ok : PeripheralCommunicationState.Communication_Lost;
                     PeripheralCommState(this, new PeripheralCommunicationEventArgs(m_scopeDeviceName, peripheralType, communicationState, default(PeripheralConnectionType)));
                 }
             }
@@ -2519,7 +2521,7 @@ namespace Dortatro.Scope.Hardware.Dortatro
                     Thread.Sleep(1000);
                     if (OnPeripheralReprogrammingRequestEvent3 != null)
                     {
-                        PeripheralReprogrammingRequestEventArgs eventArgs = new PeripheralReprogrammingRequestEventArgs(DownloadOption.DownloadNeededAndRecommended);
+                        PeripheralReprogrammingRequestEventArgs eventArgs = new PeripheralReprogrammingRequestEventArgs(DownloadOption.Required);
                         OnPeripheralReprogrammingRequestEvent3(this, eventArgs);
                     }
                     ret = true;
@@ -2600,7 +2602,7 @@ namespace Dortatro.Scope.Hardware.Dortatro
                 m6FpgaDownloadState = M6FPGADownloadState.NoDownloadNeeded;
                 if (OnReprogrammingStatusEvent3 != null)
                 {
-                    OnReprogrammingStatusEvent3(this, new PeripheralReprogrammingStatusEventArgs(PeripheralReprogrammingState.Success));
+                    OnReprogrammingStatusEvent3(this, new PeripheralReprogrammingStatusEventArgs(PeripheralReprogrammingState.Done));
                 }
                 peripheralReprogrammingFile = M6GetFPGAVersions();
                 if (DownloadCompleted != null)
@@ -2612,7 +2614,7 @@ namespace Dortatro.Scope.Hardware.Dortatro
             {
                 if (OnReprogrammingStatusEvent3 != null)
                 {
-                    OnReprogrammingStatusEvent3(this, new PeripheralReprogrammingStatusEventArgs(PeripheralReprogrammingState.Failure));
+                    OnReprogrammingStatusEvent3(this, new PeripheralReprogrammingStatusEventArgs(PeripheralReprogrammingState.Error));
                 }
             }
 
@@ -3135,7 +3137,7 @@ namespace Dortatro.Scope.Hardware.Dortatro
             {
                 case Ignition.Type.Conventional:
                     rpmMultipler = 1.0;
-                    if (numberOneTrigger == Ignition.Number1Trigger.High && cylinders > 0)
+                    if (numberOneTrigger == Ignition.Number1Trigger.Coil && cylinders > 0)
                     {
                         rpmMultipler = 1.0 / cylinders;
                     }
@@ -3371,11 +3373,11 @@ namespace Dortatro.Scope.Hardware.Dortatro
                     selectOhmsScaleResults.Add(cpldModule.Set(Cpld.ScopeChannel.Red, m_scopeSettingsValidation.ScaleRed, m_scopeSettingsValidation.CouplingRed));
                     if (m_scopeHardwareType == ScopeHardwareType.ScopeHardwareType_M4)
                     {
-                        selectOhmsScaleResults.Add(cpldModule.Set(Cpld.DspOhmsScaleM4.Nano));
+                        selectOhmsScaleResults.Add(cpldModule.Set(Cpld.DspOhmsScaleM4.Volts));
                     }
                     else
                     {
-                        selectOhmsScaleResults.Add(cpldModule.Set(Cpld.DspOhmsScaleM5.Nano));
+                        selectOhmsScaleResults.Add(cpldModule.Set(Cpld.DspOhmsScaleM5.Volts));
                     }
                 }
 
@@ -3389,7 +3391,7 @@ namespace Dortatro.Scope.Hardware.Dortatro
             {
                 const uint sweep_time_buffer = 100; // in milliseconds to allow the initial and/or incompletely captured transaction
                 uint sweepTimeInMilliseconds = (uint)(m_scopeSettingsValidation.EnumeratedSweepTime * 1000);
-                uint trig_auto_interval_in_milliseconds = (m_scopeSettingsValidation.Trig_auto_delay / 10);
+                uint trig_auto_interval_in_milliseconds = (uint)(m_scopeSettingsValidation.Trig_auto_delay / 10);
                 trig_auto_interval_in_milliseconds += sweep_time_buffer;
                 ulong totalMilliseconds = (ulong)sweepTimeInMilliseconds + (ulong)trig_auto_interval_in_milliseconds;
                 if (totalMilliseconds >= 0xFFFFFFFF)
@@ -4384,11 +4386,11 @@ namespace Dortatro.Scope.Hardware.Dortatro
         {
             bool retVal = false;
 
-            if (((sweep == LabScopeApi.Sweep.Sweep2s5) ||
-                 (sweep == LabScopeApi.Sweep.Sweep2s0) ||
-                 (sweep == LabScopeApi.Sweep.Sweep1sZ) ||
-                 (sweep == LabScopeApi.Sweep.Sweep500) ||
-                 (sweep == LabScopeApi.Sweep.Sweep200)) == true)
+            if (((sweep == LabScopeApi.Sweep.Fix5s) ||
+                 (sweep == LabScopeApi.Sweep.Fix2s) ||
+                 (sweep == LabScopeApi.Sweep.Fix1s) ||
+                 (sweep == LabScopeApi.Sweep.Fix500ms) ||
+                 (sweep == LabScopeApi.Sweep.Fix200ms)) == true)
             {
                 retVal = true;
             }
@@ -4503,7 +4505,7 @@ namespace Dortatro.Scope.Hardware.Dortatro
                                     }
                                 }
                             }
-                            else if ((m_scopeSettingsValidation.ScopeType == ScopeType.ScopeType_NormalPressureVacuum ||
+                            else if ((m_scopeSettingsValidation.ScopeType == ScopeType.ScopeType_LabScope ||
                                       m_scopeSettingsValidation.ScopeType == ScopeType.ScopeType_GraphingMeter ||
                                       m_scopeSettingsValidation.ScopeType == ScopeType.ScopeType_DigitalMeter))
                             {
@@ -4625,17 +4627,17 @@ namespace Dortatro.Scope.Hardware.Dortatro
             {
                 try
                 {
-                    m_labScopeApi.Outport_Set(Cpld.ScopeChannel.Yellow, Cpld.ScopeScale.ScopeFifth, Cpld.ScopeCoupling.ShortCoupled);
-                    m_labScopeApi.Outport_Set(Cpld.ScopeChannel.Green, Cpld.ScopeScale.ScopeFifth, Cpld.ScopeCoupling.ShortCoupled);
-                    m_labScopeApi.Outport_Set(Cpld.ScopeChannel.Blue, Cpld.ScopeScale.ScopeFifth, Cpld.ScopeCoupling.ShortCoupled);
-                    m_labScopeApi.Outport_Set(Cpld.ScopeChannel.Red, Cpld.ScopeScale.ScopeFifth, Cpld.ScopeCoupling.ShortCoupled);
+                    m_labScopeApi.Outport_Set(Cpld.ScopeChannel.Yellow, Cpld.ScopeScale.Volts400, Cpld.ScopeCoupling.Dc);
+                    m_labScopeApi.Outport_Set(Cpld.ScopeChannel.Green, Cpld.ScopeScale.Volts400, Cpld.ScopeCoupling.Dc);
+                    m_labScopeApi.Outport_Set(Cpld.ScopeChannel.Blue, Cpld.ScopeScale.Volts400, Cpld.ScopeCoupling.Dc);
+                    m_labScopeApi.Outport_Set(Cpld.ScopeChannel.Red, Cpld.ScopeScale.Volts400, Cpld.ScopeCoupling.Dc);
                     if (m_scopeHardwareType == ScopeHardwareType.ScopeHardwareType_M5 || m_scopeHardwareType == ScopeHardwareType.ScopeHardwareType_M6)
                     {
-                        m_labScopeApi.Outport_Set(Cpld.DspOhmsScaleM5.Nano);
+                        m_labScopeApi.Outport_Set(Cpld.DspOhmsScaleM5.Volts);
                     }
                     else
                     {
-                        m_labScopeApi.Outport_Set(Cpld.DspOhmsScaleM4.Nano);
+                        m_labScopeApi.Outport_Set(Cpld.DspOhmsScaleM4.Volts);
                     }
                 }
                 catch (Exception ex)
@@ -4679,36 +4681,36 @@ namespace Dortatro.Scope.Hardware.Dortatro
 
             ReadEepromCalibrations(m_labScopeApi.Eeprom);
 
-            m_labScopeApi.Outport_Set(Cpld.ScopeChannel.Yellow, Cpld.ScopeScale.ScopeFifth, Cpld.ScopeCoupling.ShortCoupled);
-            m_labScopeApi.Outport_Set(Cpld.ScopeChannel.Green, Cpld.ScopeScale.ScopeFifth, Cpld.ScopeCoupling.ShortCoupled);
-            m_labScopeApi.Outport_Set(Cpld.ScopeChannel.Blue, Cpld.ScopeScale.ScopeFifth, Cpld.ScopeCoupling.ShortCoupled);
-            m_labScopeApi.Outport_Set(Cpld.ScopeChannel.Red, Cpld.ScopeScale.ScopeFifth, Cpld.ScopeCoupling.ShortCoupled);
+            m_labScopeApi.Outport_Set(Cpld.ScopeChannel.Yellow, Cpld.ScopeScale.Volts400, Cpld.ScopeCoupling.Dc);
+            m_labScopeApi.Outport_Set(Cpld.ScopeChannel.Green, Cpld.ScopeScale.Volts400, Cpld.ScopeCoupling.Dc);
+            m_labScopeApi.Outport_Set(Cpld.ScopeChannel.Blue, Cpld.ScopeScale.Volts400, Cpld.ScopeCoupling.Dc);
+            m_labScopeApi.Outport_Set(Cpld.ScopeChannel.Red, Cpld.ScopeScale.Volts400, Cpld.ScopeCoupling.Dc);
 
             if (m_scopeHardwareType == ScopeHardwareType.ScopeHardwareType_M5 || m_scopeHardwareType == ScopeHardwareType.ScopeHardwareType_M6)
             {
-                m_labScopeApi.Outport_Set(Cpld.DspOhmsScaleM5.Nano);
+                m_labScopeApi.Outport_Set(Cpld.DspOhmsScaleM5.Volts);
             }
             else
             {
-                m_labScopeApi.Outport_Set(Cpld.DspOhmsScaleM4.Nano);
+                m_labScopeApi.Outport_Set(Cpld.DspOhmsScaleM4.Volts);
             }
 
             for (int i = 0; i < 2; i++)
             {
-                m_labScopeApi.Outport_Set(Cpld.DmmLeads.DiodeContinuity);
-                m_labScopeApi.Outport_Set(Cpld.DmmLeads.Connect);
+                m_labScopeApi.Outport_Set(Cpld.DmmLeads.ConnectDiodeOn);
+                m_labScopeApi.Outport_Set(Cpld.DmmLeads.ConnectDiodeOff);
 
-                m_labScopeApi.Outport_Set(Cpld.DmmMode.DC);
-                m_labScopeApi.Outport_Set(Cpld.DmmMode.AC);
+                m_labScopeApi.Outport_Set(Cpld.DmmMode.Volts);
+                m_labScopeApi.Outport_Set(Cpld.DmmMode.Ohms);
 
                 m_labScopeApi.Outport_Set(Cpld.ScopeChannel.Yellow, Cpld.ScopeScale.Volts5, Cpld.ScopeCoupling.Dc);
-                m_labScopeApi.Outport_Set(Cpld.ScopeChannel.Yellow, Cpld.ScopeScale.ScopeFifth, Cpld.ScopeCoupling.ShortCoupled);
+                m_labScopeApi.Outport_Set(Cpld.ScopeChannel.Yellow, Cpld.ScopeScale.Volts400, Cpld.ScopeCoupling.Dc);
                 m_labScopeApi.Outport_Set(Cpld.ScopeChannel.Green, Cpld.ScopeScale.Volts5, Cpld.ScopeCoupling.Dc);
-                m_labScopeApi.Outport_Set(Cpld.ScopeChannel.Green, Cpld.ScopeScale.ScopeFifth, Cpld.ScopeCoupling.ShortCoupled);
+                m_labScopeApi.Outport_Set(Cpld.ScopeChannel.Green, Cpld.ScopeScale.Volts400, Cpld.ScopeCoupling.Dc);
                 m_labScopeApi.Outport_Set(Cpld.ScopeChannel.Blue, Cpld.ScopeScale.Volts5, Cpld.ScopeCoupling.Dc);
-                m_labScopeApi.Outport_Set(Cpld.ScopeChannel.Blue, Cpld.ScopeScale.ScopeFifth, Cpld.ScopeCoupling.ShortCoupled);
+                m_labScopeApi.Outport_Set(Cpld.ScopeChannel.Blue, Cpld.ScopeScale.Volts400, Cpld.ScopeCoupling.Dc);
                 m_labScopeApi.Outport_Set(Cpld.ScopeChannel.Red, Cpld.ScopeScale.Volts5, Cpld.ScopeCoupling.Dc);
-                m_labScopeApi.Outport_Set(Cpld.ScopeChannel.Red, Cpld.ScopeScale.ScopeFifth, Cpld.ScopeCoupling.ShortCoupled);
+                m_labScopeApi.Outport_Set(Cpld.ScopeChannel.Red, Cpld.ScopeScale.Volts400, Cpld.ScopeCoupling.Dc);
             }
         }
 

@@ -374,7 +374,7 @@ namespace Dortatro.Scope.Hardware.Dortatro
                         }
                         else
                         {
-                            if (Convert.ToInt32(TraceId.One) == trace.Id.Value)
+                            if (1 == trace.Id.Value)
                             {
                                 m_enabled[channelIndex] = true;
                             }
@@ -512,7 +512,7 @@ namespace Dortatro.Scope.Hardware.Dortatro
                     switch (triggerSettings.Source.Type)
                     {
                         case TriggerSource.SourceType.Cylinder:
-                            traceToUse = scopeSettings.Traces[new TraceId(TraceId.One)];
+                            traceToUse = scopeSettings.Traces[new TraceId(1)];
                             break;
                         default:
                             break;
@@ -847,7 +847,7 @@ namespace Dortatro.Scope.Hardware.Dortatro
             // measurement type plus colour.
             if (trace.Enabled.Value == true)
             {
-                if (trace.Filter.Value == Trace.FilterType.Filter_ON)
+                if (trace.Filter.Value == TraceFilter.FilterStatus.On)
                 {
                     config |= LabScopeApi.ChanX_Config.Flag_Filter;
                 }
@@ -867,7 +867,7 @@ namespace Dortatro.Scope.Hardware.Dortatro
 
                 // The peak flag is set when peak detect is OFF, so the flag's sense is the reverse
                 // of the user setting.
-                if (trace.PeakDetect.Value == Trace.PeakDetectType.PeakDetect_OFF)
+                if (trace.PeakDetect.Value == TracePeakDetect.PeakDetectStatus.Off)
                 {
                     config |= LabScopeApi.ChanX_Config.Flag_Peak;
                 }

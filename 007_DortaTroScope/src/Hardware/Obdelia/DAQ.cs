@@ -88,11 +88,11 @@ namespace Dortatro.Scope.Hardware.Obdelia
                 {
                     var peripheralManager = (IPeripheralManagerService)service;
 
-                    var daqDevice = peripheralManager.GetPeripheralDevice(PeripheralCategory.ScopeDAQ);
+                    var daqDevice = peripheralManager.GetPeripheralDevice(PeripheralCategory.Scope);
 
                     if (daqDevice != null)
                     {
-                        if (daqDevice.DeviceType == PeripheralDeviceType.ConstellationVi)
+                        if (daqDevice.DeviceType == PeripheralDeviceType.DAQ_M2)
                         {
                             if (daqDevice.ConnectType == PeripheralConnectionType.Bluetooth)
                             {
@@ -393,7 +393,7 @@ namespace Dortatro.Scope.Hardware.Obdelia
             // Stale input is drained before each command, so the next ReadLine returns the reply
             // to this command and not an earlier leftover.
             ClearReadBuffer();
-            Trace.WriteLine("To DAQ '" + command + "'");
+            System.Diagnostics.Trace.WriteLine("To DAQ '" + command + "'");
             // The command goes out as ASCII; characters outside ASCII are sent as '?'.
             byte[] messageBytes = m_encoding.GetBytes(command);
             Write(messageBytes, messageBytes.Length);
@@ -472,7 +472,7 @@ namespace Dortatro.Scope.Hardware.Obdelia
                         }
 
                         result = m_encoding.GetString(m_readLineBuffer, 0, count);
-                        Trace.WriteLine("From DAQ '" + result + "'");
+                        System.Diagnostics.Trace.WriteLine("From DAQ '" + result + "'");
                     }
                 }
                 else
@@ -490,7 +490,7 @@ namespace Dortatro.Scope.Hardware.Obdelia
                     // after ReadTimeout and returns the line without its newline. This differs
                     // from the socket path, which keeps the LF.
                     result = m_serialPort.ReadLine();
-                    Trace.WriteLine("From DAQ '" + result + "'");
+                    System.Diagnostics.Trace.WriteLine("From DAQ '" + result + "'");
                 }
             }
 

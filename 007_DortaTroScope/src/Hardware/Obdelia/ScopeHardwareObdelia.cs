@@ -377,12 +377,12 @@ namespace Dortatro.Scope.Hardware.Obdelia
         }
         public PeripheralDeviceType DeviceType
         {
-            get { return PeripheralDeviceType.EELV; }
+            get { return PeripheralDeviceType.DAQ_M2; }
         }
 
         public PeripheralCategory PeripheralCategory
         {
-            get { return PeripheralCategory.VCI1; }
+            get { return PeripheralCategory.Scope; }
         }
 
         public void RequestUpdateWaveformValues()
@@ -436,7 +436,7 @@ namespace Dortatro.Scope.Hardware.Obdelia
             if (!(this.m_isScopeOpen || this.m_isComponentTestOpen))
             {
                 // test is correct. good to go as is.
-                openStatus = this.m_hardware.Open() ? OpenStatus.Open : OpenStatus.NoComm;
+                openStatus = this.m_hardware.Open() ? OpenStatus.Open : OpenStatus.OpenNoComm;
 
                 if (openStatus == OpenStatus.Open)
                 {
@@ -1245,14 +1245,14 @@ namespace Dortatro.Scope.Hardware.Obdelia
         {
             // This flag is what every communication check reads: Open, StartRecording,
             // StartPlaying and settings changes.
-            this.m_communicationOK = (peripheralCommunicationState == PeripheralCommunicationState.OK);
+            this.m_communicationOK = (peripheralCommunicationState == PeripheralCommunicationState.Communication_Ok);
             // Exceptions from subscribers are swallowed so a failing handler cannot interrupt the
             // status callback.
             try
             {
                 if (PeripheralCommState != null)
                 {
-                    var peripheralCommunicationEventArgs = new PeripheralCommunicationEventArgs(m_scopeDeviceName, PeripheralDeviceType.EELV, peripheralCommunicationState, PeripheralConnectionType.USB);
+                    var peripheralCommunicationEventArgs = new PeripheralCommunicationEventArgs(m_scopeDeviceName, PeripheralDeviceType.DAQ_M2, peripheralCommunicationState, PeripheralConnectionType.USB);
                     PeripheralCommState(this, peripheralCommunicationEventArgs);
                 }
             }
@@ -1266,7 +1266,7 @@ namespace Dortatro.Scope.Hardware.Obdelia
         {
             PeripheralReprogrammingRequestEventArgs downloadRequested;
             if(null != OnPeripheralReprogrammingRequestEvent3){
-                downloadRequested = new PeripheralReprogrammingRequestEventArgs(DownloadOption.Reprogram);
+                downloadRequested = new PeripheralReprogrammingRequestEventArgs(DownloadOption.Required);
                 this.OnPeripheralReprogrammingRequestEvent3(this, downloadRequested);
             }
         }

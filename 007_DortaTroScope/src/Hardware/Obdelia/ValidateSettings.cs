@@ -617,10 +617,10 @@ namespace Dortatro.Scope.Hardware.Obdelia
                     foundError = true;
                     break;
                 }
-            // An uninitialized peak-detect state is treated as Off, so it does not fail
+            // A disabled peak-detect state is treated as Off, so it does not fail
             // validation.
             case TracePeakDetect.PeakDetectStatus.Off:
-            case TracePeakDetect.PeakDetectStatus.UnInitialized:
+            case TracePeakDetect.PeakDetectStatus.Disabled:
                 {
                     obdeliaChannelGlitchCapture = ObdeliaSettings.ObdeliaChannelGlitchCapture.ObdeliaChannelGlitchCapture_Off;
                     foundError = true;
@@ -850,7 +850,7 @@ namespace Dortatro.Scope.Hardware.Obdelia
             bool foundError = false;
 
             // Only time-based sweeps can be mapped. Every other sweep type fails validation.
-            if ((int)(m_scopeSettings.Sweep.Type) == (int)SweepType.SWEEP_TYPE_TIME)
+            if ((int)(m_scopeSettings.Sweep.Type) == (int)Sweep.SweepType.Time)
             {
                 foundError = false;
                 foreach (ObdeliaSweep obdeliaSweep in m_obdeliaSettings.GetSweepList())
@@ -914,13 +914,13 @@ namespace Dortatro.Scope.Hardware.Obdelia
                     {
                         switch (m_scopeSettings.SelectedTriggers.AssociatedTrace.Id.Value)
                         {
-                        case TraceId.TRACE_CHANNEL1:
+                        case 1:
                         {
                             m_obdeliaSettings.TriggerSource = ObdeliaSettings.ObdeliaTriggerSource.ObdeliaTriggerSource_Channel1;
                             foundError = true;
                             break;
                         }
-                        case TraceId.TRACE_CHANNEL2:
+                        case 2:
                         {
                             m_obdeliaSettings.TriggerSource = ObdeliaSettings.ObdeliaTriggerSource.ObdeliaTriggerSource_Channel2;
                             foundError = true;
@@ -966,7 +966,7 @@ namespace Dortatro.Scope.Hardware.Obdelia
 
             switch (triggerMode)
             {
-            case (TriggerMode.TriggerModeType.Automatic):
+            case (TriggerMode.TriggerModeType.Auto):
                 {
                     m_obdeliaSettings.TriggerMode = ObdeliaSettings.ObdeliaTriggerMode.ObdeliaTriggerMode_Automatic;
                     foundError = true;

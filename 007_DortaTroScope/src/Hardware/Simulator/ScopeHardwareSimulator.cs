@@ -127,7 +127,7 @@ namespace  Dortatro.Scope.Hardware.Simulator
 
         public bool IsModuleHardwareType()
         {
-            return m_scopeSettings.IsModuleHardwareType();
+            return (m_scopeSettings != null) && m_scopeSettings.IsModuleHardwareType();
         }
 
         /// <summary>
@@ -186,9 +186,9 @@ namespace  Dortatro.Scope.Hardware.Simulator
             if (m_openCount == 1 && PeripheralCommState != null)
                 PeripheralCommState.Invoke(this,
                     new PeripheralCommunicationEventArgs("Verus Scope",
-                        PeripheralDeviceType.Scope,
-                        PeripheralCommunicationState.Connected,
-                        PeripheralConnectionType.BTLE));
+                        PeripheralDeviceType.Unknown,
+                        PeripheralCommunicationState.Communication_Ok,
+                        PeripheralConnectionType.Bluetooth));
 
             // notify all observers that hardware open
             if (OnOpenHardware != null)
@@ -223,9 +223,9 @@ namespace  Dortatro.Scope.Hardware.Simulator
             if (m_openCount == 0 && PeripheralCommState != null)
                 PeripheralCommState.Invoke(this,
                     new PeripheralCommunicationEventArgs("Verus Scope",
-                        PeripheralDeviceType.Scope,
-                        PeripheralCommunicationState.Disconnected,
-                        PeripheralConnectionType.BTLE));
+                        PeripheralDeviceType.Unknown,
+                        PeripheralCommunicationState.Communication_Lost,
+                        PeripheralConnectionType.Bluetooth));
             // notify all observers that hardware closed
             if (OnCloseHardware != null)
             {
@@ -482,9 +482,42 @@ namespace  Dortatro.Scope.Hardware.Simulator
             }
         }
         
+        /// <summary>
+        /// Picks the smallest supported scale of the trace's probe that holds one frame of the
+        /// simulated signal, and reports the frame's minimum and maximum. Without recorded data
+        /// the trace keeps its scale and min/max are infinite.
+        /// </summary>
         public TraceScale FindBestScale(TraceId traceId, out float min, out float max)
         {
-            throw new Exception("Not implemented");
+            Trace trace = m_scopeSettings.Traces[traceId];
+            min = float.NegativeInfinity;
+            max = float.PositiveInfinity;
+            int traceIndex = m_scopeSettings.Traces.IndexOf(traceId);
+            if (m_simulators == null || traceIndex < 0 || traceIndex >= m_simulators.Length)
+            {
+                return trace.Scale;
+            }
+
+            float[] points = m_simulators[traceIndex].GetData(m_bufferPosition, m_frameSize);
+            min = float.PositiveInfinity;
+            max = float.NegativeInfinity;
+            foreach (float point in points)
+            {
+                min = Math.Min(min, point);
+                max = Math.Max(max, point);
+            }
+
+            double peak = Math.Max(Math.Abs(min), Math.Abs(max));
+            TraceScale bestScale = null;
+            foreach (TraceScale scale in trace.Probe.Scales)
+            {
+                if (scale.IsSupported && scale.FullScaleValue >= peak &&
+                    (bestScale == null || scale.FullScaleValue < bestScale.FullScaleValue))
+                {
+                    bestScale = scale;
+                }
+            }
+            return (bestScale != null) ? bestScale : trace.Scale;
         }
         
         public ScopeSettings CreateScopeSettings(ScopeType scopeType,PressureUnits pressureUnits,VacuumUnits vacuumUnits,TemperatureUnits temperatureUnits)

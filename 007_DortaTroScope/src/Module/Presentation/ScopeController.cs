@@ -454,7 +454,7 @@ namespace Dortatro.Scope.Module.Presentation
                 m_scopeBusiness.ScopeHardware_PeripheralCommState(sender, e);
             }
 
-            if (e.PeripheralCommState == PeripheralCommunicationState.PeripheralCommState_Active)
+            if (e.PeripheralCommState == PeripheralCommunicationState.Communication_Ok)
             {
                 DisableIdleTimer();
             }
@@ -633,7 +633,7 @@ namespace Dortatro.Scope.Module.Presentation
         /// </summary>
         protected void PeripheralManager_NewDeviceArrived(object sender, ConnectionNotificationEventArgs connectionEventArgs)
         {
-            if (connectionEventArgs.Device.PeripheralCategory == PeripheralCategory.PeripheralCategory_Tool)
+            if (connectionEventArgs.Device.PeripheralCategory == PeripheralCategory.Scope)
             {
                 if (m_scopePresentation != null)
                 {
@@ -656,19 +656,19 @@ namespace Dortatro.Scope.Module.Presentation
                         Common.Library.ScopeHardwareType scopeHardwareType = Common.Library.ScopeHardwareType.ScopeHardwareType_Unknown;
                         switch (connectionEventArgs.Device.DeviceType)
                         {
-                            case PeripheralDeviceType.PeripheralDevice_SSERIES:
+                            case PeripheralDeviceType.DAQ_M2:
                                 scopeHardwareType = Common.Library.ScopeHardwareType.ScopeHardwareType_OBDELIA_M2;
                                 bDeviceSupported = true;
                                 break;
-                            case PeripheralDeviceType.PeripheralDevice_MSERIES:
+                            case PeripheralDeviceType.DAQ_M4:
                                 scopeHardwareType = Common.Library.ScopeHardwareType.ScopeHardwareType_M4;
                                 bDeviceSupported = true;
                                 break;
-                            case PeripheralDeviceType.PeripheralDevice_MSERIESR2:
+                            case PeripheralDeviceType.DAQ_M5:
                                 scopeHardwareType = Common.Library.ScopeHardwareType.ScopeHardwareType_M5;
                                 bDeviceSupported = true;
                                 break;
-                            case PeripheralDeviceType.PeripheralDevice_MSERIESR3:
+                            case PeripheralDeviceType.DAQ_M6:
                                 scopeHardwareType = Common.Library.ScopeHardwareType.ScopeHardwareType_M6;
                                 bDeviceSupported = true;
                                 break;
@@ -684,7 +684,7 @@ namespace Dortatro.Scope.Module.Presentation
                             m_deviceStatus = DeviceStatus.DeviceArrived;
                             SwitchHardwareLayer(scopeHardwareType, connectionEventArgs.Device.DeviceName);
                             // The returned device is discarded. Only the call itself is made.
-                            m_peripheralManager.GetPeripheralDevice(PeripheralCategory.PeripheralCategory_Tool);
+                            m_peripheralManager.GetPeripheralDevice(PeripheralCategory.Scope);
                         }
                     }
                 }
@@ -698,7 +698,7 @@ namespace Dortatro.Scope.Module.Presentation
         /// </summary>
         protected void PeripheralManager_DeviceRemoved(object sender, ConnectionNotificationEventArgs connectionEventArgs)
         {
-            if (connectionEventArgs.Device.PeripheralCategory == PeripheralCategory.PeripheralCategory_Tool)
+            if (connectionEventArgs.Device.PeripheralCategory == PeripheralCategory.Scope)
             {
                 if (m_scopePresentation != null)
                 {
@@ -718,7 +718,7 @@ namespace Dortatro.Scope.Module.Presentation
                         // name is used with the unknown type and no forced removal.
                         if (sender is IPeripheralManagerService)
                         {
-                            IPeripheralDevice pd = (sender as IPeripheralManagerService).GetPeripheralDevice(PeripheralCategory.PeripheralCategory_Tool);
+                            IPeripheralDevice pd = (sender as IPeripheralManagerService).GetPeripheralDevice(PeripheralCategory.Scope);
                             if (pd == null)
                             {
                                 // Force removal is set because no tool remains, and Close is told
@@ -732,16 +732,16 @@ namespace Dortatro.Scope.Module.Presentation
                                 scopeDeviceName = pd.DeviceName;
                                 switch (pd.DeviceType)
                                 {
-                                    case PeripheralDeviceType.PeripheralDevice_SSERIES:
+                                    case PeripheralDeviceType.DAQ_M2:
                                         scopeHardwareType = Common.Library.ScopeHardwareType.ScopeHardwareType_OBDELIA_M2;
                                         break;
-                                    case PeripheralDeviceType.PeripheralDevice_MSERIES:
+                                    case PeripheralDeviceType.DAQ_M4:
                                         scopeHardwareType = Common.Library.ScopeHardwareType.ScopeHardwareType_M4;
                                         break;
-                                    case PeripheralDeviceType.PeripheralDevice_MSERIESR2:
+                                    case PeripheralDeviceType.DAQ_M5:
                                         scopeHardwareType = Common.Library.ScopeHardwareType.ScopeHardwareType_M5;
                                         break;
-                                    case PeripheralDeviceType.PeripheralDevice_MSERIESR3:
+                                    case PeripheralDeviceType.DAQ_M6:
                                         scopeHardwareType = Common.Library.ScopeHardwareType.ScopeHardwareType_M6;
                                         break;
                                     default:
@@ -1161,22 +1161,22 @@ namespace Dortatro.Scope.Module.Presentation
 
                             // With no tool connected, the type stays unknown and the device name
                             // stays empty, yet the switch still runs.
-                            IPeripheralDevice pd = peripheralManager.GetPeripheralDevice(PeripheralCategory.PeripheralCategory_Tool);
+                            IPeripheralDevice pd = peripheralManager.GetPeripheralDevice(PeripheralCategory.Scope);
                             if (pd != null)
                             {
                                 scopeDeviceName = pd.DeviceName;
                                 switch (pd.DeviceType)
                                 {
-                                    case PeripheralDeviceType.PeripheralDevice_SSERIES:
+                                    case PeripheralDeviceType.DAQ_M2:
                                         scopeHardwareType = Common.Library.ScopeHardwareType.ScopeHardwareType_OBDELIA_M2;
                                         break;
-                                    case PeripheralDeviceType.PeripheralDevice_MSERIESR2:
+                                    case PeripheralDeviceType.DAQ_M5:
                                         scopeHardwareType = Common.Library.ScopeHardwareType.ScopeHardwareType_M5;
                                         break;
-                                    case PeripheralDeviceType.PeripheralDevice_MSERIESR3:
+                                    case PeripheralDeviceType.DAQ_M6:
                                         scopeHardwareType = Common.Library.ScopeHardwareType.ScopeHardwareType_M6;
                                         break;
-                                    case PeripheralDeviceType.PeripheralDevice_MSERIES:
+                                    case PeripheralDeviceType.DAQ_M4:
                                     // Any unrecognised device type falls back to M4 here, unlike
                                     // the arrival and removal handlers.
                                     default:

@@ -1380,7 +1380,7 @@ namespace Dortatro.Scope.Presentation.Graph
             {
                 // Ohms and diode DMM readings are always drawn in the fourth trace colour,
                 // whatever the trace's own colour.
-                color = this.colorSettings.Traces[(int)TraceId.TraceIndex.Trace4];
+                color = this.colorSettings.Traces[3];
             }
             return color;
         }
@@ -1427,7 +1427,7 @@ namespace Dortatro.Scope.Presentation.Graph
                     scaleString += " ";
                 }
 
-                if (this.showUnits == ShowUnits.ShowScale)
+                if (this.showUnits == ShowUnits.FullScale)
                 {
                     scaleString += this.scopeSettings.Traces[traceIndex].Scale.ToString();
                 }
@@ -1454,7 +1454,7 @@ namespace Dortatro.Scope.Presentation.Graph
                 // source, and never on ignition sweeps.
                 if (traceIndex == triggerIndex && this.scopeSettings.Triggers.SelectedTrigger.Source.Type != TriggerSource.SourceType.None && !this.scopeSettings.Sweep.IsIgnitionSweep())
                 {
-                    imgSlope = this.scopeSettings.Triggers.SelectedTrigger.Slope.Value == TriggerSlope.SlopeType.Positive ? this.imageTriggerSlopeUp : this.imageTriggerSlopeDown;
+                    imgSlope = this.scopeSettings.Triggers.SelectedTrigger.Slope.Value == TriggerSlope.SlopeType.Up ? this.imageTriggerSlopeUp : this.imageTriggerSlopeDown;
                 }
             }
 
@@ -1573,7 +1573,7 @@ namespace Dortatro.Scope.Presentation.Graph
                     {
                         float cursorValueFloat = this.waveforms[waveformIndex].Points[dataIndexInt];
 
-                        if (this.scopeSettings.ZoomFactor.Value != ZoomFactor.Factor1)
+                        if (this.scopeSettings.ZoomFactor.Value != ZoomFactor.Zoom.x1)
                         {
                             // Averages a window of about ZoomFrameSize / FrameSize points centred
                             // on the cursor sample when the zoom factor is not 1, so the readout
@@ -1811,8 +1811,8 @@ namespace Dortatro.Scope.Presentation.Graph
                     }
                     else if (this.PointInRectangle(pt, this.hotButtonTriggerCylinderSlope))
                     {
-                        // The trigger dialog opens only for dual and ignition scope types.
-                        if (this.scopeSettings.ScopeType == ScopeType.ScopeType_DualScope || this.scopeSettings.ScopeType == ScopeType.ScopeType_IgnitionScope)
+                        // The trigger dialog opens only for the lab and ignition scope types.
+                        if (this.scopeSettings.ScopeType == ScopeType.ScopeType_LabScope || this.scopeSettings.ScopeType == ScopeType.ScopeType_IgnitionScope)
                         {
                             this.scopePresentationCommands.ShowTriggerForm(false);
                         }
@@ -2286,9 +2286,9 @@ namespace Dortatro.Scope.Presentation.Graph
                 {                    
                     this.DrawHotButton(g, penAdjust, this.hotButtonSweepScale);
 
-                    // The cylinder trigger cell is populated only for dual and ignition scopes.
+                    // The cylinder trigger cell is populated only for the lab and ignition scopes.
                     // Its hit area is recorded regardless.
-                    if (this.scopeSettings.ScopeType == ScopeType.ScopeType_DualScope || this.scopeSettings.ScopeType == ScopeType.ScopeType_IgnitionScope)
+                    if (this.scopeSettings.ScopeType == ScopeType.ScopeType_LabScope || this.scopeSettings.ScopeType == ScopeType.ScopeType_IgnitionScope)
                     {
                         if (this.scopeSettings.SelectedTriggers.Source.Type == TriggerSource.SourceType.Cylinder)
                         {
@@ -2402,7 +2402,7 @@ namespace Dortatro.Scope.Presentation.Graph
                 int triggerIndex = this.scopeSettings.Traces.IndexOf(this.scopeSettings.Triggers.SelectedTrigger.AssociatedTrace);
                 if (traceIndex == triggerIndex && this.scopeSettings.Triggers.SelectedTrigger.Source.Type != TriggerSource.SourceType.None && !this.scopeSettings.Sweep.IsIgnitionSweep())
                 {
-                    imgSlope = this.scopeSettings.Triggers.SelectedTrigger.Slope.Value == TriggerSlope.SlopeType.Positive ? this.imageTriggerSlopeUpLarge : this.imageTriggerSlopeDownLarge;
+                    imgSlope = this.scopeSettings.Triggers.SelectedTrigger.Slope.Value == TriggerSlope.SlopeType.Up ? this.imageTriggerSlopeUpLarge : this.imageTriggerSlopeDownLarge;
                 }
             }
 

@@ -55,7 +55,7 @@ namespace Dortatro.Scope.Presentation.Graph {
         /// This field is static, so the communication state is shared by every DigitalControl. A
         /// call to PeripheralCommState on any one instance changes what all instances paint.
         /// </summary>
-        private static PeripheralCommunicationState peripheralCommState = PeripheralCommunicationState.CommunicationUnlocked;
+        private static PeripheralCommunicationState peripheralCommState = PeripheralCommunicationState.Communication_Ok;
         private IContainer components;
         //Hardware availability UI
         private const int FontHardwareAvailable = 16;
@@ -138,7 +138,7 @@ namespace Dortatro.Scope.Presentation.Graph {
             // Any one of these four conditions replaces the reading with a centred notice. The
             // value, the probe description and the auto-scale request are then all skipped for
             // this paint.
-            if (isViewerRestricted || !isHardwareFound || isDownloadNeeded || (peripheralCommState == PeripheralCommunicationState.CommunicationLocked)) {
+            if (isViewerRestricted || !isHardwareFound || isDownloadNeeded || (peripheralCommState == PeripheralCommunicationState.Communication_Lost)) {
 
                 // The shared brush is turned red only for the inverted scheme. It is set back to
                 // white after drawing, so the next paint starts from white.
@@ -166,10 +166,10 @@ namespace Dortatro.Scope.Presentation.Graph {
                     } else if (isDownloadNeeded) {
                         e.Graphics.DrawString(m_DownloadNeededDisplayText, fontIsHardwareAvailable, brushIsHardwareAvailable,
                                        m_CentreTextArea, m_CentreTextAlignment);
-                    } else if (isViewerRestricted && (peripheralCommState == PeripheralCommunicationState.CommunicationUnlocked)) {
+                    } else if (isViewerRestricted && (peripheralCommState == PeripheralCommunicationState.Communication_Ok)) {
                         e.Graphics.DrawString(m_NoViewerDisplayText, fontIsHardwareAvailable, brushIsHardwareAvailable,
                                       m_CentreTextArea, m_CentreTextAlignment);
-                    } else if (peripheralCommState == PeripheralCommunicationState.CommunicationLocked) {
+                    } else if (peripheralCommState == PeripheralCommunicationState.Communication_Lost) {
                         e.Graphics.DrawString(m_CommLostDisplayText, fontIsHardwareAvailable, brushIsHardwareAvailable,
                                        m_CentreTextArea, m_CentreTextAlignment);
                     }

@@ -1,5 +1,6 @@
 using Dortatro.Scope.Business.Interfaces;
 using Dortatro.Scope.Common.Library;
+using Resources = Dortatro.Scope.Common.Library.Resource_Files.Resource_EN;
 using Dortatro.Scope.Presentation.Interfaces;
 using System;
 using System.ComponentModel;

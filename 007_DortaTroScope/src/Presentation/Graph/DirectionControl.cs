@@ -25,7 +25,7 @@ namespace Dortatro.Scope.Presentation.Graph
         /// casts a plain int to this type, so the member order is part of its contract (0 All, 1
         /// UpDown, 2 LeftRight).
         /// </summary>
-        enum DirectionDir
+        public enum DirectionDir
         {
             All,
             UpDown,
@@ -36,7 +36,7 @@ namespace Dortatro.Scope.Presentation.Graph
         /// ClickedButton exposes this type as an int, so reordering the members changes the numbers
         /// callers see.
         /// </summary>
-        enum DirectionClickedButton
+        public enum DirectionClickedButton
         {
             None,
             OK,
@@ -50,7 +50,7 @@ namespace Dortatro.Scope.Presentation.Graph
         /// MouseState reads and writes this type as an int (0 Up, 1 Down, 2 Dragging), so the
         /// member order must stay fixed.
         /// </summary>
-        enum DirectionMouseState
+        public enum DirectionMouseState
         {
             Up,
             Down,

@@ -111,7 +111,7 @@ namespace Dortatro.Scope.Presentation.Graph
         private const int MinRpmStringWidth = 140;
         private StringFormat drawFormatLeftCenter = new StringFormat();
         private SolidBrush brushPaintString = new SolidBrush(Color.White);
-        private PeripheralCommunicationState peripheralCommState = PeripheralCommunicationState.Connected;
+        private PeripheralCommunicationState peripheralCommState = PeripheralCommunicationState.Communication_Ok;
         private System.ComponentModel.IContainer components;
 
         #endregion
@@ -333,7 +333,7 @@ namespace Dortatro.Scope.Presentation.Graph
             {
                 playbackCommands.RequestWaveformUpdate();
             }
-            if (isViewerRestricted == true || !isHardwareFound || isDownloadNeeded || peripheralCommState == PeripheralCommunicationState.Lost)
+            if (isViewerRestricted == true || !isHardwareFound || isDownloadNeeded || peripheralCommState == PeripheralCommunicationState.Communication_Lost)
             {
                 using (StringFormat drawFormat = new StringFormat())
                 {
@@ -355,11 +355,11 @@ namespace Dortatro.Scope.Presentation.Graph
                     {
                         e.Graphics.DrawString(downLoadNeededMessage, this.fontIsHardwareAvailable, this.brushPaintString, graphPlotDrawString, drawFormat);
                     }
-                    else if (isViewerRestricted == true && peripheralCommState == PeripheralCommunicationState.Connected)
+                    else if (isViewerRestricted == true && peripheralCommState == PeripheralCommunicationState.Communication_Ok)
                     {
                         e.Graphics.DrawString(hardwareViewerToolKitMessage, this.fontIsHardwareAvailable, this.brushPaintString, graphPlotDrawString, drawFormat);
                     }
-                    else if (peripheralCommState == PeripheralCommunicationState.Lost)
+                    else if (peripheralCommState == PeripheralCommunicationState.Communication_Lost)
                     {
                         e.Graphics.DrawString(peripheralCommLostMessage, this.fontIsHardwareAvailable, this.brushPaintString, graphPlotDrawString, drawFormat);
                     }
@@ -523,7 +523,7 @@ namespace Dortatro.Scope.Presentation.Graph
                 DragDropTrigger(false, x, y);
                 // colorTrigger holds the pen colour DrawTrigger used on the last paint.
                 directionControl.Color = colorTrigger;
-                directionControl.Direction = DirectionControl.DirectionType.Trigger;
+                directionControl.Direction = (int)DirectionControl.DirectionDir.All;
                 directionControl.UpdateTriggerDelayPosition(scopeSettings.Triggers.SelectedTrigger.Delay.Value);
                 directionControl.UpdateTriggerLevelPosition(scopeSettings.Triggers.SelectedTrigger.Level.Value);
                 directionControl.ShowDirectionControl(x, y);
@@ -534,7 +534,7 @@ namespace Dortatro.Scope.Presentation.Graph
                 DragDropCursor(false, x, y);
 
                 directionControl.Color = colorSettings.Cursor;
-                directionControl.Direction = DirectionControl.DirectionType.Cursor;
+                directionControl.Direction = (int)DirectionControl.DirectionDir.LeftRight;
                 directionControl.UpdateCursorPosition(cursorIndex);
                 directionControl.ShowDirectionControl(x, y);
                 return;
@@ -544,7 +544,7 @@ namespace Dortatro.Scope.Presentation.Graph
                 DragDropTrace(false, x, y);
                 directionControl.ActiveTraceIndex = PlotZeroLineTraceId.Value - 1;
                 directionControl.Color = colorSettings.Traces[directionControl.ActiveTraceIndex];
-                directionControl.Direction = DirectionControl.DirectionType.Trace;
+                directionControl.Direction = (int)DirectionControl.DirectionDir.UpDown;
                 directionControl.UpdateTracePosition();
                 directionControl.UpdateUpDownRectangleWidth();
                 directionControl.ShowDirectionControl(x, y);
@@ -663,15 +663,15 @@ namespace Dortatro.Scope.Presentation.Graph
             }
             else if (this.directionControl.IsVisible)
             {
-                if (this.directionControl.ClickedButton == DirectionControl.MouseAnchorType.BUTTON && 
-                    !this.directionControl.Dragging && this.directionControl.MouseState == DirectionControl.MouseAnchorState.DOWN)
+                if (this.directionControl.ClickedButton == (int)DirectionControl.DirectionClickedButton.None && 
+                    !this.directionControl.Dragging && this.directionControl.MouseState == (int)DirectionControl.DirectionMouseState.Down)
                 {
                     this.directionControl.Dragging = true;
                 }
 
                 if (this.directionControl.Dragging)
                 {
-                    this.directionControl.MouseState = DirectionControl.MouseAnchorState.MOVE;
+                    this.directionControl.MouseState = (int)DirectionControl.DirectionMouseState.Dragging;
                     this.directionControl.LimitAnchorLocation(e.X, e.Y);
                 }
             }

@@ -188,9 +188,9 @@ namespace Dortatro.Scope.Presentation.Scope
                 Cursor = Cursors.WaitCursor;
 
                 scopeSettings = value;
-                // Only ignition scope and multimeter types get a Trigger item.
+                // Only the ignition and lab scope types get a Trigger item.
                 if (scopeSettings.ScopeType == ScopeType.ScopeType_IgnitionScope
-                    || scopeSettings.ScopeType == ScopeType.ScopeType_Multimeter)
+                    || scopeSettings.ScopeType == ScopeType.ScopeType_LabScope)
                 {
                     this.triggerButtonActive = true;
                 }

@@ -59,7 +59,18 @@ namespace DortaTro.Scanner.Bridge
 			// events to this adaptor.
 			menuAdaptor = menuAdaptorFactory.CreateMenuAdaptor();
 			// get the Assmk interface
-		    AssmkExported.GetAssmkInterface(out assmkInterface);
+			try
+			{
+				AssmkExported.GetAssmkInterface(out assmkInterface);
+			}
+			catch (DllNotFoundException)
+			{
+				// No native engine on this machine: the managed engine of the same name answers.
+				object[] arguments = new object[1];
+				System.Reflection.Assembly.Load("ActionSelectionSMK").GetType("ActionSelectionSMK.Engine", true)
+					.GetMethod("GetAssmkInterface").Invoke(null, arguments);
+				assmkInterface = (IAssmk)arguments[0];
+			}
 
             // Depends on assmkInterface, which the line above fills, so the order must stay as it
             // is.

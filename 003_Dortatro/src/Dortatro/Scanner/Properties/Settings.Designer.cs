@@ -105,7 +105,7 @@ namespace DortaTro.Scanner.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("ListOnly")]
+        [global::System.Configuration.DefaultSettingValueAttribute("TextOnly")]
         public global::BradaVio.ScannerApp.DataDisplay.DataViewMode PidViewMode {
             get {
                 return ((global::BradaVio.ScannerApp.DataDisplay.DataViewMode)(this["PidViewMode"]));

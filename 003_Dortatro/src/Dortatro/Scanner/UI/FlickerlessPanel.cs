@@ -9,7 +9,7 @@ namespace DortaTro.Scanner.UI
     {
         public FlickerlessPanel()
         {
-            SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint, true);
+            DoubleBuffered = true;
         }
     }
 }

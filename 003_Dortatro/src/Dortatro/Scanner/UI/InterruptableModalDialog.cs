@@ -84,7 +84,16 @@ namespace DortaTro.Scanner.UI
 
             if (IntPtr.Zero != this.storedHandle)
             {
-                SendMessage(this.storedHandle, InterruptableModalDialog.WM_FORCECLOSE, IntPtr.Zero, IntPtr.Zero);
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                {
+                    SendMessage(this.storedHandle, InterruptableModalDialog.WM_FORCECLOSE, IntPtr.Zero, IntPtr.Zero);
+                }
+                else
+                {
+                    // Elsewhere user32's SendMessage does not reach WndProc: the dialog is closed
+                    // on its own thread directly.
+                    this.Invoke(new MethodInvoker(this.Close));
+                }
             }
         }
 

@@ -10,6 +10,7 @@ using DortaTro.Scanner.Properties;
 using DortaTro.Scanner.UI.Navigation;
 using DortaTro.XtFramework;
 using BradaVio.Interfaces;
+using ActionSelectionSMK = BradaVio.Interfaces.ActionSelectionSMK;
 using ShopStreamXt.ServiceInterfaces;
 
 namespace DortaTro.Scanner.UI

@@ -78,27 +78,35 @@ namespace DortaTro.Scanner.UI
         {
             this.attachedWindow = attachedWindow;
 
-            IntPtr handleToWindowHandle = this.attachedWindow.Handle;
-
-            IntPtr topWindowHandle = handleToWindowHandle;
-
-            // Session and power broadcasts go to top-level windows, so the procedure is installed
-            // on the outermost parent rather than on the given control.
-            while (GetParent(topWindowHandle) != IntPtr.Zero)
+            try
             {
-                topWindowHandle = GetParent(topWindowHandle);
+                IntPtr handleToWindowHandle = this.attachedWindow.Handle;
+
+                IntPtr topWindowHandle = handleToWindowHandle;
+
+                // Session and power broadcasts go to top-level windows, so the procedure is installed
+                // on the outermost parent rather than on the given control.
+                while (GetParent(topWindowHandle) != IntPtr.Zero)
+                {
+                    topWindowHandle = GetParent(topWindowHandle);
+                }
+
+                // The delegate is kept in a field so the garbage collector cannot reclaim it while
+                // native code still holds its function pointer.
+                this.currentMainWindowProc = new SubClassProcDelegate(FilteredWndProc);
+
+                // With GWL_WNDPROC (-4), SetWindowLongW installs the new procedure and returns the
+                // previous one. Unhandled messages are forwarded to that previous procedure.
+                this.previousMainWindowProc = SetWindowLongW(
+                    (IntPtr)topWindowHandle,
+                    GWL_WNDPROC,
+                    this.currentMainWindowProc);
             }
-
-            // The delegate is kept in a field so the garbage collector cannot reclaim it while
-            // native code still holds its function pointer.
-            this.currentMainWindowProc = new SubClassProcDelegate(FilteredWndProc);
-
-            // With GWL_WNDPROC (-4), SetWindowLongW installs the new procedure and returns the
-            // previous one. Unhandled messages are forwarded to that previous procedure.
-            this.previousMainWindowProc = SetWindowLongW(
-                (IntPtr)topWindowHandle,
-                GWL_WNDPROC,
-                this.currentMainWindowProc);
+            catch (Exception e) when (e is EntryPointNotFoundException || e is DllNotFoundException)
+            {
+                // No window subclassing where user32 is not Windows': resuming is still reported
+                // through SystemEvents below.
+            }
 
             Microsoft.Win32.SystemEvents.PowerModeChanged += new PowerModeChangedEventHandler(SystemEvents_PowerModeChanged);
         }
@@ -365,15 +373,23 @@ namespace DortaTro.Scanner.UI
         {
             this.isSuspensionAllowed = allow;
 
-            if (allow)
+            try
             {
-                SetThreadExecutionState(EXECUTION_STATE.ES_CONTINUOUS);
+                if (allow)
+                {
+                    SetThreadExecutionState(EXECUTION_STATE.ES_CONTINUOUS);
+                }
+                else
+                {
+                    // With ES_CONTINUOUS the requirement stays in force until a later call sets
+                    // ES_CONTINUOUS alone.
+                    SetThreadExecutionState(EXECUTION_STATE.ES_SYSTEM_REQUIRED | EXECUTION_STATE.ES_CONTINUOUS);
+                }
             }
-            else
+            catch (Exception e) when (e is EntryPointNotFoundException || e is DllNotFoundException)
             {
-                // With ES_CONTINUOUS the requirement stays in force until a later call sets
-                // ES_CONTINUOUS alone.
-                SetThreadExecutionState(EXECUTION_STATE.ES_SYSTEM_REQUIRED | EXECUTION_STATE.ES_CONTINUOUS);
+                // Where kernel32 is not Windows' the system is not kept awake; SuspensionAllowed
+                // still tells whether suspending now is safe.
             }
         }
 

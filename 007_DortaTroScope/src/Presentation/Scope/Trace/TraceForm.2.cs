@@ -22,7 +22,7 @@ namespace Dortatro.Scope.Presentation.Scope.Trace
                 // buttons and every other type gets check boxes. ConfigurePeakDetectAndFilter
                 // handles only ScopeType_GraphingMeter in its check box branch, so any other type
                 // only gets the final greying step there.
-                if (this.scopeSettings.ScopeType == ScopeType.ScopeType_Scope)
+                if (this.scopeSettings.ScopeType == ScopeType.ScopeType_LabScope)
                 {
                     // Create the controls for Peak Detect and Filter, setting class member references
                     // TRACE 1
@@ -343,9 +343,9 @@ namespace Dortatro.Scope.Presentation.Scope.Trace
         private void ConfigurePeakDetectAndFilter(Dortatro.Scope.Common.Library.Trace trace, object tracePeakDetect, object traceFilter)
         {
             // The cast here must agree with the control type created in AddDynamicControls, which
-            // makes radio buttons only for ScopeType_Scope. A different control in either argument
+            // makes radio buttons only for ScopeType_LabScope. A different control in either argument
             // throws InvalidCastException.
-            if (this.scopeSettings.ScopeType == ScopeType.ScopeType_Scope)
+            if (this.scopeSettings.ScopeType == ScopeType.ScopeType_LabScope)
             {
                 // Don't show Peak Detect or Filter if scope doesn't support it
                 if (!trace.IsSupportedPeakDetect)

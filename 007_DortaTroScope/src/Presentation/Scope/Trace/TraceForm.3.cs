@@ -123,7 +123,7 @@ namespace Dortatro.Scope.Presentation.Scope.Trace
                         {
                             // Unlike traces 2 to 4, trace 1 also shows the plain scale name when
                             // the scope is a digital meter.
-                            if ((ShowUnits.ShowScaleAsDBUV == showTraceScaleSetupAs) || (ScopeType.ScopeType_DigitalMeter == scopeSettings.ScopeType))
+                            if ((ShowUnits.FullScale == showTraceScaleSetupAs) || (ScopeType.ScopeType_DigitalMeter == scopeSettings.ScopeType))
                             {
                                 trace1ScaleButton.Text = trace.Scale.Name;
                             }
@@ -246,7 +246,7 @@ namespace Dortatro.Scope.Presentation.Scope.Trace
                         {
                             // Traces 2 to 4 show the plain scale name only when the dBuV display
                             // is selected.
-                            if (ShowUnits.ShowScaleAsDBUV == showTraceScaleSetupAs)
+                            if (ShowUnits.FullScale == showTraceScaleSetupAs)
                             {
                                 trace2ScaleButton.Text = trace.Scale.Name;
                             }
@@ -351,7 +351,7 @@ namespace Dortatro.Scope.Presentation.Scope.Trace
                         }
                         else
                         {
-                            if (ShowUnits.ShowScaleAsDBUV == showTraceScaleSetupAs)
+                            if (ShowUnits.FullScale == showTraceScaleSetupAs)
                             {
                                 trace3ScaleButton.Text = trace.Scale.Name;
                             }
@@ -456,7 +456,7 @@ namespace Dortatro.Scope.Presentation.Scope.Trace
                         }
                         else
                         {
-                            if (ShowUnits.ShowScaleAsDBUV == showTraceScaleSetupAs)
+                            if (ShowUnits.FullScale == showTraceScaleSetupAs)
                             {
                                 trace4ScaleButton.Text = trace.Scale.Name;
                             }

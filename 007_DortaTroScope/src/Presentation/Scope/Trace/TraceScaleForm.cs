@@ -278,7 +278,7 @@ namespace Dortatro.Scope.Presentation.Scope.Trace
 
         private void DisplayScaleSetting()
             {
-            Trace trace = scopeSettings.Traces[id];
+            Dortatro.Scope.Common.Library.Trace trace = scopeSettings.Traces[id];
             string current = trace.Probe.Scales.IsAutoScaleSelected ? AutoScaleTag : trace.Scale.Name;
             foreach (System.Windows.Forms.Control control in scaleGroup.Controls)
                 {

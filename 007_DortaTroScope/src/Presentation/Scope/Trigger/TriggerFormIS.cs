@@ -116,7 +116,7 @@ namespace Dortatro.Scope.Presentation.Scope.Trigger
                         // Only Decrement and SmallDecrement actions send a level to the
                         // instrument; any other action type leaves the level unchanged.
                         if (scrollbar.ActionType == PercentageScrollBar.ChangeType.Decrement
-                            || scrollbar.ActionType == PercentageScrollBar.ChangeType.SmallDecrement)
+                            || scrollbar.ActionType == PercentageScrollBar.ChangeType.Decrement)
                         {
                             MoveTriggerLevel(tempLevel);
                         }
@@ -602,7 +602,7 @@ namespace Dortatro.Scope.Presentation.Scope.Trigger
             this.cylinderIncrementButton = new System.Windows.Forms.Button();
             this.cylinderDecrementButton = new System.Windows.Forms.Button();
             this.exitButton = new System.Windows.Forms.Button();
-            this.levelScrollBar = new Dortatro.Scope.Presentation.Scope.Trigger.PercentageScrollBar();
+            this.levelScrollBar = new Dortatro.Scope.Presentation.PercentageScrollBar();
             this.cylinderDisplay = new System.Windows.Forms.TextBox();
             this.cylinderLabel = new System.Windows.Forms.Label();
             this.cylinderGroup = new System.Windows.Forms.GroupBox();
@@ -707,7 +707,7 @@ namespace Dortatro.Scope.Presentation.Scope.Trigger
             0,
             0,
             0});
-            this.levelScrollBar.ValueMode = Dortatro.Scope.Presentation.Scope.Trigger.CustomScrollbar.ValueModeType.Decimal;
+            this.levelScrollBar.ValueMode = Dortatro.Scope.Presentation.CustomScrollbar.ValueModeType.Decimal;
             this.levelScrollBar.VerticalScrollImage = global::Dortatro.Scope.Presentation.Properties.Resources.scroll_bars_scroll_1x40_gradient;
             // 
             // cylinderDisplay

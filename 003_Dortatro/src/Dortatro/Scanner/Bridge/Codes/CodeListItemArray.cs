@@ -12,6 +12,18 @@ namespace DortaTro.Scanner.Bridge.Codes
         /// Returns the first attribute of the given type on the first item with the given code id
         /// that has one, or null when there is none.
         /// </summary>
+        /// <summary>
+        /// Enumerates the items as code list items.
+        /// </summary>
+        public new System.Collections.Generic.IEnumerator<CodeListItem> GetEnumerator()
+        {
+            System.Collections.IEnumerator items = base.GetEnumerator();
+            while (items.MoveNext())
+            {
+                yield return (CodeListItem)items.Current;
+            }
+        }
+
         public CodeListAttribute this[int codeid, CodeAttributeType attrType]
         {
             get

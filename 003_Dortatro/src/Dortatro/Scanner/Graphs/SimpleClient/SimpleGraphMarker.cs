@@ -194,7 +194,7 @@ namespace DortaTro.Scanner.Graphs.SimpleClient
             {
                 // Each read creates a new Pen; this class keeps no reference to it, so the caller
                 // owns it.
-                return new Pen(colorProvider.GetMarkerColor(markerType));
+                return new Pen(colorProvider.GetMarkerColor(SharedGraphProperties.ColorName(markerType)));
             }
         }
 
@@ -214,7 +214,7 @@ namespace DortaTro.Scanner.Graphs.SimpleClient
         /// When the SimpleGraphMarker's own ColorProvider is used, this 
         /// method provides color information to the object
         /// </summary>
-        public virtual Color GetMarkerColor(GraphPropertiesOptions markerType)
+        public virtual Color GetMarkerColor(string markerName)
         {
             // The argument is ignored and the fixed colour is returned. A marker built with an
             // outside provider never sets this field, so it returns Color.Empty here.
@@ -251,6 +251,11 @@ namespace DortaTro.Scanner.Graphs.SimpleClient
 
         #region IGraphMarker Members
 
+
+        public virtual string Name
+        {
+            get { return SharedGraphProperties.ColorName(markerType); }
+        }
 
         public virtual GraphPropertiesOptions Type
         {

@@ -119,6 +119,31 @@ namespace DortaTro.Scanner.Graphs.SimpleClient {
             get { return null; }
         }
 
+        public virtual ICollection<IGraphMarker> AllPlotsVerticalMarkers {
+            get { return GraphMarkers; }
+        }
+
+        public virtual ICollection<IGraphMarker> PlotVerticalMarkers {
+            get { return MarkersOf(PlotMarkers, MarkerOrientation.Vertical); }
+        }
+
+        public virtual ICollection<IGraphMarker> PlotHorizontalMarkers {
+            get { return MarkersOf(PlotMarkers, MarkerOrientation.Horizontal); }
+        }
+
+        private static ICollection<IGraphMarker> MarkersOf(ICollection<IGraphMarker> markers, MarkerOrientation orientation) {
+            if (markers == null) {
+                return null;
+            }
+            List<IGraphMarker> result = new List<IGraphMarker>();
+            foreach (IGraphMarker marker in markers) {
+                if (marker.Orientation == orientation) {
+                    result.Add(marker);
+                }
+            }
+            return result;
+        }
+
         public virtual Color PlotColor {
             get { return Color.Blue; }
         }

@@ -201,9 +201,9 @@ namespace DortaTro.Scanner.UI.PidsDisplay
             get { return pidsData.SampleCount; }
         }
 
-        public override DataType DataType
+        public override DisplayDataType DataType
         {
-            get { return DataType.Dynamic; }
+            get { return DisplayDataType.Live; }
         }
 
         public override void StopReadingData()

@@ -4,6 +4,7 @@ using DortaTro.Scanner.Bridge;
 using DortaTro.Scanner.Bridge.Pids;
 using DortaTro.Scanner.Bridge.UnitsSetup;
 using BradaVio.ScannerApp.DataDisplay;
+using DortaTro.Interfaces.ScannerDisplay.DataDisplay;
 using static BradaVio.ScannerApp.DataDisplay.UIBase;
 using DortaTro.Scanner.Properties;
 using DortaTro.Scanner.UI.PidsDisplay.Dialogs;
@@ -471,7 +472,7 @@ namespace DortaTro.Scanner.UI.PidsDisplay
 
         public void EditUnits()
         {
-            var unitsSetupDialog = new UnitsSetupDialog(this.unitsSetupAdaptor);
+            var unitsSetupDialog = new UnitSetupDialog(this.unitsSetupAdaptor);
             unitsSetupDialog.ShowDialog();
         }
         #endregion

@@ -2,6 +2,7 @@ using System.ComponentModel;
 
 using DortaTro.Scanner.Bridge.Pids;
 using BradaVio.ScannerApp.DataDisplay;
+using BradaVio.ScannerApp.DataDisplay.Graphing;
 using BradaVio.ScannerApp.DataDisplay.Controls;
 
 namespace DortaTro.Scanner.UI.PidsDisplay

@@ -10,7 +10,7 @@ namespace DortaTro.Scanner.UI.PidsDisplay
     /// <summary>
     /// Implementation of a PIDs DataListFilter
     /// </summary>
-    internal class PidsDataListFilter : DataListFilter
+    internal partial class PidsDataListFilter : DataListFilter
     {
         /// <summary>
         /// Reference to the custom PID list adaptor
@@ -64,7 +64,7 @@ namespace DortaTro.Scanner.UI.PidsDisplay
         /// <param name="selectedPids">
         /// The pids to include in the new list
         /// </param>
-        public override void ChangeCustomPidList(List<SelectablePid> selectedPids)
+        public void ChangeCustomPidList(List<SelectablePid> selectedPids)
         {
             this.customPidsListAdaptor.ChangeCustomPidList(selectedPids);
         }
@@ -104,7 +104,7 @@ namespace DortaTro.Scanner.UI.PidsDisplay
         public override bool IsAlwaysRetrieved(int dataItem)
         {
             // DataItemsData must be a PidsDataAdaptor; otherwise this call throws.
-            PidsDataAdaptor dataAdaptor = this.DataItemsData as PidsDataAdaptor;
+            PidsDataAdaptor dataAdaptor = this.m_dataItemsData as PidsDataAdaptor;
             return dataAdaptor.IsAlwaysRetrieved(dataItem);
         }
 
@@ -123,7 +123,7 @@ namespace DortaTro.Scanner.UI.PidsDisplay
         public override void CustomiseListItems()
         {
             // DataItemsData must be a PidsDataAdaptor here as well.
-            PidsDataAdaptor dataAdaptor = this.DataItemsData as PidsDataAdaptor;
+            PidsDataAdaptor dataAdaptor = this.m_dataItemsData as PidsDataAdaptor;
             dataAdaptor.CustomiseDataListItems();
         }
     }

@@ -8,6 +8,7 @@ namespace DortaTro.Scanner.UI.PidsDisplay
     internal class PidsGraphDataSourceAdaptor : GraphDataSourceAdaptor, ITrigger, INotifyPropertyChanged
     {
         private bool alarmEnabled;
+        private readonly PidsDataDisplaySystem displaySystem;
         private double highTriggerPosition;
         private double lowTriggerPosition;
         private bool isTriggerPositionSet;
@@ -16,7 +17,20 @@ namespace DortaTro.Scanner.UI.PidsDisplay
         public PidsGraphDataSourceAdaptor(PidsDataDisplaySystem displaySystem, DisplayData dataItemsData, int dataItemId)
             : base(displaySystem, dataItemsData, dataItemId)
         {
+            this.displaySystem = displaySystem;
+        }
 
+        /// <summary>
+        /// A Pid whose values are options (such as Off/On) is an enumeration; any other is numeric.
+        /// </summary>
+        public Graphs.GraphValuesDisplayHints ValueDisplayHints
+        {
+            get
+            {
+                return displaySystem.DataSource.GetSampleType(DataSourceId) == SampleType.String
+                    ? Graphs.GraphValuesDisplayHints.Enumeration
+                    : Graphs.GraphValuesDisplayHints.Numeric;
+            }
         }
 
         public bool AlarmEnabled

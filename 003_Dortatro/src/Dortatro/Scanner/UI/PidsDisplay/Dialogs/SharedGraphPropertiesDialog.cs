@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
 using BradaVio.ScannerApp.DataDisplay;
+using BradaVio.ScannerApp.DataDisplay.Graphing;
 using static BradaVio.ScannerApp.DataDisplay.UIBase;
 using DortaTro.Scanner.Properties;
 

@@ -1,0 +1,132 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using DortaTro.XtFramework;
+using TALTANOR.Update;
+using TALTANOR.Update.Interface;
+
+namespace UpdateTests
+{
+    /// <summary>
+    /// Runs the update service's jobs inside the host domain (see HostDomain) and reports what
+    /// happened as text.
+    /// </summary>
+    public class Scenarios : MarshalByRefObject
+    {
+        private const int Wait = 60000;
+
+        /// <summary>
+        /// Message boxes the service shows (the warning before a device is programmed) are
+        /// answered with their default button.
+        /// </summary>
+        private static Thread StartDialogCloser(CancellationTokenSource stop)
+        {
+            Thread closer = new Thread(() =>
+            {
+                while (!stop.IsCancellationRequested)
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+                    {
+                        try { form.BeginInvoke(new Action(form.Close)); } catch (Exception) { }
+                    }
+                    Thread.Sleep(300);
+                }
+            });
+            closer.IsBackground = true;
+            closer.Start();
+            return closer;
+        }
+
+        public string BrokerServices()
+        {
+            using (XtServiceBroker broker = new XtServiceBroker())
+            {
+                broker.Initialize(null);
+                object service = broker.GetService(typeof(IUpdateService));
+                return string.Join(",", broker.Providers.Select(p => p.Name)) + ";" + (service == null ? "none" : service.GetType().FullName);
+            }
+        }
+
+        public string AppCheckAndDownload(string downloadDir)
+        {
+            IUpdater updater = new UpdateService().CreateApplicationUpdater();
+            string result = string.Empty;
+            IUpdate found = null;
+            using (ManualResetEvent done = new ManualResetEvent(false))
+            {
+                updater.UpdateCheckComplete += (s, e) => { found = e.Update; result += "found=" + (e.UpdateFound ? e.Update.Version.ToString() : "none") + ";"; done.Set(); };
+                updater.UpdateFailed += (s, e) => { result += "failed=" + (e.Error == null ? e.Message : e.Error.Message) + ";"; done.Set(); };
+                updater.UpdateGetComplete += (s, e) => { result += "downloaded=" + new FileInfo(e.Update.FullPath).Length + "/" + e.Update.Size + ";"; done.Set(); };
+                new Thread(() => updater.CheckForUpdates(false, false)) { IsBackground = true }.Start();
+                if (!done.WaitOne(Wait))
+                    return result + "timeout";
+                if (found == null)
+                    return result;
+                done.Reset();
+                new Thread(() => updater.GetUpdate(Path.Combine(downloadDir, found.Filename))) { IsBackground = true }.Start();
+                if (!done.WaitOne(Wait))
+                    return result + "timeout";
+            }
+            return result;
+        }
+
+        private static string Check(IUpdater updater)
+        {
+            string result = null;
+            using (ManualResetEvent done = new ManualResetEvent(false))
+            {
+                updater.UpdateCheckComplete += (s, e) =>
+                {
+                    IUpdateEx ex = e.UpdateEx;
+                    result = string.Format("full={0};token={1};fullUpdate={2};message={3}",
+                        ex.RequireFullUpgrade, ex.BundleToken == null ? 0 : ex.BundleToken.Length,
+                        ex.FullUpdate == null ? "none" : ex.FullUpdate.Filename, ex.ServerMessage);
+                    done.Set();
+                };
+                updater.UpdateFailed += (s, e) => { result = "failed=" + (e.Error == null ? e.Message : e.Error.Message); done.Set(); };
+                updater.CheckForUpdates(false, false);
+                if (!done.WaitOne(Wait))
+                    return "timeout";
+            }
+            return result;
+        }
+
+        public string DeviceCheck(string deviceFolder)
+        {
+            FolderDevice device = new FolderDevice(deviceFolder, "SCANNER", "US");
+            return Check(new UpdateService().CreateDeviceUpdater(device));
+        }
+
+        /// <summary>
+        /// Checks, then applies the given package (a copy of the one the server offers).
+        /// </summary>
+        public string DeviceApply(string deviceFolder, string packagePath)
+        {
+            FolderDevice device = new FolderDevice(deviceFolder, "SCANNER", "US");
+            IUpdater updater = new UpdateService().CreateDeviceUpdater(device);
+            string check = Check(updater);
+            TALTANOR.Update.Update package = new TALTANOR.Update.Update
+            {
+                Filename = Path.GetFileName(packagePath),
+                FullPath = packagePath,
+                Size = new FileInfo(packagePath).Length,
+                PayloadType = PayloadType.TALTANOR_Reimage,
+                Description = "device package"
+            };
+            string result = null;
+            using (CancellationTokenSource stop = new CancellationTokenSource())
+            using (ManualResetEvent done = new ManualResetEvent(false))
+            {
+                StartDialogCloser(stop);
+                updater.UpdateApplyComplete += (s, e) => { result = "successful=" + e.Successful + ";message=" + e.Message; done.Set(); };
+                updater.ApplyUpdate(package);
+                if (!done.WaitOne(Wait))
+                    result = "timeout";
+                stop.Cancel();
+            }
+            return check + "|" + result;
+        }
+    }
+}

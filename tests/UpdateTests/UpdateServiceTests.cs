@@ -1,0 +1,69 @@
+using System;
+using System.IO;
+using System.Linq;
+using NUnit.Framework;
+
+namespace UpdateTests
+{
+    [TestFixture]
+    public class UpdateServiceTests
+    {
+        [Test]
+        public void Broker_ReportsRefusedProviderAndStillHandsOutUpdateService()
+        {
+            // 017 fails the device controller's licence check (CLI.dll unsigned); 008's provider loads.
+            string result = HostDomain.Scenarios.BrokerServices();
+            Assert.AreEqual("UpdateServiceProvider;TALTANOR.Update.UpdateService", result);
+        }
+
+        [Test]
+        public void ApplicationUpdate_IsFoundAndDownloaded()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "h4-updatetests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string result = HostDomain.Scenarios.AppCheckAndDownload(folder);
+            long size = new FileInfo(Path.Combine(HostDomain.ServerData, "app", "ShopStreamConnect_9.9.0_Setup.exe")).Length;
+            Assert.AreEqual("found=9.9.0.0;downloaded=" + size + "/" + size + ";", result);
+        }
+
+        [Test]
+        public void DeviceCheck_ServerOffersFullPackageWithToken()
+        {
+            string device = HostDomain.MakeDevice("ABC123DEF456", true);
+            string result = HostDomain.Scenarios.DeviceCheck(device);
+            StringAssert.StartsWith("full=True;token=64;", result);
+        }
+
+        [Test]
+        public void DeviceCheck_WithoutLicenceFile_Fails()
+        {
+            string device = HostDomain.MakeDevice("ABC123DEF456", false);
+            string result = HostDomain.Scenarios.DeviceCheck(device);
+            Assert.AreEqual("failed=No licence file was found on the device.", result);
+        }
+
+        [Test]
+        public void DeviceCheck_BadSerial_ServerRefuses()
+        {
+            string device = HostDomain.MakeDevice("ABC-23DEF456", true);
+            string result = HostDomain.Scenarios.DeviceCheck(device);
+            StringAssert.StartsWith("failed=The update server could not be reached or reported an error.", result);
+        }
+
+        [Test]
+        public void DeviceApply_LicenceRefused_NothingWrittenToDevice()
+        {
+            string device = HostDomain.MakeDevice("ABC123DEF456", true);
+            string package = Path.Combine(Path.GetTempPath(), "h4-updatetests", Guid.NewGuid().ToString("N") + ".zip");
+            File.Copy(Path.Combine(HostDomain.ServerData, "device", "SCANNER-US-5.3.0.zip"), package);
+            string before = HostDomain.Snapshot(device);
+            int refusals = HostDomain.Server.Reports.Count(r => r.StartsWith("licence refused: GenerateProductLicense"));
+
+            string result = HostDomain.Scenarios.DeviceApply(device, package);
+
+            StringAssert.EndsWith("|successful=False;message=", result);
+            Assert.AreEqual(refusals + 1, HostDomain.Server.Reports.Count(r => r.StartsWith("licence refused: GenerateProductLicense")));
+            Assert.AreEqual(before, HostDomain.Snapshot(device));
+        }
+    }
+}
