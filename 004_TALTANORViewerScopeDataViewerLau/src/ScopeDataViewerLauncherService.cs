@@ -13,7 +13,7 @@ namespace TALTANOR.Viewer.ScopeDataViewerLauncher
     /// Host plug-in that offers only IFileViewerService and opens each requested file in the
     /// external scope-data viewer.
     /// </summary>
-    public class ScopeDataViewerLauncherService : IFileViewerService
+    public class ScopeDataViewerLauncherService : IFileViewerService, IXtServiceProvider
     {
         /// <summary>
         /// Extensions are listed without a leading dot and in upper case.

@@ -111,12 +111,15 @@ namespace TALTANOR.Host.Test
       if (m_moduleToolStrip != null)
       {
         m_moduleToolStrip.Dock = DockStyle.Top;
+        m_moduleToolStrip.Visible = true;
         Controls.Add(m_moduleToolStrip);
       }
 
       if (m_moduleMenuStrip != null)
       {
         m_moduleMenuStrip.Dock = DockStyle.Top;
+        // A module may have hidden the strip while it was one of its own children.
+        m_moduleMenuStrip.Visible = true;
         Controls.Add(m_moduleMenuStrip);
       }
 

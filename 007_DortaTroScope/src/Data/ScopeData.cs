@@ -169,6 +169,11 @@ namespace Dortatro.Scope.Data
                 VerusReadFile verusReadFile = new VerusReadFile();
                 verusReadFile.ReadSingleFrameData(filename);
                 ConfigurationSettings verusConfigurationSettings = verusReadFile.ConfigurationSettings;
+                // As for Modis files, a file whose settings could not be read returns null.
+                if (verusConfigurationSettings.ScopeSettings == null)
+                {
+                    return null;
+                }
                 GetVehicleInfo(verusReadFile.Header, ref m_year, ref m_make, ref m_model, ref m_description);
                 m_scopeSettings = verusConfigurationSettings.ScopeSettings;
                 // Frame size is set before the waveform buffer, because the ignition-sweep buffer

@@ -24,8 +24,8 @@ namespace Dortatro.Scope.Data
         ScopeHardwareType m_scopeHardwareType = ScopeHardwareType.ScopeHardwareType_Unknown;
         #endregion
         #region Protected
-        String m_header;
-        ConfigurationSettings m_configSettings;
+        String m_header = string.Empty;
+        ConfigurationSettings m_configSettings = new ConfigurationSettings();
         #endregion
 
         #region Public
@@ -84,11 +84,7 @@ namespace Dortatro.Scope.Data
         /// </summary>
         protected void ReadConfiguration(string filename, bool isConfigFile)
         {
-            //Read configuration data
-            System.IO.Stream gzipIn = File.Open(filename, FileMode.Open);
-            // zipIn and gzipIn share one file stream, so ReadHeader must run on gzipIn first to
-            // leave the position at the start of the gzip data.
-            System.IO.Compression.GZipStream zipIn = new System.IO.Compression.GZipStream(gzipIn, System.IO.Compression.CompressionMode.Decompress);
+            System.IO.Compression.GZipStream zipIn = null;
 
             //Build the reader
             System.Xml.Serialization.XmlSerializer reader = new System.Xml.Serialization.XmlSerializer(typeof(ConfigurationSettings));
@@ -99,6 +95,12 @@ namespace Dortatro.Scope.Data
             //ascii encode the header and store globally
             try
             {
+                //Read configuration data
+                System.IO.Stream gzipIn = File.Open(filename, FileMode.Open);
+                // zipIn and gzipIn share one file stream, so ReadHeader must run on gzipIn first to
+                // leave the position at the start of the gzip data.
+                zipIn = new System.IO.Compression.GZipStream(gzipIn, System.IO.Compression.CompressionMode.Decompress);
+
                 //Read the ascii stream header
                 ReadHeader(gzipIn, ref readBuf);
                 System.Text.ASCIIEncoding ascii = new System.Text.ASCIIEncoding();
@@ -267,8 +269,11 @@ namespace Dortatro.Scope.Data
                 //gracefully fail
             }
             // zipIn was created without leaveOpen, so closing it also closes the file stream. This
-            // line runs on both success and failure, because the catch above does not rethrow.
-            zipIn.Close();
+            // runs on both success and failure, because the catch above does not rethrow.
+            if (zipIn != null)
+            {
+                zipIn.Close();
+            }
         }
 
         /// <summary>

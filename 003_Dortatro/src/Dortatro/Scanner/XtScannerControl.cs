@@ -1341,6 +1341,7 @@ namespace DortaTro.Scanner
             m_scannerMenuStrip = new System.Windows.Forms.MenuStrip();
             m_fileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             m_saveToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            m_loadToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             m_screenshotToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             m_collectedDataToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             toolStripMenuItem1 = new System.Windows.Forms.ToolStripSeparator();
@@ -1401,6 +1402,7 @@ namespace DortaTro.Scanner
             // 
             m_fileToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             m_saveToolStripMenuItem,
+            m_loadToolStripMenuItem,
             toolStripMenuItem1,
             m_toolStripMenuItem3});
             m_fileToolStripMenuItem.Name = "m_fileToolStripMenuItem";
@@ -1418,6 +1420,10 @@ namespace DortaTro.Scanner
             // 
             // m_screenshotToolStripMenuItem
             // 
+            m_loadToolStripMenuItem.Name = "m_loadToolStripMenuItem";
+            m_loadToolStripMenuItem.Size = new System.Drawing.Size(109, 22);
+            m_loadToolStripMenuItem.Text = Properties.Resources.OpenPidData;
+            m_loadToolStripMenuItem.Click += new System.EventHandler(LoadToolStripMenuItem_Click);
             m_screenshotToolStripMenuItem.Name = "m_screenshotToolStripMenuItem";
             m_screenshotToolStripMenuItem.Size = new System.Drawing.Size(155, 22);
             m_screenshotToolStripMenuItem.Text = Properties.Resources.ScreenShot;
@@ -2557,6 +2563,7 @@ namespace DortaTro.Scanner
         private MenuStrip m_scannerMenuStrip;
         private ToolStripMenuItem m_fileToolStripMenuItem;
         private ToolStripMenuItem m_saveToolStripMenuItem;
+        private ToolStripMenuItem m_loadToolStripMenuItem;
         private ToolStripMenuItem m_screenshotToolStripMenuItem;
         private ToolStripMenuItem m_collectedDataToolStripMenuItem;
         private ToolStripSeparator toolStripMenuItem1;

@@ -967,6 +967,14 @@ namespace Dortatro.Scope.Common.Library
                 {
                     // All of the probes that are available in the Lab Scope
                     case TraceProbe.TraceProbeType.PROBE_TEST_LEAD_VOLTS:
+                    case TraceProbe.TraceProbeType.PROBE_VACUUM_100:
+                    case TraceProbe.TraceProbeType.PROBE_PRESSURE_100:
+                    case TraceProbe.TraceProbeType.PROBE_PRESSURE_500:
+                    case TraceProbe.TraceProbeType.PROBE_PRESSURE_5000:
+                    case TraceProbe.TraceProbeType.PROBE_LOW_AMPS_20:
+                    case TraceProbe.TraceProbeType.PROBE_LOW_AMPS_40:
+                    case TraceProbe.TraceProbeType.PROBE_LOW_AMPS_60:
+                    case TraceProbe.TraceProbeType.PROBE_IGNITION:
                     // Calculated test lead probes
                     case TraceProbe.TraceProbeType.PROBE_TEST_LEAD_MCDWELL_60:
                     case TraceProbe.TraceProbeType.PROBE_TEST_LEAD_MCDWELL_90:

@@ -563,6 +563,14 @@ namespace  Dortatro.Scope.Hardware.Simulator
             // and sweep set.
             EnableSimulatorSupportedProbes(scopeSettings);         
             EnableSupportedSweeps(scopeSettings);
+            // The simulator can show every scale of the probes it offers.
+            foreach (TraceProbe traceProbe in scopeSettings.Probes)
+            {
+                foreach (TraceScale traceScale in traceProbe.Scales)
+                {
+                    traceScale.IsSupported = traceProbe.IsSupported;
+                }
+            }
             return scopeSettings;
         }
 

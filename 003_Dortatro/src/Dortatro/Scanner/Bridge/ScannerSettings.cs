@@ -16,7 +16,7 @@ namespace DortaTro.Scanner.Bridge
         private UnitType temperatureUnits = UnitType.Celsius;
         private UnitType speedUnits = UnitType.KPH;
         private UnitType airPressureUnits = UnitType.InHg;
-        private UnitType otherPressureUnits = UnitType.InHg;
+        private UnitType otherPressureUnits = UnitType.Kpa;
 
         public ScannerOperatingMode OperatingMode
         {

@@ -204,7 +204,7 @@ namespace DortaTro.Scanner.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Change text.
+        ///   Looks up a localized string similar to Change.
         /// </summary>
         internal static string ChangeText {
             get {
@@ -220,7 +220,7 @@ namespace DortaTro.Scanner.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Change vehicle IDentification.
+        ///   Looks up a localized string similar to Change vehicle identification.
         /// </summary>
         internal static string ChangeVehicleIdentification {
             get {
@@ -837,7 +837,7 @@ namespace DortaTro.Scanner.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Measurement units setup title text.
+        ///   Looks up a localized string similar to Measurement units setup.
         /// </summary>
         internal static string MeasurementUnitsSetupTitleText {
             get {
@@ -1158,7 +1158,7 @@ namespace DortaTro.Scanner.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Restore default values text.
+        ///   Looks up a localized string similar to Restore default values.
         /// </summary>
         internal static string RestoreDefaultValuesText {
             get {

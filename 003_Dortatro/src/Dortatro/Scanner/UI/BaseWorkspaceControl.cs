@@ -81,7 +81,7 @@ namespace DortaTro.Scanner.UI
         {
             // Reading Handle creates the window handle if it does not exist yet. Text is measured
             // in XtFontProvider.Font, not the button's own Font.
-            var graphics = Graphics.FromHwnd(Handle);
+            var graphics = Graphics.FromHwnd(IntPtr.Zero);
             var width = graphics.MeasureString(buttonToSize.Text, XtFontProvider.Font).Width;
 
             // The image sits beside the text, so its width counts toward the button width.

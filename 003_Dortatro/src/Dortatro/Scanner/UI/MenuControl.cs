@@ -84,14 +84,10 @@ namespace DortaTro.Scanner.UI
         /// </summary>
         public void AutoFit(int height)
         {
-            int width = MinimumWidth;
-            using (Graphics graphics = CreateGraphics())
+            int width = Math.Max(MinimumWidth, TextRenderer.MeasureText(m_titleLabel.Text, Font).Width + 16);
+            foreach (MenuItem item in m_optionsListBox.Items)
             {
-                width = Math.Max(width, (int)graphics.MeasureString(m_titleLabel.Text, Font).Width + 16);
-                foreach (MenuItem item in m_optionsListBox.Items)
-                {
-                    width = Math.Max(width, (int)graphics.MeasureString(item.OptionDescription, Font).Width + SystemInformation.VerticalScrollBarWidth + 16);
-                }
+                width = Math.Max(width, TextRenderer.MeasureText(item.OptionDescription, Font).Width + SystemInformation.VerticalScrollBarWidth + 16);
             }
             m_titleLabel.Height = Font.Height + 8;
             Size = new Size(width, Math.Max(height, m_titleLabel.Height * 3));

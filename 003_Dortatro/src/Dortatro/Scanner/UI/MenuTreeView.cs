@@ -55,10 +55,12 @@ namespace DortaTro.Scanner.UI
 
         private void OnDrawNode(object sender, DrawTreeNodeEventArgs e)
         {
+            Color backColor;
+            Color foreColor;
             if (e.Node.IsSelected)
             {
-                e.Node.BackColor = SystemColors.Highlight;
-                e.Node.ForeColor = SystemColors.HighlightText;
+                backColor = SystemColors.Highlight;
+                foreColor = SystemColors.HighlightText;
             }
             else
             {
@@ -66,14 +68,23 @@ namespace DortaTro.Scanner.UI
                 // gray text.
                 if (this.Enabled)
                 {
-                    e.Node.BackColor = SystemColors.ControlLightLight;
-                    e.Node.ForeColor = SystemColors.ControlText;
+                    backColor = SystemColors.ControlLightLight;
+                    foreColor = SystemColors.ControlText;
                 }
                 else
                 {
-                    e.Node.BackColor = SystemColors.ControlLightLight;
-                    e.Node.ForeColor = SystemColors.GrayText;
+                    backColor = SystemColors.ControlLightLight;
+                    foreColor = SystemColors.GrayText;
                 }
+            }
+            // Only a change is set: Mono redraws the node on every set, which would draw again.
+            if (e.Node.BackColor != backColor)
+            {
+                e.Node.BackColor = backColor;
+            }
+            if (e.Node.ForeColor != foreColor)
+            {
+                e.Node.ForeColor = foreColor;
             }
             e.DrawDefault = true;
         }

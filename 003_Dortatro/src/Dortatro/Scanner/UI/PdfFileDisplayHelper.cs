@@ -18,9 +18,10 @@ namespace DortaTro.Scanner.UI
             {
                 //Check if its a PDF
                 FileInfo file = new FileInfo(documentFileName);
-                // PDFs are opened through iexplore.exe with the quoted full path, so paths with
-                // spaces work; other files open with their shell association.
-                if (file.Extension.ToUpper() == ".PDF")
+                // On Windows PDFs are opened through iexplore.exe with the quoted full path, so
+                // paths with spaces work; other files, and PDFs elsewhere, open with their shell
+                // association.
+                if (file.Extension.ToUpper() == ".PDF" && System.Environment.OSVersion.Platform == System.PlatformID.Win32NT)
                 {
                     documentProcess.StartInfo.FileName = "iexplore.exe";
                     FileInfo pdfFile = new FileInfo(documentFileName);

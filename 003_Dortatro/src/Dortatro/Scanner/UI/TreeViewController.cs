@@ -92,9 +92,12 @@ namespace DortaTro.Scanner.UI
             }
             else if (pathToSelect.Count > 0)
             {
-                pendingNode = pathToSelect[0];
+                CachedMenuTreeNode node = pathToSelect[0];
                 pathToSelect.RemoveAt(0);
-                menuAdaptor.Select(pendingNode.MenuItem);
+                // An option without a menu of its own runs something, after which the engine shows
+                // the same menu again.
+                pendingNode = node.MenuItem.HasChildren ? node : currentNode;
+                menuAdaptor.Select(node.MenuItem);
             }
             else
             {

@@ -25,7 +25,7 @@ namespace DortaTro.Scanner.Bridge.Pids
         public void Save(PidsData pidsData)
         {
             CultureInfo invariant = CultureInfo.InvariantCulture;
-            using (StreamWriter writer = new StreamWriter(fileName, false, Encoding.UTF8))
+            using (StreamWriter writer = new StreamWriter(fileName, false, new UTF8Encoding(false)))
             {
                 writer.WriteLine(Header);
                 foreach (int pidId in pidsData.PidIds)

@@ -1,0 +1,2 @@
+// The scanner's tests reach its internal navigation types.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("ScannerTests")]

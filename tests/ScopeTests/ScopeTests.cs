@@ -1,0 +1,166 @@
+using System;
+using System.IO;
+using System.Threading;
+using Dortatro.Scope.Common.Library;
+using Dortatro.Scope.Common.Library.Interfaces;
+using Dortatro.Scope.Data;
+using Dortatro.Scope.Data.Interfaces;
+using Dortatro.Scope.Hardware.Simulator;
+using DortaTro.XtFramework;
+using NUnit.Framework;
+
+namespace ScopeTests
+{
+    [TestFixture]
+    public class ScopeTests
+    {
+        private string m_dir;
+        private XtServiceBroker m_broker;
+
+        [OneTimeSetUp]
+        public void OneTimeSetUp()
+        {
+            m_dir = Path.Combine(Path.GetTempPath(), "ScopeTests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(m_dir);
+            // The scope keeps its user copy of Scope.config under the application data folder.
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", m_dir);
+            m_broker = new XtServiceBroker();
+            m_broker.Initialize(null);
+            ServiceBroker.Initialize(m_broker);
+        }
+
+        [OneTimeTearDown]
+        public void OneTimeTearDown()
+        {
+            m_broker.Dispose();
+            Directory.Delete(m_dir, true);
+        }
+
+        /// <summary>
+        /// A lab scope simulator that has recorded a full buffer.
+        /// </summary>
+        private static ScopeHardwareSimulator RecordedSimulator(out ScopeSettings settings)
+        {
+            ScopeHardwareSimulator simulator = new ScopeHardwareSimulator();
+            settings = simulator.CreateScopeSettings(ScopeType.ScopeType_LabScope, PressureUnits.psi, VacuumUnits.inHg, TemperatureUnits.degF);
+            simulator.ScopeSettings = settings;
+            simulator.Open(ScopeInstanceType.ScopeInstanceType_Labscope);
+            simulator.StartRecording();
+            simulator.StopRecording();
+            return simulator;
+        }
+
+        [Test]
+        public void SimulatorProducesSamplesOfTheEnabledTrace()
+        {
+            ScopeSettings settings;
+            ScopeHardwareSimulator simulator = RecordedSimulator(out settings);
+
+            WaveformList waveforms = simulator.GetWaveforms(GetWaveformReadType.GetWaveformReadType_Default);
+
+            Assert.AreEqual(1, waveforms.Count);
+            Assert.AreEqual(1, waveforms[0].TraceId.Value);
+            float[] points = waveforms[0].Points;
+            Assert.AreEqual(500, points.Length);
+            float min = float.MaxValue, max = float.MinValue;
+            foreach (float p in points)
+            {
+                min = Math.Min(min, p);
+                max = Math.Max(max, p);
+            }
+            Assert.Less(min, max, "the sine wave changes across a frame");
+            simulator.StopUpdateThread();
+        }
+
+        [Test]
+        public void SingleFrameFileRoundTrip()
+        {
+            ScopeSettings settings;
+            ScopeHardwareSimulator simulator = RecordedSimulator(out settings);
+            float[] recorded = simulator.GetWaveforms(GetWaveformReadType.GetWaveformReadType_Default)[0].Points;
+
+            ScopeData writer = new ScopeData();
+            writer.ScopeDataPlayback = simulator;
+            string file = Path.Combine(m_dir, "frame.vss");
+            Assert.IsTrue(writer.WriteSingleFrameData(file, "2012", "Make", "Model", "idle", settings));
+
+            ScopeData reader = new ScopeData();
+            reader.ScopeDataPlayback = null;
+            ScopeSettings read = reader.ReadSingleFrameData(file);
+
+            Assert.IsNotNull(read);
+            Assert.AreEqual(ScopeType.ScopeType_LabScope, read.ScopeType);
+            Assert.AreEqual(settings.Traces.Count, read.Traces.Count);
+            Assert.AreEqual(settings.Traces[0].Probe.Type, read.Traces[0].Probe.Type);
+            Assert.AreEqual(settings.Traces[0].Scale.FullScaleValue, read.Traces[0].Scale.FullScaleValue);
+            Assert.AreSame(read.Sweeps[settings.Sweep.Name], read.Sweep, "the selected sweep is tied to the sweep list");
+            Assert.AreSame(read.Traces[0].Probe, read.Probes[read.Traces[0].Probe.Type], "the trace probe is tied to the probe list");
+
+            string year, make, model;
+            reader.GetVehicleInfo(out year, out make, out model);
+            Assert.AreEqual("2012", year);
+            Assert.AreEqual("Make", make);
+
+            float[] played = reader.GetWaveforms(GetWaveformReadType.GetWaveformReadType_Default)[0].Points;
+            Assert.AreEqual(recorded, played);
+            simulator.StopUpdateThread();
+        }
+
+        [Test]
+        public void MissingOrBadFrameFileReadsAsNoSettings()
+        {
+            string bad = Path.Combine(m_dir, "bad.vss");
+            File.WriteAllText(bad, "not a scope file");
+
+            Assert.IsNull(new ScopeData().ReadSingleFrameData(Path.Combine(m_dir, "missing.vss")));
+            Assert.IsNull(new ScopeData().ReadSingleFrameData(bad));
+        }
+
+        [Test]
+        public void ConfigurationLoadsTheShippedScopeConfig()
+        {
+            IScopeConfiguration configuration = ScopeConfiguration.Instance;
+
+            bool allInOne;
+            int rows, columns;
+            configuration.GetLayoutSettings(out allInOne, out rows, out columns);
+            Assert.IsTrue(allInOne);
+            Assert.AreEqual(1, rows);
+            Assert.AreEqual(1, columns);
+            Assert.IsTrue(configuration.GetDisplaySetting(DisplaySetting.DisplaySetting_Grid));
+        }
+
+        [Test]
+        public void SimulatorIsNoModuleBeforeSettings()
+        {
+            ScopeHardwareSimulator simulator = new ScopeHardwareSimulator();
+            Assert.IsFalse(simulator.IsModuleHardwareType());
+            simulator.StopUpdateThread();
+        }
+
+        [Test]
+        public void SimulatorFindsTheSmallestScaleHoldingTheSignal()
+        {
+            ScopeSettings settings;
+            ScopeHardwareSimulator simulator = RecordedSimulator(out settings);
+            foreach (TraceScale scale in settings.Traces[0].Probe.Scales)
+            {
+                scale.IsSupported = true;
+            }
+
+            float min, max;
+            TraceScale best = simulator.FindBestScale(new TraceId(1), out min, out max);
+
+            double peak = Math.Max(Math.Abs(min), Math.Abs(max));
+            Assert.GreaterOrEqual(best.FullScaleValue, peak);
+            foreach (TraceScale scale in settings.Traces[0].Probe.Scales)
+            {
+                if (scale.FullScaleValue >= peak)
+                {
+                    Assert.GreaterOrEqual(scale.FullScaleValue, best.FullScaleValue);
+                }
+            }
+            simulator.StopUpdateThread();
+        }
+    }
+}
