@@ -16,7 +16,7 @@ namespace UserIdentityFormatting
                     internal string GetApplicationTypeLabel()
                 {
 
-                            // Any application type other than Android, including the default
+                            // Any application type other than ClientApplication, including the default
                             // value, falls through to the second label.
                             if (this.ApplicationType == Dortatro.Diagnostics.Products.CLI.HostApplicationType.ClientApplication)
                             {

@@ -1418,12 +1418,15 @@ namespace DortaTro.Scanner
             m_saveToolStripMenuItem.Size = new System.Drawing.Size(109, 22);
             m_saveToolStripMenuItem.Text = Properties.Resources.SaveMenuItem;
             // 
-            // m_screenshotToolStripMenuItem
+            // m_loadToolStripMenuItem
             // 
             m_loadToolStripMenuItem.Name = "m_loadToolStripMenuItem";
             m_loadToolStripMenuItem.Size = new System.Drawing.Size(109, 22);
             m_loadToolStripMenuItem.Text = Properties.Resources.OpenPidData;
             m_loadToolStripMenuItem.Click += new System.EventHandler(LoadToolStripMenuItem_Click);
+            // 
+            // m_screenshotToolStripMenuItem
+            // 
             m_screenshotToolStripMenuItem.Name = "m_screenshotToolStripMenuItem";
             m_screenshotToolStripMenuItem.Size = new System.Drawing.Size(155, 22);
             m_screenshotToolStripMenuItem.Text = Properties.Resources.ScreenShot;

@@ -79,8 +79,7 @@ namespace DortaTro.Scanner.UI
         /// <param name="buttonToSize">Button to resize</param>
         protected void SetButtonWidth(ToolStripButton buttonToSize)
         {
-            // Reading Handle creates the window handle if it does not exist yet. Text is measured
-            // in XtFontProvider.Font, not the button's own Font.
+            // Text is measured in XtFontProvider.Font, not the button's own Font.
             var graphics = Graphics.FromHwnd(IntPtr.Zero);
             var width = graphics.MeasureString(buttonToSize.Text, XtFontProvider.Font).Width;
 

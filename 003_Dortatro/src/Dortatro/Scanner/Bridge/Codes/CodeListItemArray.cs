@@ -9,10 +9,6 @@ namespace DortaTro.Scanner.Bridge.Codes
     public class CodeListItemArray : System.Collections.ArrayList
     {
         /// <summary>
-        /// Returns the first attribute of the given type on the first item with the given code id
-        /// that has one, or null when there is none.
-        /// </summary>
-        /// <summary>
         /// Enumerates the items as code list items.
         /// </summary>
         public new System.Collections.Generic.IEnumerator<CodeListItem> GetEnumerator()
@@ -24,6 +20,10 @@ namespace DortaTro.Scanner.Bridge.Codes
             }
         }
 
+        /// <summary>
+        /// Returns the first attribute of the given type on the first item with the given code id
+        /// that has one, or null when there is none.
+        /// </summary>
         public CodeListAttribute this[int codeid, CodeAttributeType attrType]
         {
             get
