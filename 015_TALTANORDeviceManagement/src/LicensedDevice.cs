@@ -357,7 +357,7 @@ namespace TALTANOR.DeviceManagement
             try
             {
                 if (licenseFiles.IsPreL2026License())
-                    device = LicenseProvider.LoadLicense(serial, licenseFiles.License, NagIdentifier.NoCode);
+                    device = LicenseProvider.LoadLicense(serial, licenseFiles.License, NagIdentifier.OnTrial);
                 else
                     device = LicenseProvider.LoadLicense(serial, licenseFiles.License, licenseFiles.BuildFile, null);
 

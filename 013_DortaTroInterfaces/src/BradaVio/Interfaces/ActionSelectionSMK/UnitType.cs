@@ -580,7 +580,6 @@ namespace BradaVio.Interfaces.ActionSelectionSMK
         /// Short names the scanner, data display and data viewer callers use; each stands for the
         /// UnitTypeXxx member of the same value.
         /// </summary>
-        NotAvailable = UnitTypeNotAvailable,
         None = UnitTypeNone,
         DegreesCentigrade = UnitTypeDegreesCentigrade,
         DegreesFarenheit = UnitTypeDegreesFarenheit,
