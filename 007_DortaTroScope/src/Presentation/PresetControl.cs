@@ -1379,7 +1379,7 @@ namespace Dortatro.Scope.Presentation
                     // files; each kind of hardware lists only its own format.
                     fileInfoVsc = directory.GetFiles("*.v2c");
                 }
-                else if (IsModuleHardwareType())
+                else if (IsModuleHardwareType() || hardwareType == ScopeHardwareType.ScopeHardwareType_Simulator)
                 {
                     fileInfoVsc = directory.GetFiles("*.vsc");
                 }
