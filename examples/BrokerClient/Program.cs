@@ -6,12 +6,16 @@
 //       IUpdateService: from a host window, a background check for an application update, then
 //       DoUpdate (the update window checks, finds the update and downloads it; the installer is
 //       not run). With --exit-after-download the program ends 3 s after the download.
+//
+//   BrokerClient.exe viewer <saved scope file>
+//       IFileViewerService: ShowFile opens the file in ScopeDataViewer.exe.
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using DortaTro.XtFramework;
 using TALTANOR.Update.Interface;
 using TALTANOR.Update.Interface.UpdateEventArgs;
+using TALTANOR.Viewer.Interface;
 
 namespace BrokerClient
 {
@@ -22,6 +26,7 @@ namespace BrokerClient
             new Dictionary<string, Func<IXtServiceBroker, string[], int>>(StringComparer.OrdinalIgnoreCase)
             {
                 { "update", UpdateBranch.Run },
+                { "viewer", ViewerBranch.Run },
             };
 
         [STAThread]
@@ -121,6 +126,25 @@ namespace BrokerClient
                     Application.Exit();
             };
             watch.Start();
+        }
+    }
+
+    /// <summary>
+    /// The viewer branch: the file viewer service opens a saved scope file.
+    /// </summary>
+    internal static class ViewerBranch
+    {
+        public static int Run(IXtServiceBroker broker, string[] args)
+        {
+            IFileViewerService service = (IFileViewerService)broker.GetService(typeof(IFileViewerService));
+            if (service == null || args.Length < 2)
+            {
+                Console.Error.WriteLine(service == null ? "The broker offers no IFileViewerService." : "usage: BrokerClient.exe viewer <file>");
+                return 1;
+            }
+            Console.WriteLine("IFileViewerService: " + service.GetType().FullName + " (" + string.Join(" ", service.SupportedFileExtensions) + ")");
+            service.ShowFile(System.IO.Path.GetFullPath(args[1]));
+            return 0;
         }
     }
 }

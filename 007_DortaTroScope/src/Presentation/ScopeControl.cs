@@ -674,7 +674,7 @@ namespace Dortatro.Scope.Presentation
             // control. The form must be hidden before Owner is changed or Show is called again.
             if ((zoomForm != null) && (!zoomForm.Disposed))
             {
-                bool handleOwnershipForMeterState = (meterState != DortaTro.Interfaces.DaqDisplay.MeterState.floating);
+                bool handleOwnershipForMeterState = (meterState != DortaTro.Interfaces.DaqDisplay.MeterState.MeterState_ManualSnapshot);
 
                 if ((isActivated == true) ||
                     (handleOwnershipForMeterState == false))

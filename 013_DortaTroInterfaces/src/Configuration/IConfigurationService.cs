@@ -42,7 +42,9 @@ namespace DortaTro.Interfaces.Configuration
 	{
 		None = 0,
 		Atlas2010 = 1,
-		Atlas2017 = 2
+		Atlas2017 = 2,
+		HighContrast = 3,
+		XT9400 = 4
 	}
 
 	public enum Market

@@ -10,7 +10,8 @@ namespace DortaTro.Interfaces.DaqDisplay
 	{
 		embedLowHalf = 0,
 		embedFull = 1,			//added for quickLink
-		floating = 2
+		floating = 2,
+		MeterState_ManualSnapshot = 3
 	}
 
 	public interface IScopeViewerService

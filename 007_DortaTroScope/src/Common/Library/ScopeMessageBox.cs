@@ -88,7 +88,7 @@ namespace Dortatro.Scope.Common.Library
                 typeof(IConfigurationService)) as IConfigurationService;
             if (configService != null &&
                 configService.PresentationStyle ==
-                PresentationStyle.Atlas2017)
+                PresentationStyle.HighContrast)
             {
                 showIcons = false;
             }

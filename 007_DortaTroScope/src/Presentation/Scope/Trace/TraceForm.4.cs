@@ -405,10 +405,10 @@ namespace Dortatro.Scope.Presentation.Scope.Trace
             int index = 0;
             bool showGradient = true;
 
-            // With the Atlas 2017 presentation style the gradient colour is set equal to the main
+            // With the XT9400 presentation style the gradient colour is set equal to the main
             // colour, giving a flat fill. Without it, or when no configuration service is found,
             // the gradient runs to black.
-            if (ServiceBroker.GetService(typeof(DortaTro.Interfaces.Configuration.IConfigurationService)) is DortaTro.Interfaces.Configuration.IConfigurationService configurationService && configurationService.PresentationStyle == DortaTro.Interfaces.Configuration.PresentationStyle.Atlas2017)
+            if (ServiceBroker.GetService(typeof(DortaTro.Interfaces.Configuration.IConfigurationService)) is DortaTro.Interfaces.Configuration.IConfigurationService configurationService && configurationService.PresentationStyle == DortaTro.Interfaces.Configuration.PresentationStyle.XT9400)
             {
                 showGradient = false;
             }
