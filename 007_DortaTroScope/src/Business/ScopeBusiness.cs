@@ -2103,6 +2103,10 @@ namespace Dortatro.Scope.Business
                             this.scopeHardware.EndManualShapshot(false);
                         }
 
+                        // A fresh box for the second text: Mono lays a closed box out again for a
+                        // longer message with its buttons below the form.
+                        this.snapshotMsgBox = new SnapshotMessageBox();
+
                         // The second dialog offers the save. OK raises the save request and
                         // resumes recording; Cancel leaves recording stopped.
                         if (this.snapshotMsgBox.Show(null, Dortatro.Scope.Business.Properties.Resources.CollectedSnapshotDataMessage, Dortatro.Scope.Business.Properties.Resources.CollectedSnapshotDataTitle, MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.OK)

@@ -19,14 +19,21 @@ namespace Dortatro.Scope.Presentation.Scope.Custom_Controls
         {
             Rectangle rectangle = base.ClientRectangle;
             Graphics graphics1 = e.Graphics;
-            ProgressBarRenderer.DrawHorizontalBar(graphics1, rectangle);
+            // Without visual styles (Mono on X11) the renderer throws; then only the percentage is drawn.
+            if (ProgressBarRenderer.IsSupported)
+            {
+                ProgressBarRenderer.DrawHorizontalBar(graphics1, rectangle);
+            }
             if (base.Value > 0)
             {
                 // Chunk width scales the client width by Value/Maximum, e.g. Value 25, Maximum
                 // 100, width 200 gives a 50-pixel chunk. Skipped at zero so no empty chunk is
                 // drawn.
                 Rectangle rectangle1 = new Rectangle(rectangle.X, rectangle.Y, (int)Math.Round((double)(((float)base.Value) / ((float)base.Maximum) * rectangle.Width)), rectangle.Height);
-                ProgressBarRenderer.DrawHorizontalChunks(graphics1, rectangle1);
+                if (ProgressBarRenderer.IsSupported)
+                {
+                    ProgressBarRenderer.DrawHorizontalChunks(graphics1, rectangle1);
+                }
             }
 
             using (Font font = new Font("Arial", 12, FontStyle.Regular, GraphicsUnit.Point))
