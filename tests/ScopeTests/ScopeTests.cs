@@ -8,6 +8,7 @@ using Dortatro.Scope.Data.Interfaces;
 using Dortatro.Scope.Hardware.Simulator;
 using DortaTro.XtFramework;
 using NUnit.Framework;
+using TALTANOR.Viewer.Interface;
 
 namespace ScopeTests
 {
@@ -34,6 +35,15 @@ namespace ScopeTests
         {
             m_broker.Dispose();
             Directory.Delete(m_dir, true);
+        }
+
+        [Test]
+        public void BrokerFindsTheLauncherAsTheFileViewerForScopeFiles()
+        {
+            // App.config lists 004's provider; the broker hands it out for IFileViewerService.
+            IFileViewerService viewer = (IFileViewerService)m_broker.GetService(typeof(IFileViewerService));
+            Assert.IsNotNull(viewer);
+            Assert.Contains("VSS", viewer.SupportedFileExtensions);
         }
 
         /// <summary>
