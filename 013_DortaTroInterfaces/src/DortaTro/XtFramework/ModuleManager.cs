@@ -33,20 +33,8 @@ namespace DortaTro.XtFramework
 		/// <param name="broker">Handed to modules that have a (IXtServiceBroker, XmlElement) constructor.</param>
 		public void Initialize(IXtServiceBroker broker)
 		{
-			XmlNode section = XtConfiguration.SelectNode(MODULES_PATH);
-			if (section == null)
+			foreach (XmlElement element in XtConfiguration.SelectElements(MODULES_PATH))
 			{
-				return;
-			}
-
-			foreach (XmlNode node in section.ChildNodes)
-			{
-				XmlElement element = node as XmlElement;
-				if (element == null)
-				{
-					continue;
-				}
-
 				try
 				{
 					IXtModule module = CreateModule(XtConfiguration.ResolveType(element), broker, element);

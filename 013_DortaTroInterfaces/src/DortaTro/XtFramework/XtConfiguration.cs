@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Xml;
 using ShopStreamXt.ElbeDorServiceInterfaces.Exceptions;
@@ -11,15 +12,17 @@ namespace DortaTro.XtFramework
 	internal static class XtConfiguration
 	{
 		/// <summary>
-		/// Returns the node at <paramref name="path"/> (e.g. configuration/XtFramework/XtModules) of the running
-		/// program's configuration file, or <i>null</i> when the file or the node does not exist.
+		/// Returns the elements under the node at <paramref name="path"/> (e.g. configuration/XtFramework/XtModules)
+		/// of the running program's configuration file, skipping comments; none when the file or the node does not
+		/// exist.
 		/// </summary>
-		internal static XmlNode SelectNode(string path)
+		internal static List<XmlElement> SelectElements(string path)
 		{
+			List<XmlElement> elements = new List<XmlElement>();
 			string fileName = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
 			if (string.IsNullOrEmpty(fileName) || !File.Exists(fileName))
 			{
-				return null;
+				return elements;
 			}
 
 			XmlDocument doc = new XmlDocument();
@@ -32,7 +35,19 @@ namespace DortaTro.XtFramework
 				throw new ConfigurationCorruptException(fileName, ex);
 			}
 
-			return doc.SelectSingleNode(path);
+			XmlNode section = doc.SelectSingleNode(path);
+			if (section != null)
+			{
+				foreach (XmlNode node in section.ChildNodes)
+				{
+					if (node is XmlElement)
+					{
+						elements.Add((XmlElement)node);
+					}
+				}
+			}
+
+			return elements;
 		}
 
 		/// <summary>

@@ -53,20 +53,8 @@ namespace DortaTro.XtFramework
 		{
 			m_parent = broker;
 
-			XmlNode section = XtConfiguration.SelectNode(PROVIDERS_PATH);
-			if (section == null)
+			foreach (XmlElement element in XtConfiguration.SelectElements(PROVIDERS_PATH))
 			{
-				return;
-			}
-
-			foreach (XmlNode node in section.ChildNodes)
-			{
-				XmlElement element = node as XmlElement;
-				if (element == null)
-				{
-					continue;
-				}
-
 				IXtServiceProvider provider = null;
 				try
 				{
