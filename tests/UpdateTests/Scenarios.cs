@@ -49,26 +49,35 @@ namespace UpdateTests
             }
         }
 
-        public string AppCheckAndDownload(string downloadDir)
+        /// <summary>
+        /// DoUpdate as a host calls it from its UI thread: the update window checks and downloads
+        /// into the updates folder, from which the installer is removed before and after; the
+        /// result is what the completion event brings.
+        /// </summary>
+        public string AppUpdateThroughWindow()
         {
-            IUpdater updater = new UpdateService().CreateApplicationUpdater();
-            string result = string.Empty;
-            IUpdate found = null;
-            using (ManualResetEvent done = new ManualResetEvent(false))
+            string result = "timeout";
+            Thread ui = new Thread(() =>
             {
-                updater.UpdateCheckComplete += (s, e) => { found = e.Update; result += "found=" + (e.UpdateFound ? e.Update.Version.ToString() : "none") + ";"; done.Set(); };
-                updater.UpdateFailed += (s, e) => { result += "failed=" + (e.Error == null ? e.Message : e.Error.Message) + ";"; done.Set(); };
-                updater.UpdateGetComplete += (s, e) => { result += "downloaded=" + new FileInfo(e.Update.FullPath).Length + "/" + e.Update.Size + ";"; done.Set(); };
-                new Thread(() => updater.CheckForUpdates(false, false)) { IsBackground = true }.Start();
-                if (!done.WaitOne(Wait))
-                    return result + "timeout";
-                if (found == null)
-                    return result;
-                done.Reset();
-                new Thread(() => updater.GetUpdate(Path.Combine(downloadDir, found.Filename))) { IsBackground = true }.Start();
-                if (!done.WaitOne(Wait))
-                    return result + "timeout";
-            }
+                UpdateService service = new UpdateService();
+                IUpdater updater = service.CreateApplicationUpdater();
+                File.Delete(Path.Combine(Updater.GetCommonUpdatePath(), "ShopStreamConnect_9.9.0_Setup.exe"));
+                updater.UpdateFailed += (s, e) => { result = "failed=" + (e.Error == null ? e.Message : e.Error.Message); Application.ExitThread(); };
+                updater.UpdateGetComplete += (s, e) =>
+                {
+                    result = "downloaded=" + e.Update.Version + ";" + new FileInfo(e.Update.FullPath).Length + "/" + e.Update.Size;
+                    File.Delete(e.Update.FullPath);
+                    Application.ExitThread();
+                };
+                System.Windows.Forms.Timer timeout = new System.Windows.Forms.Timer { Interval = Wait };
+                timeout.Tick += (s, e) => Application.ExitThread();
+                timeout.Start();
+                service.DoUpdate(updater);
+                Application.Run();
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            ui.Join();
             return result;
         }
 

@@ -17,13 +17,11 @@ namespace UpdateTests
         }
 
         [Test]
-        public void ApplicationUpdate_IsFoundAndDownloaded()
+        public void ApplicationUpdate_UpdateWindowFindsAndDownloadsIt()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "h4-updatetests", Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            string result = HostDomain.Scenarios.AppCheckAndDownload(folder);
+            string result = HostDomain.Scenarios.AppUpdateThroughWindow();
             long size = new FileInfo(Path.Combine(HostDomain.ServerData, "app", "ShopStreamConnect_9.9.0_Setup.exe")).Length;
-            Assert.AreEqual("found=9.9.0.0;downloaded=" + size + "/" + size + ";", result);
+            Assert.AreEqual("downloaded=9.9.0.0;" + size + "/" + size, result);
         }
 
         [Test]

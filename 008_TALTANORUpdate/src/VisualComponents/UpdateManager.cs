@@ -228,7 +228,8 @@ namespace TALTANOR.Update.VisualComponents
                     buttonClose.Text = Update_Resources.Text_UM_Close;
                     break;
                 case ShowState.EnableUpdate:
-                    StartDownload();
+                    // Posted: the updater resets its state after the check-complete handler returns.
+                    BeginInvoke(new Action(StartDownload));
                     break;
             }
         }
