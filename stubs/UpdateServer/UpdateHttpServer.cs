@@ -8,8 +8,8 @@
 // Data folder layout:
 //   app/*.xml              application update lists; "$(ServerUrl)" is replaced by this server's URL
 //   app/*                  the installers those lists name
-//   device/*.zip           device packages; the newest name is offered; its Build.CFG (if any)
-//                          is compared with the device's to tell whether the device has it already
+//   device/*.zip           device packages <name>-<version>.zip; the highest version is offered; its Build.CFG
+//                          (if any) is compared with the device's to tell whether the device has it already
 //   device/sr/*.xml        service release list, offered when the device already has the package
 using System;
 using System.Collections.Generic;
@@ -263,7 +263,7 @@ namespace UpdateServer
         {
             if (!Directory.Exists(DeviceDir))
                 return null;
-            return Directory.GetFiles(DeviceDir, "*.zip").OrderBy(f => f, StringComparer.Ordinal).LastOrDefault();
+            return Directory.GetFiles(DeviceDir, "*.zip").OrderBy(f => new Version(Path.GetFileNameWithoutExtension(f).Split('-').Last())).LastOrDefault();
         }
 
         XElement DevicePing(XElement op)

@@ -89,9 +89,9 @@ namespace UpdateTests
                 updater.UpdateCheckComplete += (s, e) =>
                 {
                     IUpdateEx ex = e.UpdateEx;
-                    result = string.Format("full={0};token={1};fullUpdate={2};message={3}",
+                    result = string.Format("full={0};token={1};package={2};message={3}",
                         ex.RequireFullUpgrade, ex.BundleToken == null ? 0 : ex.BundleToken.Length,
-                        ex.FullUpdate == null ? "none" : ex.FullUpdate.Filename, ex.ServerMessage);
+                        ((UpgradeInfoEx)ex).UpgradeInfo?.FileName ?? "none", ex.ServerMessage);
                     done.Set();
                 };
                 updater.UpdateFailed += (s, e) => { result = "failed=" + (e.Error == null ? e.Message : e.Error.Message); done.Set(); };

@@ -25,11 +25,23 @@ namespace UpdateTests
         }
 
         [Test]
-        public void DeviceCheck_ServerOffersFullPackageWithToken()
+        public void DeviceCheck_ServerOffersHighestFullPackageWithToken()
         {
             string device = HostDomain.MakeDevice("ABC123DEF456", true);
-            string result = HostDomain.Scenarios.DeviceCheck(device);
-            StringAssert.StartsWith("full=True;token=64;", result);
+            string dir = Path.Combine(HostDomain.ServerData, "device");
+            string[] added = { Path.Combine(dir, "SCANNER-US-5.9.0.zip"), Path.Combine(dir, "SCANNER-US-5.10.0.zip") };
+            foreach (string f in added)
+                File.Copy(Path.Combine(dir, "SCANNER-US-5.3.0.zip"), f, true);
+            try
+            {
+                string result = HostDomain.Scenarios.DeviceCheck(device);
+                StringAssert.StartsWith("full=True;token=64;package=SCANNER-US-5.10.0.zip;", result);
+            }
+            finally
+            {
+                foreach (string f in added)
+                    File.Delete(f);
+            }
         }
 
         [Test]
