@@ -41,6 +41,7 @@ namespace UpdateTests
         {
             AppDomain.Unload(Domain);
             Server.Dispose();
+            Directory.Delete(Path.Combine(Path.GetTempPath(), "h4-updatetests"), true);
         }
 
         public static Scenarios Scenarios
