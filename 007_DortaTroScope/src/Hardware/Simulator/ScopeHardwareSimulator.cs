@@ -175,15 +175,17 @@ namespace  Dortatro.Scope.Hardware.Simulator
             if (IsRecording())
                 return OpenStatus.InUse;
 
-            // increase open count
-            m_openCount++;
+            // open once: like the driver's Open, an Open while open counts nothing and only
+            // tells the observers
+            bool wasOpen = IsOpen();
+            m_openCount = 1;
 
             // error checking
             if (m_openCount < 0 || m_openCount > 2)
                 throw new Exception("Open: invalid open count");
 
             // if was closed and now open
-            if (m_openCount == 1 && PeripheralCommState != null)
+            if (!wasOpen && PeripheralCommState != null)
                 PeripheralCommState.Invoke(this,
                     new PeripheralCommunicationEventArgs("Verus Scope",
                         PeripheralDeviceType.Unknown,
@@ -257,44 +259,46 @@ namespace  Dortatro.Scope.Hardware.Simulator
 
             m_recording = true;
 
-            // create simulators for all traces
-            m_simulators = new Simulator[m_scopeSettings.Traces.Count];
-            for (int traceNumber = 0; traceNumber < m_simulators.Length; traceNumber++)
+            // create simulators for all traces; the update thread reads m_simulators, so the new
+            // array is filled first and then assigned
+            Simulator[] simulators = new Simulator[m_scopeSettings.Traces.Count];
+            for (int traceNumber = 0; traceNumber < simulators.Length; traceNumber++)
             {
-                m_simulators[traceNumber] = new Simulator();
-                m_simulators[traceNumber].NumberOfPointsPerFrame = m_frameSize;
-                m_simulators[traceNumber].NumberOfFrames = m_numberOfFrames;
-                m_simulators[traceNumber].Sweep = m_scopeSettings.Sweep;
-                m_simulators[traceNumber].TriggerSource = m_scopeSettings.Triggers.SelectedTrigger.Source;
-                m_simulators[traceNumber].TriggerLevel = m_scopeSettings.Triggers.SelectedTrigger.Level;
-                m_simulators[traceNumber].TriggerDelay = m_scopeSettings.Triggers.SelectedTrigger.Delay;
-                m_simulators[traceNumber].TriggerSlope = m_scopeSettings.Triggers.SelectedTrigger.Slope;
+                simulators[traceNumber] = new Simulator();
+                simulators[traceNumber].NumberOfPointsPerFrame = m_frameSize;
+                simulators[traceNumber].NumberOfFrames = m_numberOfFrames;
+                simulators[traceNumber].Sweep = m_scopeSettings.Sweep;
+                simulators[traceNumber].TriggerSource = m_scopeSettings.Triggers.SelectedTrigger.Source;
+                simulators[traceNumber].TriggerLevel = m_scopeSettings.Triggers.SelectedTrigger.Level;
+                simulators[traceNumber].TriggerDelay = m_scopeSettings.Triggers.SelectedTrigger.Delay;
+                simulators[traceNumber].TriggerSlope = m_scopeSettings.Triggers.SelectedTrigger.Slope;
 
                 // Traces 0..3 get distinct shapes so they can be told apart on screen. Trace 2's
                 // ramp runs at 0.5, and any trace past the fourth falls back to sine.
                 switch (traceNumber)
                 {
                     case 0:
-                        m_simulators[traceNumber].Signal = Simulator.SignalType.Sine;
+                        simulators[traceNumber].Signal = Simulator.SignalType.Sine;
                         break;
                     case 1:
-                        m_simulators[traceNumber].Signal = Simulator.SignalType.Square;
+                        simulators[traceNumber].Signal = Simulator.SignalType.Square;
                         break;
                     case 2:
-                        m_simulators[traceNumber].Signal = Simulator.SignalType.Ramp;
-                        m_simulators[traceNumber].Frequency = 0.5;
+                        simulators[traceNumber].Signal = Simulator.SignalType.Ramp;
+                        simulators[traceNumber].Frequency = 0.5;
                         break;
                     case 3:
-                        m_simulators[traceNumber].Signal = Simulator.SignalType.Triangle;
+                        simulators[traceNumber].Signal = Simulator.SignalType.Triangle;
                         break;
                     default:
-                        m_simulators[traceNumber].Signal = Simulator.SignalType.Sine;
+                        simulators[traceNumber].Signal = Simulator.SignalType.Sine;
                         break;
                 }
 
                 // initialize simulator data
-                m_simulators[traceNumber].Initialize();
+                simulators[traceNumber].Initialize();
             }
+            m_simulators = simulators;
             // post buffer values
             m_bufferPosition = 0;
             m_bufferSize = 0;
