@@ -2420,8 +2420,10 @@ namespace Dortatro.Scope.Presentation.Graph
 
         private void CalculateRpmRectangle()
         {
-            // Graphics is used here only to measure the label at the current font.
-            System.Drawing.Graphics graph = Control.CreateGraphics();
+            // Graphics is used here only to measure the label at the current font. It comes from a
+            // bitmap: this control's CreateGraphics would make its window before the graph holds it
+            // (on the first resize), and Mono keeps such a window out of a grid cell shown later.
+            System.Drawing.Graphics graph = System.Drawing.Graphics.FromImage(new Bitmap(1, 1));
 
             // The width allows for the placeholder text and is at least 140 px, so the label does
             // not wrap as values change.
