@@ -1,11 +1,15 @@
 using System;
 using System.IO;
 using System.Threading;
+using System.Windows.Forms;
 using Dortatro.Scope.Common.Library;
 using Dortatro.Scope.Common.Library.Interfaces;
 using Dortatro.Scope.Data;
 using Dortatro.Scope.Data.Interfaces;
+using Dortatro.Scope.Hardware.Interface;
 using Dortatro.Scope.Hardware.Simulator;
+using Dortatro.Scope.Presentation;
+using Dortatro.Scope.Presentation.Scope.Trigger;
 using DortaTro.XtFramework;
 using NUnit.Framework;
 using TALTANOR.Viewer.Interface;
@@ -80,6 +84,40 @@ namespace ScopeTests
             }
             Assert.Less(min, max, "the sine wave changes across a frame");
             simulator.StopUpdateThread();
+        }
+
+        [Test]
+        public void SimulatorRecordsOnEveryStart()
+        {
+            ScopeSettings settings;
+            ScopeHardwareSimulator simulator = RecordedSimulator(out settings);
+            // The business layer opens the hardware on every start and never closes it on stop.
+            for (int start = 2; start <= 3; start++)
+            {
+                Assert.AreEqual(OpenStatus.Open, simulator.Open(ScopeInstanceType.ScopeInstanceType_Labscope));
+                simulator.StartRecording();
+                Assert.IsTrue(simulator.IsRecording(), "start " + start);
+                simulator.StopRecording();
+            }
+            simulator.StopUpdateThread();
+        }
+
+        [Test]
+        public void TriggerDialogSelectsTheButtonOfTheSelectedSource()
+        {
+            ScopeSettings settings;
+            ScopeHardwareSimulator simulator = RecordedSimulator(out settings);
+            simulator.StopUpdateThread();
+            settings.Triggers.SelectedTrigger = settings.Triggers[new TraceId(2)];
+
+            using (TriggerFormLS form = new TriggerFormLS(true))
+            {
+                form.ColorSettings = new ColorSettingsFactory(ScopeHardwareType.ScopeHardwareType_Simulator).GetColorSettings(ColorScheme.DefaultStandard);
+                form.ScopeSettings = settings;
+
+                SelectedButton trace2 = (SelectedButton)form.Controls.Find("trace2Button", true)[0];
+                Assert.AreEqual(trace2.SelectedBackColor, trace2.BackColor, "shown selected");
+            }
         }
 
         [Test]
