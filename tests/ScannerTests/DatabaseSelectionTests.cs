@@ -1,4 +1,5 @@
 using System.IO;
+using System.Threading;
 using DortaTro.Scanner.Bridge.Menus;
 using DortaTro.Scanner.UI.Navigation;
 using DortaTro.XtFramework;
@@ -53,6 +54,21 @@ namespace ScannerTests
 
             Assert.IsTrue(menu.MenuItems[0].Enabled);
             Assert.IsFalse(menu.MenuItems[1].Enabled, "the licence service refused the database");
+        }
+
+        [Test]
+        public void NavigationWaitsForTheTechnicianOnABackgroundThread()
+        {
+            DBSelectionMenuAdaptor adaptor = (DBSelectionMenuAdaptor)new DBSelectionMenuAdaptorFactory(null).CreateMenuAdaptor();
+            bool? background = null;
+            adaptor.MenuAvailable += (s, e) => background = Thread.CurrentThread.IsBackground;
+            adaptor.Initialise(new XtServiceBroker(), Folder, SelectionMap, null, ScannerOperatingMode.Restricted);
+
+            adaptor.Run();
+            SpinWait.SpinUntil(() => background != null, 10000);
+            adaptor.Interrupt();
+
+            Assert.AreEqual(true, background, "a foreground thread waiting for an answer keeps the process alive after the shell closes");
         }
     }
 }

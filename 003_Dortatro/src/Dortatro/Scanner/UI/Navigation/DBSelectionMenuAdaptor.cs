@@ -93,6 +93,7 @@ namespace DortaTro.Scanner.UI.Navigation
         public void Run()
         {
             System.Threading.Thread t = new System.Threading.Thread(StartNavigationAdaptor);
+            t.IsBackground = true;
             t.Start();
         }
 
