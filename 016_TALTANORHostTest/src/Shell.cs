@@ -121,9 +121,8 @@ namespace TALTANOR.Host.Test
         // A module may have hidden the strip while it was one of its own children.
         m_moduleMenuStrip.Visible = true;
         Controls.Add(m_moduleMenuStrip);
+        MainMenuStrip = m_moduleMenuStrip;
       }
-
-      MainMenuStrip = m_moduleMenuStrip;
     }
 
     private void moduleButton_Click(object sender, EventArgs e)

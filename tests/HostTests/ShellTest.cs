@@ -1,3 +1,4 @@
+using System.Windows.Forms;
 using NUnit.Framework;
 
 using DortaTro.XtFramework;
@@ -17,7 +18,7 @@ namespace TALTANOR.Host.Test
             {
                 shell.Show();
                 TestModule active = (TestModule)shell.ActiveModule;
-                TestModule other = new TestModule();
+                TestModule other = new TestModule { MenuStrip = new MenuStrip() };
 
                 active.AllowSwitch = false;
                 Assert.IsFalse(shell.ActivateModule(other));
@@ -26,6 +27,10 @@ namespace TALTANOR.Host.Test
                 active.AllowSwitch = true;
                 Assert.IsTrue(shell.ActivateModule(other));
                 Assert.AreSame(other, shell.ActiveModule);
+
+                // From a module with a menu to one without.
+                Assert.IsTrue(shell.ActivateModule(active));
+                Assert.IsFalse(shell.Controls.Contains(other.MenuStrip));
             }
         }
 

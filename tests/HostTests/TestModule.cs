@@ -6,15 +6,17 @@ using DortaTro.XtFramework;
 namespace TALTANOR.Host.Test
 {
     /// <summary>
-    /// The module named in config files/app.config: a plain panel that can refuse a switch away from it or the close.
+    /// The module named in config files/app.config: a plain panel, with a menu when one is given, that can refuse a
+    /// switch away from it or the close.
     /// </summary>
-    public class TestModule : IXtModule, IXtSwitchingRestrictor
+    public class TestModule : IXtModule, IXtSwitchingRestrictor, IXtMenuProvider
     {
         private readonly Control m_control = new Panel();
         private readonly string m_title;
 
         public bool AllowSwitch = true;
         public bool AllowClose = true;
+        public MenuStrip MenuStrip { get; set; }
 
         public TestModule()
         {
