@@ -9,10 +9,17 @@
 //
 //   BrokerClient.exe viewer <saved scope file>
 //       IFileViewerService: ShowFile opens the file in ScopeDataViewer.exe.
+//
+//   BrokerClient.exe devices [seconds]
+//       IDeviceConnectionWatcher: lists the drives, then each drive added or removed until Enter is
+//       pressed or the seconds have passed.
 using System;
 using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using DortaTro.XtFramework;
+using TALTANOR.DeviceManagement.Interface;
 using TALTANOR.Update.Interface;
 using TALTANOR.Update.Interface.UpdateEventArgs;
 using TALTANOR.Viewer.Interface;
@@ -27,6 +34,7 @@ namespace BrokerClient
             {
                 { "update", UpdateBranch.Run },
                 { "viewer", ViewerBranch.Run },
+                { "devices", DevicesBranch.Run },
             };
 
         [STAThread]
@@ -144,6 +152,35 @@ namespace BrokerClient
             }
             Console.WriteLine("IFileViewerService: " + service.GetType().FullName + " (" + string.Join(" ", service.SupportedFileExtensions) + ")");
             service.ShowFile(System.IO.Path.GetFullPath(args[1]));
+            return 0;
+        }
+    }
+
+    /// <summary>
+    /// The devices branch: the device watcher lists the drives it found, then reports each drive
+    /// added or removed as it comes.
+    /// </summary>
+    internal static class DevicesBranch
+    {
+        public static int Run(IXtServiceBroker broker, string[] args)
+        {
+            IDeviceConnectionWatcher watcher = (IDeviceConnectionWatcher)broker.GetService(typeof(IDeviceConnectionWatcher));
+            if (watcher == null)
+            {
+                Console.Error.WriteLine("The broker offers no IDeviceConnectionWatcher.");
+                return 1;
+            }
+            Console.WriteLine("IDeviceConnectionWatcher: " + watcher.GetType().FullName);
+            foreach (IDevice device in watcher.DiskDevices)
+            {
+                Console.WriteLine("device: " + device.Name + " (" + device.DriveType + ")");
+            }
+            watcher.DeviceAdded += (s, e) => Console.WriteLine("added: " + e.Device.Name + " (" + e.Device.DriveType + ")");
+            watcher.DeviceRemoved += (s, e) => Console.WriteLine("removed: " + e.Device.Name + " (" + e.Device.DriveType + ")");
+
+            int seconds = args.Length > 1 ? int.Parse(args[1]) : 0;
+            Console.WriteLine("Watching; press Enter to end" + (seconds > 0 ? " (or wait " + seconds + " s)." : "."));
+            Task.Run(() => Console.ReadLine()).Wait(seconds > 0 ? seconds * 1000 : Timeout.Infinite);
             return 0;
         }
     }
