@@ -25,7 +25,8 @@ namespace ScopeTests
         [OneTimeSetUp]
         public void OneTimeSetUp()
         {
-            m_dir = Path.Combine(Path.GetTempPath(), "ScopeTests-" + Guid.NewGuid().ToString("N"));
+            // Under the test's own folder: the scope configuration saves itself again when the process ends.
+            m_dir = Path.Combine(TestContext.CurrentContext.WorkDirectory, "ScopeTestsData");
             Directory.CreateDirectory(m_dir);
             // The scope keeps its user copy of Scope.config under the application data folder.
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", m_dir);
