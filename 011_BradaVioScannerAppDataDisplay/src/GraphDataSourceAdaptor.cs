@@ -169,7 +169,9 @@ namespace BradaVio.ScannerApp.DataDisplay
                 }
                 return string.Empty;
             }
-            return Math.Round(numericValue, Math.Max(m_dataItemsData.GetDecimalPlaces(m_dataItemId), 1)).ToString();
+            // An emptied buffer has no sample to take the decimal places from.
+            int decimalPlaces = m_dataItemsData.SampleCount > 0 ? m_dataItemsData.GetDecimalPlaces(m_dataItemId) : 0;
+            return Math.Round(numericValue, Math.Max(decimalPlaces, 1)).ToString();
         }
 
         public void FillBufferWithSampleRange(int startSampleNumber, int endSampleNumber, double[] buffer, int bufferOffset)

@@ -22,6 +22,8 @@ namespace BradaVio.ScannerApp.DataDisplay.Controls
         private List<ScannerAppGraph> m_graphs = new List<ScannerAppGraph>();
 
         private ToolStrip m_toolStrip;
+        private ToolStripButton m_backButton;
+        private ToolStripButton m_recordButton;
         private ToolStripButton m_rewindButton;
         private ToolStripButton m_stepBackButton;
         private ToolStripButton m_playButton;
@@ -30,6 +32,8 @@ namespace BradaVio.ScannerApp.DataDisplay.Controls
         private ToolStripButton m_forwardButton;
         private ToolStripButton m_zoomInButton;
         private ToolStripButton m_zoomOutButton;
+        private ToolStripButton m_clearBufferButton;
+        private ToolStripButton m_snapshotButton;
         private ToolStripDropDownButton m_numberOfGraphsButton;
         private ToolStripButton m_editListButton;
         private ToolStripButton m_propertiesButton;
@@ -80,6 +84,12 @@ namespace BradaVio.ScannerApp.DataDisplay.Controls
             m_displaySystem.DataListFilter.SortingDataChanged += new EventHandler(DataListFilter_SortingDataChanged);
             m_displaySystem.DataSource.SampleCountChanged += new EventHandler(DataSource_SampleCountChanged);
 
+            // Leaving the display, recording and snapshots belong to the scanner, not to a viewer
+            // of saved files.
+            bool full = m_displaySystem.AvailableFunctionality == AvailableFunctionality.Full;
+            m_backButton.Visible = m_recordButton.Visible = m_clearBufferButton.Visible = full;
+            m_snapshotButton.Visible = full && m_displaySystem is ITriggerable;
+
             LayoutViews();
             UpdatePosition();
             UpdatePlaybackButtons();
@@ -99,6 +109,7 @@ namespace BradaVio.ScannerApp.DataDisplay.Controls
                     UpdatePosition();
                     break;
                 case "RecordOrPlaybackState":
+                case "SnapshotArmed":
                     UpdatePlaybackButtons();
                     break;
             }
@@ -206,9 +217,17 @@ namespace BradaVio.ScannerApp.DataDisplay.Controls
 
         private void UpdatePlaybackButtons()
         {
-            bool playing = m_displaySystem.RecordOrPlaybackState == RecordOrPlaybackState.PlaybackData;
-            m_playButton.Enabled = !playing;
-            m_pauseButton.Enabled = playing;
+            RecordOrPlaybackState state = m_displaySystem.RecordOrPlaybackState;
+            m_playButton.Enabled = state != RecordOrPlaybackState.PlaybackData;
+            m_pauseButton.Enabled = state == RecordOrPlaybackState.PlaybackData || state == RecordOrPlaybackState.RecordingData;
+            m_recordButton.Enabled = state != RecordOrPlaybackState.RecordingData;
+
+            // Armed, and On once a trigger has paused the recording.
+            ITriggerable triggerable = m_displaySystem as ITriggerable;
+            m_snapshotButton.Checked = triggerable != null && triggerable.SnapshotArmed;
+            m_snapshotButton.Image = !m_snapshotButton.Checked ? Properties.Resources.SnapShotImage
+                : state == RecordOrPlaybackState.RecordingDataPaused ? Properties.Resources.SnapShotOnImage
+                : Properties.Resources.SnapShotArmedImage;
         }
 
         private void MoveTo(int sampleNumber)
@@ -237,7 +256,29 @@ namespace BradaVio.ScannerApp.DataDisplay.Controls
 
         void m_pauseButton_Click(object sender, EventArgs e)
         {
-            m_displaySystem.RecordOrPlaybackState = RecordOrPlaybackState.PlaybackDataPaused;
+            m_displaySystem.RecordOrPlaybackState = m_displaySystem.RecordOrPlaybackState == RecordOrPlaybackState.RecordingData
+                ? RecordOrPlaybackState.RecordingDataPaused : RecordOrPlaybackState.PlaybackDataPaused;
+        }
+
+        void m_recordButton_Click(object sender, EventArgs e)
+        {
+            m_displaySystem.RecordOrPlaybackState = RecordOrPlaybackState.RecordingData;
+        }
+
+        void m_backButton_Click(object sender, EventArgs e)
+        {
+            m_controller.ExitDataItemsDisplay();
+        }
+
+        void m_clearBufferButton_Click(object sender, EventArgs e)
+        {
+            m_controller.ClearBuffer();
+        }
+
+        void m_snapshotButton_Click(object sender, EventArgs e)
+        {
+            ITriggerable triggerable = (ITriggerable)m_displaySystem;
+            triggerable.SnapshotArmed = !triggerable.SnapshotArmed;
         }
 
         void m_stepForwardButton_Click(object sender, EventArgs e)
@@ -309,6 +350,8 @@ namespace BradaVio.ScannerApp.DataDisplay.Controls
             m_graphsPanel = new Panel();
             SuspendLayout();
 
+            m_backButton = CreateButton("Back", Properties.Resources.BackImage, m_backButton_Click);
+            m_recordButton = CreateButton("Record", Properties.Resources.Record, m_recordButton_Click);
             m_rewindButton = CreateButton("Rewind", Properties.Resources.RewindImage, m_rewindButton_Click);
             m_stepBackButton = CreateButton("Step Back", Properties.Resources.tripoi_button_step_back_16x16, m_stepBackButton_Click);
             m_playButton = CreateButton("Play", Properties.Resources.PlayImage, m_playButton_Click);
@@ -317,6 +360,8 @@ namespace BradaVio.ScannerApp.DataDisplay.Controls
             m_forwardButton = CreateButton("Forward", Properties.Resources.ForwardImage, m_forwardButton_Click);
             m_zoomInButton = CreateButton("Zoom In", Properties.Resources.ZoomInImage, m_zoomInButton_Click);
             m_zoomOutButton = CreateButton("Zoom Out", Properties.Resources.ZoomOutImage, m_zoomOutButton_Click);
+            m_clearBufferButton = CreateButton("Clear Buffer", Properties.Resources.Clear_Buffer, m_clearBufferButton_Click);
+            m_snapshotButton = CreateButton("Snapshot", Properties.Resources.SnapShotImage, m_snapshotButton_Click);
             m_editListButton = CreateButton("Edit List", Properties.Resources.DataItemEditCustomListImage, m_editListButton_Click);
             m_propertiesButton = CreateButton("Properties", Properties.Resources.DataItemPropertiesImage, m_propertiesButton_Click);
 
@@ -338,8 +383,9 @@ namespace BradaVio.ScannerApp.DataDisplay.Controls
             m_positionLabel.Alignment = ToolStripItemAlignment.Right;
 
             m_toolStrip.Items.AddRange(new ToolStripItem[] {
+                m_backButton, m_recordButton,
                 m_rewindButton, m_stepBackButton, m_playButton, m_pauseButton, m_stepForwardButton, m_forwardButton,
-                new ToolStripSeparator(), m_zoomInButton, m_zoomOutButton,
+                new ToolStripSeparator(), m_zoomInButton, m_zoomOutButton, m_clearBufferButton, m_snapshotButton,
                 new ToolStripSeparator(), m_numberOfGraphsButton, m_editListButton, m_propertiesButton,
                 m_positionLabel });
             m_toolStrip.GripStyle = ToolStripGripStyle.Hidden;

@@ -1,4 +1,4 @@
-namespace DortaTro.Scanner.UI.PidsDisplay
+namespace BradaVio.ScannerApp.DataDisplay
 {
     /// <summary>
     /// A data display whose triggers can take a snapshot: when armed, recording pauses a number
