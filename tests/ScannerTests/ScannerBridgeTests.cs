@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using BradaVio.Interfaces.ActionSelectionSMK;
+using BradaVio.ScannerApp.DataDisplay;
+using BradaVio.ScannerDataViewer.DataLoaders;
 using DortaTro.Scanner.Bridge;
 using DortaTro.Scanner.Bridge.Codes;
 using DortaTro.Scanner.Bridge.DTCs;
@@ -114,7 +116,7 @@ namespace ScannerTests
         }
 
         [Test]
-        public void SavedPidBufferLoadsBackTheSameSamples()
+        public void SavedPidBufferOpensInTheDataViewerAndLoadsBackWithTheSameSamples()
         {
             Run("2010", "Gasoline", "Engine (OBD-II)", "Data display");
             WaitFor(() => scanner.PidsData.SampleCount >= 3);
@@ -123,20 +125,27 @@ namespace ScannerTests
             try
             {
                 scanner.PidsData.SaveBuffer(file);
+                StaticDisplayData viewer = new PidsDataLoader().Load(file);
                 PidsData loaded = new PidsData();
                 loaded.LoadBuffer(file);
 
+                Assert.AreEqual(scanner.PidsData.SampleCount, viewer.SampleCount);
                 Assert.AreEqual(scanner.PidsData.SampleCount, loaded.SampleCount);
+                CollectionAssert.AreEqual(scanner.PidsData.PidIds, viewer.DataItemIds);
                 CollectionAssert.AreEqual(scanner.PidsData.PidIds, loaded.PidIds);
                 foreach (int pidId in scanner.PidsData.PidIds)
                 {
+                    Assert.AreEqual(scanner.PidsData.GetPidName(pidId), viewer.GetDataItemName(pidId));
                     Assert.AreEqual(scanner.PidsData.GetPidName(pidId), loaded.GetPidName(pidId));
                     for (int sample = 0; sample < loaded.SampleCount; sample++)
                     {
-                        Assert.AreEqual(scanner.PidsData.GetSample(pidId, sample).ToString(), loaded.GetSample(pidId, sample).ToString());
-                        Assert.AreEqual(scanner.PidsData.GetSample(pidId, sample).Value, loaded.GetSample(pidId, sample).Value);
+                        PidSample saved = scanner.PidsData.GetSample(pidId, sample);
+                        Assert.AreEqual(saved.Value, viewer.GetSampleValue(pidId, sample));
+                        Assert.AreEqual(saved.Value, loaded.GetSample(pidId, sample).Value);
+                        Assert.AreEqual(saved.ToString(), loaded.GetSample(pidId, sample).ToString());
                     }
                 }
+                Assert.AreEqual(scanner.PidsData.GetSample(6, 0).ToString(), viewer.GetSampleText(6, 0), "an option's text");
             }
             finally
             {

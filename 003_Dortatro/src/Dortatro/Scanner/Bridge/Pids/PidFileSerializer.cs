@@ -1,21 +1,34 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Globalization;
 using System.IO;
-using System.Text;
+using System.Linq;
+using System.Xml;
 using BradaVio.Interfaces.ActionSelectionSMK;
 
 namespace DortaTro.Scanner.Bridge.Pids
 {
     /// <summary>
-    /// Saves the collected Pid buffer to a .pids file and loads it back: a header line, then a
-    /// line per Pid and a line per sample, tab separated. A file in any other form gives an
+    /// Saves the collected Pid buffer to a .pids file and loads it back, in the XML the data viewer
+    /// reads: a pids-collection of pid elements (name, index, default-units), each with an
+    /// options-list when its values are options and a sample per sample number (the number with
+    /// its decimal places, the option's index for options, NaN where no value was collected). A file in any other form gives an
     /// InvalidDataException.
     /// </summary>
     public class PidFileSerializer : IPidCollectionBufferSerializer
     {
-        private const string Header = "DortaTro Scanner Pids 1";
         private readonly string fileName;
+
+        private class PidRecord
+        {
+            public int Id;
+            public string Name;
+            public UnitType Units = UnitType.None;
+            public string[] Options;
+            public short DecimalPlaces;
+            public List<double> Values = new List<double>();
+        }
 
         public PidFileSerializer(string fileName)
         {
@@ -24,95 +37,95 @@ namespace DortaTro.Scanner.Bridge.Pids
 
         public void Save(PidsData pidsData)
         {
-            CultureInfo invariant = CultureInfo.InvariantCulture;
-            using (StreamWriter writer = new StreamWriter(fileName, false, new UTF8Encoding(false)))
+            using (XmlWriter writer = XmlWriter.Create(fileName, new XmlWriterSettings { Indent = true }))
             {
-                writer.WriteLine(Header);
+                writer.WriteStartElement("pids-collection");
                 foreach (int pidId in pidsData.PidIds)
                 {
-                    writer.WriteLine("P\t{0}\t{1}", pidId, pidsData.GetPidName(pidId));
-                    foreach (PidSample sample in pidsData.GetSamplesFor(pidId))
+                    ReadOnlyCollection<PidSample> samples = pidsData.GetSamplesFor(pidId);
+                    PidDoubleValue number = samples.OfType<PidDoubleValue>().FirstOrDefault();
+                    PidStringValue option = samples.OfType<PidStringValue>().FirstOrDefault();
+                    writer.WriteStartElement("pid");
+                    writer.WriteAttributeString("name", pidsData.GetPidName(pidId));
+                    writer.WriteAttributeString("index", pidId.ToString(CultureInfo.InvariantCulture));
+                    if (number != null)
                     {
-                        string common = string.Format(invariant, "{0}\t{1}\t{2}\t{3}", pidId, sample.Timestamp, sample.AlwaysRetrieved, sample.SuppressGraphing);
-                        if (sample is PidDoubleValue)
-                        {
-                            PidDoubleValue value = (PidDoubleValue)sample;
-                            writer.WriteLine(string.Format(invariant, "D\t{0}\t{1}\t{2:R}\t{3}", common, (int)value.Units, value.Value, value.DecimalPlaces));
-                        }
-                        else if (sample is PidStringValue)
-                        {
-                            PidStringValue value = (PidStringValue)sample;
-                            writer.WriteLine(string.Format(invariant, "T\t{0}\t{1}\t{2}\t{3}", common, value.OptionIndex, string.Join(";", value.ListOfOptions), value));
-                        }
-                        else
-                        {
-                            writer.WriteLine("B\t" + common);
-                        }
+                        writer.WriteAttributeString("default-units", number.Units.ToString());
                     }
+                    if (option != null)
+                    {
+                        writer.WriteStartElement("options-list");
+                        foreach (string text in option.ListOfOptions)
+                        {
+                            writer.WriteElementString("option", text);
+                        }
+                        writer.WriteEndElement();
+                    }
+                    foreach (PidSample sample in samples)
+                    {
+                        // A number is written as the scanner shows it, with its decimal places.
+                        PidDoubleValue value = sample as PidDoubleValue;
+                        writer.WriteElementString("sample", value != null
+                            ? value.Value.ToString("F" + Math.Max((short)0, value.DecimalPlaces), CultureInfo.InvariantCulture)
+                            : XmlConvert.ToString(sample.Value));
+                    }
+                    writer.WriteEndElement();
                 }
+                writer.WriteEndElement();
             }
         }
 
+        /// <summary>
+        /// The samples go in frame by frame, as the engine's do, stamped 1, 2, 3...; each Pid's
+        /// numbers keep the most decimal places any of its samples is written with.
+        /// </summary>
         public void Load(PidsData pidsData)
         {
-            string[] lines = File.ReadAllLines(fileName, Encoding.UTF8);
-            if (lines.Length == 0 || lines[0] != Header)
-            {
-                throw new InvalidDataException("Not a Pid data file: " + fileName);
-            }
-
-            Dictionary<int, string> names = new Dictionary<int, string>();
-            List<KeyValuePair<int, PidSample>> samples = new List<KeyValuePair<int, PidSample>>();
+            List<PidRecord> pids = new List<PidRecord>();
+            int sampleCount = 0;
             try
             {
-                for (int i = 1; i < lines.Length; i++)
+                XmlDocument doc = new XmlDocument();
+                doc.XmlResolver = null;
+                doc.Load(fileName);
+                if (doc.DocumentElement.Name != "pids-collection")
                 {
-                    if (lines[i].Length == 0)
+                    throw new InvalidDataException("Not a Pid data file: " + fileName);
+                }
+                foreach (XmlElement element in doc.DocumentElement.SelectNodes("pid"))
+                {
+                    PidRecord pid = new PidRecord();
+                    pid.Id = int.Parse(element.GetAttribute("index"), CultureInfo.InvariantCulture);
+                    pid.Name = element.GetAttribute("name");
+                    if (element.HasAttribute("default-units"))
                     {
-                        continue;
+                        pid.Units = (UnitType)Enum.Parse(typeof(UnitType), element.GetAttribute("default-units"));
                     }
-                    string[] fields = lines[i].Split('\t');
-                    int pidId = int.Parse(fields[1], CultureInfo.InvariantCulture);
-                    if (fields[0] == "P")
+                    XmlNodeList options = element.SelectNodes("options-list/option");
+                    if (options.Count > 0)
                     {
-                        names[pidId] = fields[2];
-                        continue;
+                        pid.Options = new string[options.Count];
+                        for (int i = 0; i < options.Count; i++)
+                        {
+                            pid.Options[i] = options[i].InnerText;
+                        }
                     }
-                    long timestamp = long.Parse(fields[2], CultureInfo.InvariantCulture);
-                    bool alwaysRetrieved = bool.Parse(fields[3]);
-                    bool suppressGraphing = bool.Parse(fields[4]);
-                    PidSample sample;
-                    switch (fields[0])
+                    foreach (XmlNode sample in element.SelectNodes("sample"))
                     {
-                        case "D":
-                            sample = new PidDoubleValue(timestamp, (UnitType)int.Parse(fields[5], CultureInfo.InvariantCulture),
-                                double.Parse(fields[6], CultureInfo.InvariantCulture), short.Parse(fields[7], CultureInfo.InvariantCulture),
-                                alwaysRetrieved, suppressGraphing);
-                            break;
-                        case "T":
-                            sample = new PidStringValue(timestamp, fields[7], fields[6], int.Parse(fields[5], CultureInfo.InvariantCulture),
-                                alwaysRetrieved, suppressGraphing);
-                            break;
-                        case "B":
-                            sample = new PidBlankSample(timestamp);
-                            break;
-                        default:
-                            throw new InvalidDataException("Unknown line in Pid data file: " + lines[i]);
+                        string text = sample.InnerText.Trim();
+                        pid.Values.Add(XmlConvert.ToDouble(text));
+                        if (text.IndexOf('.') >= 0)
+                        {
+                            pid.DecimalPlaces = (short)Math.Max(pid.DecimalPlaces, text.Length - text.IndexOf('.') - 1);
+                        }
                     }
-                    if (!names.ContainsKey(pidId))
-                    {
-                        throw new InvalidDataException("Sample of an unnamed Pid in Pid data file: " + lines[i]);
-                    }
-                    samples.Add(new KeyValuePair<int, PidSample>(pidId, sample));
+                    sampleCount = Math.Max(sampleCount, pid.Values.Count);
+                    pids.Add(pid);
                 }
             }
-            catch (FormatException e)
+            catch (Exception e) when (e is XmlException || e is FormatException || e is ArgumentException || e is OverflowException)
             {
-                throw new InvalidDataException("Bad value in Pid data file: " + fileName, e);
-            }
-            catch (IndexOutOfRangeException e)
-            {
-                throw new InvalidDataException("Missing value in Pid data file: " + fileName, e);
+                throw new InvalidDataException("Bad Pid data file: " + fileName, e);
             }
 
             bool paused = pidsData.PausePidsUpdate;
@@ -120,11 +133,30 @@ namespace DortaTro.Scanner.Bridge.Pids
             try
             {
                 pidsData.Clear();
-                foreach (KeyValuePair<int, PidSample> sample in samples)
+                for (int i = 0; i < sampleCount; i++)
                 {
-                    pidsData.UpdatePidValue(names[sample.Key], sample.Key, sample.Value);
+                    foreach (PidRecord pid in pids)
+                    {
+                        double value = i < pid.Values.Count ? pid.Values[i] : double.NaN;
+                        PidSample sample;
+                        if (double.IsNaN(value))
+                        {
+                            sample = new PidBlankSample(i + 1);
+                        }
+                        else if (pid.Options != null)
+                        {
+                            sample = new PidStringValue(i + 1, pid.Options[(int)value], string.Join(";", pid.Options), (int)value, false, false);
+                        }
+                        else
+                        {
+                            sample = new PidDoubleValue(i + 1, pid.Units, value, pid.DecimalPlaces, false, false);
+                        }
+                        pidsData.UpdatePidValue(pid.Name, pid.Id, sample);
+                    }
+                    // Adds the frame's timestamp and raises SampleCountChanged, as a frame from the
+                    // engine does.
+                    pidsData.SynchroniseUncollectedPids(i + 1);
                 }
-                pidsData.SynchroniseAllPidsSamples();
             }
             finally
             {
