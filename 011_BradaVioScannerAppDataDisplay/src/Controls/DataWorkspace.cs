@@ -117,6 +117,9 @@ namespace BradaVio.ScannerApp.DataDisplay.Controls
 
         void DataSource_SampleCountChanged(object sender, EventArgs e)
         {
+            // The current sample stays within the samples held, e.g. after the buffer is cleared.
+            if (m_displaySystem.CurrentSampleNumber >= m_displaySystem.DataSource.SampleCount)
+                m_displaySystem.CurrentSampleNumber = Math.Max(0, m_displaySystem.DataSource.SampleCount - 1);
             UpdatePosition();
         }
 

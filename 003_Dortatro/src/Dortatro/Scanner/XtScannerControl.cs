@@ -1887,6 +1887,8 @@ namespace DortaTro.Scanner
         private void OnLoadedPidsFile(object sender, EventArgs e)
         {
             pidsController.DataDisplaySystem.RecordOrPlaybackState = RecordOrPlaybackState.PlaybackDataPaused;
+            // The loaded file shows its own samples only: the engine's frames are not added to it.
+            pidsController.PauseReadingData();
         }
 
         /// <summary>
