@@ -41,6 +41,8 @@ namespace BradaVio.ScannerApp.DataDisplay
             m_allPlotsVerticalMarkers.Add(m_cursorMarker);
             m_sharedGraphProperties.PropertyChanged += new PropertyChangedEventHandler(m_sharedGraphProperties_PropertyChanged);
             UpdateDisplayRange();
+            // The settings saved when a display was last left (SaveUserSettings) come back here.
+            LoadUserSettings();
         }
 
         void m_sharedGraphProperties_PropertyChanged(object sender, PropertyChangedEventArgs e)
