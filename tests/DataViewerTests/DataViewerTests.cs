@@ -203,6 +203,24 @@ namespace DataViewerTests
         }
 
         [Test]
+        public void XAxisTicksStandAtTheSamplesTheirLabelsName()
+        {
+            LoadDataFile(Sample("sample.pids"));
+            DataDisplaySystem system = m_controller.DataDisplaySystem;
+            system.DataDisplayInterval = 5;
+            int id = system.DataSource.DataItemIds[0];
+            AxesRenderer axes = new AxesRenderer(system.GetGraphPropertiesFor(id), system.GetGraphPropertiesFor(id), system.GetDataSourceFor(id));
+            Area plot = new Rectangle(0, 0, 400, 100);
+            axes.CalculateAxesLabels(plot, SystemFonts.DefaultFont);
+
+            AxisRange range = system.SharedGraphProperties.DisplayRange;
+            foreach (AxisMark mark in axes.XAxisMarks)
+            {
+                Assert.AreEqual(plot.Left + plot.Width * (int.Parse(mark.Text) - range.Minimum) / range.Interval, mark.X, 1, mark.Text);
+            }
+        }
+
+        [Test]
         public void GraphsPrintOnePageForEachGraphPageRenderer()
         {
             // Mono's PrintDocument reads the paper size from an installed printer even when it

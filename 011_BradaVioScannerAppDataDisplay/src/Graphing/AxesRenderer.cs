@@ -61,10 +61,11 @@ namespace BradaVio.ScannerApp.DataDisplay.Graphing
 			m_yAxisMarks.Clear();
 			for( int i = 0; i <= TICK_INTERVALS; i++ )
 			{
-				int x = plotArea.Left + plotArea.Width * i / TICK_INTERVALS;
-				double sample = xRange.Minimum + xRange.Interval * i / TICK_INTERVALS;
+				// Each tick stands at the whole sample number it is labelled with.
+				double sample = Math.Round( xRange.Minimum + xRange.Interval * i / TICK_INTERVALS );
+				int x = (int)Math.Round( plotArea.Left + plotArea.Width * ( sample - xRange.Minimum ) / xRange.Interval );
 				m_xAxisMarks.Add( new AxisMark( x, plotArea.Bottom,
-					m_plotProperties.ShowXAxisValues ? ( (int)Math.Round( sample ) ).ToString() : string.Empty ) );
+					m_plotProperties.ShowXAxisValues ? sample.ToString() : string.Empty ) );
 			}
 			for( int i = 0; i <= yIntervals; i++ )
 			{
