@@ -1,0 +1,166 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using BradaVio.Interfaces.Module;
+using BradaVio.ScannerApp.DataDisplay;
+using BradaVio.ScannerApp.DataDisplay.Controls;
+using DortaTro.Scanner;
+using DortaTro.Scanner.Bridge;
+using DortaTro.Scanner.Properties;
+using MenuItem = DortaTro.Scanner.Bridge.Menus.MenuItem;
+using DortaTro.Scanner.UI.PidsDisplay;
+using DortaTro.Scanner.UI.PrintingAndImageSaving;
+using DortaTro.XtFramework;
+using NUnit.Framework;
+using ShopStreamXt.HostServices;
+
+namespace ScannerTests
+{
+    /// <summary>
+    /// The scanner module made as the host's ModuleManager makes it, on the stand-in engine and
+    /// host services, walked to its live data display.
+    /// </summary>
+    [TestFixture]
+    public class ScannerModuleTests
+    {
+        /// <summary>
+        /// Answers OK to every message and keeps its text.
+        /// </summary>
+        private class Messages : List<string>, IMessageBoxProvider
+        {
+            public DialogResult ShowMessageBox(IWin32Window owner, string message, string title, MessageBoxButtons buttons, MessageBoxIcon icon)
+            {
+                return ShowMessageBox(message, buttons, icon);
+            }
+
+            public DialogResult ShowMessageBox(string message, string title, MessageBoxButtons buttons, MessageBoxIcon icon)
+            {
+                return ShowMessageBox(message, buttons, icon);
+            }
+
+            public DialogResult ShowMessageBox(string message, MessageBoxButtons buttons, MessageBoxIcon icon)
+            {
+                Add(message);
+                return DialogResult.OK;
+            }
+        }
+
+        private static void WaitFor(Func<bool> condition, string what)
+        {
+            DateTime end = DateTime.Now.AddSeconds(30);
+            while (!condition())
+            {
+                Assert.Less(DateTime.Now, end, "timed out waiting for " + what);
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        private static IEnumerable<Control> AllControls(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c)));
+        }
+
+        [Test]
+        public void SavedDisplaySettingsAreLoadedWhenTheDisplayStarts()
+        {
+            bool saved = Settings.Default.ShowGrid;
+            // A display starts without a grid unless its settings say otherwise.
+            Settings.Default.ShowGrid = true;
+            try
+            {
+                Assert.IsTrue(new PidsDataDisplaySystem(null).SharedGraphProperties.DisplayGrid);
+            }
+            finally
+            {
+                Settings.Default.ShowGrid = saved;
+            }
+        }
+
+        [Test]
+        public void LiveDataDisplayAndItsCommands()
+        {
+            XtServiceBroker broker = new XtServiceBroker();
+            HostServiceProvider hostServices = new HostServiceProvider();
+            foreach (Type service in hostServices.SupportedServices)
+            {
+                broker.AddService(service, hostServices);
+            }
+            XmlElement config = new XmlDocument().CreateElement("XtModule");
+            config.SetAttribute("Name", "XtScannerControl");
+            XtScannerControl module = new XtScannerControl(broker, config);
+            Messages messages = new Messages();
+            UIBase.MessageBoxProvider = messages;
+            module.InitializeModule();
+            Form shell = new Form { Size = new Size(1000, 700) };
+            shell.Controls.Add(module.Control);
+            shell.Show();
+
+            ScannerBridgeAdaptor scanner = (ScannerBridgeAdaptor)typeof(XtScannerControl)
+                .GetField("scanner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(module);
+            Queue<string> choices = new Queue<string>(new[] { "OBD-II / EOBD (all makes)", "2010", "Gasoline", "Engine (OBD-II)", "Data display" });
+            scanner.MenuAdaptor.MenuAvailable += (s, e) =>
+            {
+                MenuItem item = e.Menu.MenuItems.Find(i => choices.Count > 0 && i.OptionDescription == choices.Peek());
+                if (item != null)
+                {
+                    choices.Dequeue();
+                    scanner.MenuAdaptor.Select(item);
+                }
+            };
+            DataWorkspace workspace = AllControls(module).OfType<DataWorkspace>().Single();
+            ToolStripItem position = workspace.ToolStrip.Items.OfType<ToolStripLabel>().Single();
+            Action<string> click = text => workspace.ToolStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == text).PerformClick();
+            Func<int> samples = () => scanner.PidsData.SampleCount;
+            try
+            {
+                module.Activate();
+                WaitFor(() => workspace.Visible && samples() >= 3, "live data");
+                StringAssert.IsMatch("^Sample [0-9]+ of [0-9]+$", position.Text);
+
+                // The screenshot is what the module shows (the list's white area), not its bare background.
+                Control list = AllControls(workspace).OfType<DataTextMultiList>().Single();
+                Point inList = module.PointToClient(list.PointToScreen(new Point(list.Width / 2, list.Height / 2)));
+                Assert.AreNotEqual(module.BackColor.ToArgb(), ControlToImageUtility.GetControlBitmap(module).GetPixel(inList.X, inList.Y).ToArgb());
+
+                click("Pause");
+                int paused = samples();
+                Thread.Sleep(1500);
+                Assert.AreEqual(paused, samples(), "pause stops the recording");
+                click("Record");
+                WaitFor(() => samples() > paused, "recording again");
+
+                // Stepping back plays back while the recording goes on; a cleared buffer then holds
+                // fewer samples than the sample shown was.
+                WaitFor(() => samples() >= 6, "six samples");
+                click("Step Back");
+                click("Clear Buffer");
+                WaitFor(() => samples() >= 2, "samples after the clear");
+                StringAssert.IsMatch("^Sample 1 of [0-9]+$", position.Text);
+
+                click("Snapshot");
+                CollectionAssert.Contains(messages, "You must set a trigger on a data item in order to enable a snapshot");
+
+                click("Record");
+                scanner.PidsData.LoadBuffer(Path.Combine(TestContext.CurrentContext.TestDirectory, "sample.pids"));
+                Thread.Sleep(1500);
+                Application.DoEvents();
+                Assert.AreEqual("Sample 10 of 10", position.Text, "the loaded file shows its own samples only");
+
+                click("Back");
+                WaitFor(() => !workspace.Visible, "the menu");
+            }
+            finally
+            {
+                module.Stop();
+                shell.Dispose();
+            }
+        }
+    }
+}
