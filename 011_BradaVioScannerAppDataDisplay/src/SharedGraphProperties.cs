@@ -22,11 +22,13 @@ namespace BradaVio.ScannerApp.DataDisplay
 
         public SharedGraphProperties()
         {
+            // A black graph, as the scanner's and the viewer's settings start; the scanner saves
+            // no axes or grid colour, so these show on its graphs.
             m_colors["Cursor"] = Color.Red;
-            m_colors["Graph Background"] = Color.White;
+            m_colors["Graph Background"] = Color.Black;
             m_colors["Plot"] = Color.Blue;
-            m_colors["Axes"] = Color.Black;
-            m_colors["Grid Lines"] = Color.LightGray;
+            m_colors["Axes"] = Color.White;
+            m_colors["Grid Lines"] = Color.DimGray;
             m_colors["Trigger Fired Marker"] = Color.Green;
         }
 
