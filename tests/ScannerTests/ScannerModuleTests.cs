@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -83,8 +84,10 @@ namespace ScannerTests
             }
         }
 
-        [Test]
-        public void LiveDataDisplayAndItsCommands()
+        /// <summary>
+        /// Makes the module as the host's ModuleManager does and shows it in a form.
+        /// </summary>
+        private static XtScannerControl ShowModule(Messages messages, out Form shell)
         {
             XtServiceBroker broker = new XtServiceBroker();
             HostServiceProvider hostServices = new HostServiceProvider();
@@ -95,12 +98,44 @@ namespace ScannerTests
             XmlElement config = new XmlDocument().CreateElement("XtModule");
             config.SetAttribute("Name", "XtScannerControl");
             XtScannerControl module = new XtScannerControl(broker, config);
-            Messages messages = new Messages();
             UIBase.MessageBoxProvider = messages;
             module.InitializeModule();
-            Form shell = new Form { Size = new Size(1000, 700) };
+            shell = new Form { Size = new Size(1000, 700) };
             shell.Controls.Add(module.Control);
             shell.Show();
+            return module;
+        }
+
+        [Test]
+        public void PrintScreenPrintsTheModule()
+        {
+            // Mono's PrintDialog and PrintDocument need an installed printer.
+            if (PrinterSettings.InstalledPrinters.Count == 0)
+                Assert.Ignore("Printing needs an installed printer (for example CUPS-PDF).");
+            Form shell;
+            XtScannerControl module = ShowModule(new Messages(), out shell);
+            // Answers the modal print dialog with OK on the default printer, as File > Print > Screen is answered.
+            System.Windows.Forms.Timer ok = new System.Windows.Forms.Timer { Interval = 500, Enabled = true };
+            ok.Tick += (s, e) => Application.OpenForms.Cast<Form>().Last().AcceptButton?.PerformClick();
+            try
+            {
+                module.Activate();
+                PrintProvider.PrintControl(module);
+            }
+            finally
+            {
+                ok.Dispose();
+                module.Stop();
+                shell.Dispose();
+            }
+        }
+
+        [Test]
+        public void LiveDataDisplayAndItsCommands()
+        {
+            Messages messages = new Messages();
+            Form shell;
+            XtScannerControl module = ShowModule(messages, out shell);
 
             ScannerBridgeAdaptor scanner = (ScannerBridgeAdaptor)typeof(XtScannerControl)
                 .GetField("scanner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(module);

@@ -64,9 +64,9 @@ namespace DortaTro.Scanner.UI.PrintingAndImageSaving
         private static void OnPrintPage(Object sender, PrintPageEventArgs e)
         {
             // Subtracting the offset twice assumes equal margins on both sides, e.g. width 850
-            // with X 25 gives 800.
-            float marginWidth = e.PageSettings.PrintableArea.Width - e.PageSettings.PrintableArea.X * 2;
-            float marginHeight = e.PageSettings.PrintableArea.Height - e.PageSettings.PrintableArea.Y * 2;
+            // with X 25 gives 800. Under Mono PrintableArea is empty, so the margin bounds are taken.
+            float marginWidth = e.PageSettings.PrintableArea.IsEmpty ? e.MarginBounds.Width : e.PageSettings.PrintableArea.Width - e.PageSettings.PrintableArea.X * 2;
+            float marginHeight = e.PageSettings.PrintableArea.IsEmpty ? e.MarginBounds.Height : e.PageSettings.PrintableArea.Height - e.PageSettings.PrintableArea.Y * 2;
 
             float ratioToCenterHorizontal = marginWidth / imageToPrint.Width;
             float ratioToCenterVertical = marginHeight / imageToPrint.Height;
