@@ -16,6 +16,7 @@ using DortaTro.Scanner.Bridge;
 using DortaTro.Scanner.Properties;
 using MenuItem = DortaTro.Scanner.Bridge.Menus.MenuItem;
 using DortaTro.Scanner.UI.PidsDisplay;
+using DortaTro.Scanner.UI.PidsDisplay.Dialogs;
 using DortaTro.Scanner.UI.PrintingAndImageSaving;
 using DortaTro.XtFramework;
 using NUnit.Framework;
@@ -84,10 +85,21 @@ namespace ScannerTests
             }
         }
 
+        private XtScannerControl module;
+        private Form shell;
+        private ScannerBridgeAdaptor scanner;
+        private DataWorkspace workspace;
+        private Messages messages;
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
         /// <summary>
-        /// Makes the module as the host's ModuleManager does and shows it in a form.
+        /// Makes the module as the host does; once activated it walks to its live data display.
         /// </summary>
-        private static XtScannerControl ShowModule(Messages messages, out Form shell)
+        private void StartModule()
         {
             XtServiceBroker broker = new XtServiceBroker();
             HostServiceProvider hostServices = new HostServiceProvider();
@@ -97,48 +109,15 @@ namespace ScannerTests
             }
             XmlElement config = new XmlDocument().CreateElement("XtModule");
             config.SetAttribute("Name", "XtScannerControl");
-            XtScannerControl module = new XtScannerControl(broker, config);
+            module = new XtScannerControl(broker, config);
+            messages = new Messages();
             UIBase.MessageBoxProvider = messages;
             module.InitializeModule();
             shell = new Form { Size = new Size(1000, 700) };
             shell.Controls.Add(module.Control);
             shell.Show();
-            return module;
-        }
 
-        [Test]
-        public void PrintScreenPrintsTheModule()
-        {
-            // Mono's PrintDialog and PrintDocument need an installed printer.
-            if (PrinterSettings.InstalledPrinters.Count == 0)
-                Assert.Ignore("Printing needs an installed printer (for example CUPS-PDF).");
-            Form shell;
-            XtScannerControl module = ShowModule(new Messages(), out shell);
-            // Answers the modal print dialog with OK on the default printer, as File > Print > Screen is answered.
-            System.Windows.Forms.Timer ok = new System.Windows.Forms.Timer { Interval = 500, Enabled = true };
-            ok.Tick += (s, e) => Application.OpenForms.Cast<Form>().Last().AcceptButton?.PerformClick();
-            try
-            {
-                module.Activate();
-                PrintProvider.PrintControl(module);
-            }
-            finally
-            {
-                ok.Dispose();
-                module.Stop();
-                shell.Dispose();
-            }
-        }
-
-        [Test]
-        public void LiveDataDisplayAndItsCommands()
-        {
-            Messages messages = new Messages();
-            Form shell;
-            XtScannerControl module = ShowModule(messages, out shell);
-
-            ScannerBridgeAdaptor scanner = (ScannerBridgeAdaptor)typeof(XtScannerControl)
-                .GetField("scanner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(module);
+            scanner = Field<ScannerBridgeAdaptor>(module, "scanner");
             Queue<string> choices = new Queue<string>(new[] { "OBD-II / EOBD (all makes)", "2010", "Gasoline", "Engine (OBD-II)", "Data display" });
             scanner.MenuAdaptor.MenuAvailable += (s, e) =>
             {
@@ -149,7 +128,13 @@ namespace ScannerTests
                     scanner.MenuAdaptor.Select(item);
                 }
             };
-            DataWorkspace workspace = AllControls(module).OfType<DataWorkspace>().Single();
+            workspace = AllControls(module).OfType<DataWorkspace>().Single();
+        }
+
+        [Test]
+        public void LiveDataDisplayAndItsCommands()
+        {
+            StartModule();
             ToolStripItem position = workspace.ToolStrip.Items.OfType<ToolStripLabel>().Single();
             Action<string> click = text => workspace.ToolStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == text).PerformClick();
             Func<int> samples = () => scanner.PidsData.SampleCount;
@@ -190,6 +175,70 @@ namespace ScannerTests
 
                 click("Back");
                 WaitFor(() => !workspace.Visible, "the menu");
+            }
+            finally
+            {
+                module.Stop();
+                shell.Dispose();
+            }
+        }
+
+        [Test]
+        public void PrintScreenPrintsTheModule()
+        {
+            // Mono's PrintDialog and PrintDocument need an installed printer.
+            if (PrinterSettings.InstalledPrinters.Count == 0)
+                Assert.Ignore("Printing needs an installed printer (for example CUPS-PDF).");
+            StartModule();
+            // Answers the modal print dialog with OK on the default printer, as File > Print > Screen is answered.
+            System.Windows.Forms.Timer ok = new System.Windows.Forms.Timer { Interval = 500, Enabled = true };
+            ok.Tick += (s, e) => Application.OpenForms.Cast<Form>().Last().AcceptButton?.PerformClick();
+            try
+            {
+                module.Activate();
+                PrintProvider.PrintControl(module);
+            }
+            finally
+            {
+                ok.Dispose();
+                module.Stop();
+                shell.Dispose();
+            }
+        }
+
+        [Test]
+        public void ToolbarPropertiesOpensOnTheFirstItem()
+        {
+            StartModule();
+            try
+            {
+                module.Activate();
+                WaitFor(() => workspace.Visible && scanner.PidsData.SampleCount >= 3, "live data");
+                // The dialog is modal: it is closed as soon as it waits for input.
+                IndividualGraphPropertiesDialog opened = null;
+                EventHandler close = (s, e) => Application.OpenForms.OfType<IndividualGraphPropertiesDialog>().ToList().ForEach(d => (opened = d).Close());
+                Application.Idle += close;
+                // The workspace's own Properties comes before the scanner's (shared graph properties).
+                workspace.ToolStrip.Items.Cast<ToolStripItem>().First(i => i.Text == "Properties").PerformClick();
+                Application.Idle -= close;
+                Assert.AreEqual(Field<PidsDataDisplayController>(module, "pidsController").DataDisplaySystem.DataListFilter.First(), opened.CurrentDataSourceId);
+            }
+            finally
+            {
+                module.Stop();
+                shell.Dispose();
+            }
+        }
+
+        [Test]
+        public void PrintTroubleshooterIsDisabledWithoutATroubleshooter()
+        {
+            StartModule();
+            try
+            {
+                module.Activate();
+                WaitFor(() => workspace.Visible && scanner.PidsData.SampleCount >= 3, "live data");
+                Assert.IsFalse(Field<ToolStripMenuItem>(module, "m_troubleshooterToolStripMenuItem").Enabled);
             }
             finally
             {

@@ -1463,6 +1463,7 @@ namespace DortaTro.Scanner
             // 
             // m_troubleshooterToolStripMenuItem
             // 
+            m_troubleshooterToolStripMenuItem.Enabled = false;
             m_troubleshooterToolStripMenuItem.Name = "m_troubleshooterToolStripMenuItem";
             m_troubleshooterToolStripMenuItem.Size = new System.Drawing.Size(158, 22);
             m_troubleshooterToolStripMenuItem.Text = Properties.Resources.TroubleshooterMenuItem;

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using DortaTro.Scanner.Bridge;
 using DortaTro.Scanner.Bridge.Pids;
@@ -290,7 +291,8 @@ namespace DortaTro.Scanner.UI.PidsDisplay
         {
             var individualGraphPropertiesDialog = new IndividualGraphPropertiesDialog();
             individualGraphPropertiesDialog.Initialise(displaySystem as PidsDataDisplaySystem);
-            individualGraphPropertiesDialog.SetDataSourceId(dataItemId);
+            // int.MinValue (the toolbar's Properties button) opens on the first item of the list.
+            individualGraphPropertiesDialog.SetDataSourceId(dataItemId == int.MinValue ? displaySystem.DataListFilter.First() : dataItemId);
             return individualGraphPropertiesDialog.ShowDialog(parentForm);
         }
 
