@@ -221,6 +221,37 @@ namespace DataViewerTests
         }
 
         [Test]
+        public void MouseOnAGraphDragsItsDraggableMarkerAndTheCursor()
+        {
+            LoadDataFile(Sample("sample.pids"));
+            DataDisplaySystem system = m_controller.DataDisplaySystem;
+            int id = system.DataSource.DataItemIds.First(i => system.DataSource.GetDataItemName(i) == "Vehicle Speed");
+            BradaVio.Graphs.SimpleClient.SimpleGraphMarker high = new BradaVio.Graphs.SimpleClient.SimpleGraphMarker(
+                "High", MarkerOrientation.Horizontal, system.GetGraphPropertiesFor(id).YAxisRange.Maximum, Color.Yellow) { Draggable = true };
+            system.GetGraphPropertiesFor(id).PlotMarkers.Add(high);
+            ScannerAppGraph graph = new ScannerAppGraph { Size = new Size(400, 200) };
+            graph.Initialise(system, id);
+            Bitmap bitmap = new Bitmap(400, 200);
+            Func<int> highRow = () =>
+            {
+                graph.DrawToBitmap(bitmap, graph.ClientRectangle);
+                return Enumerable.Range(0, 200).First(y => bitmap.GetPixel(200, y).ToArgb() == Color.Yellow.ToArgb());
+            };
+            Action<string, int, int> mouse = (name, x, y) => typeof(Control).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(graph, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+
+            int top = highRow();
+            mouse("OnMouseDown", 200, top + 3);
+            mouse("OnMouseMove", 200, top + 50);
+            mouse("OnMouseUp", 200, top + 50);
+            mouse("OnMouseDown", 0, top + 100);
+            mouse("OnMouseMove", 399, top + 100);
+
+            Assert.AreEqual(top + 50, highRow(), 1);
+            Assert.AreEqual(system.DataSource.SampleCount - 1, system.CurrentSampleNumber);
+        }
+
+        [Test]
         public void GraphsPrintOnePageForEachGraphPageRenderer()
         {
             // Mono's PrintDocument reads the paper size from an installed printer even when it
