@@ -246,5 +246,28 @@ namespace ScannerTests
                 shell.Dispose();
             }
         }
+
+        [Test]
+        public void OpenedPidFileShowsOnlyItsOwnSamplesWhileTheEngineStreams()
+        {
+            StartModule();
+            string file = Path.Combine(TestContext.CurrentContext.WorkDirectory, "long.pids");
+            File.WriteAllText(file, "<pids-collection><pid name=\"Loaded\" index=\"900\">"
+                + string.Concat(Enumerable.Range(0, 2000).Select(i => "<sample>" + i + "</sample>")) + "</pid></pids-collection>");
+            try
+            {
+                module.Activate();
+                WaitFor(() => workspace.Visible && scanner.PidsData.SampleCount >= 3, "live data");
+                scanner.PidsData.LoadBuffer(file);
+                Thread.Sleep(1000);
+                Application.DoEvents();
+                CollectionAssert.AreEqual(Enumerable.Range(0, 2000), Enumerable.Range(0, scanner.PidsData.SampleCount).Select(i => scanner.PidsData.GetSample(900, i).Value));
+            }
+            finally
+            {
+                module.Stop();
+                shell.Dispose();
+            }
+        }
     }
 }

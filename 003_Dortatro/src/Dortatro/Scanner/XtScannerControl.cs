@@ -797,6 +797,8 @@ namespace DortaTro.Scanner
                 try
                 {
                     scanner.PidsData.LoadBuffer(openFileDialog.FileName);
+                    // The file is shown at its last sample, also where a trigger in it paused the display during the load.
+                    pidsController.DataDisplaySystem.CurrentSampleNumber = scanner.PidsData.SampleCount - 1;
 
                     // With more than one sample, the display interval spans the whole recording.
                     // For example, 250 samples give an interval of 249. With 0 or 1 samples the

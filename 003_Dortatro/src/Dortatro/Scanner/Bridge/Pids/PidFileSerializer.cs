@@ -128,39 +128,33 @@ namespace DortaTro.Scanner.Bridge.Pids
                 throw new InvalidDataException("Bad Pid data file: " + fileName, e);
             }
 
-            bool paused = pidsData.PausePidsUpdate;
-            pidsData.PausePidsUpdate = false;
-            try
+            // The engine's frames are left out from here on, while the file is read and after it
+            // (it is played back paused); the samples below go in whatever the pause.
+            pidsData.PausePidsUpdate = true;
+            pidsData.Clear();
+            for (int i = 0; i < sampleCount; i++)
             {
-                pidsData.Clear();
-                for (int i = 0; i < sampleCount; i++)
+                foreach (PidRecord pid in pids)
                 {
-                    foreach (PidRecord pid in pids)
+                    double value = i < pid.Values.Count ? pid.Values[i] : double.NaN;
+                    PidSample sample;
+                    if (double.IsNaN(value))
                     {
-                        double value = i < pid.Values.Count ? pid.Values[i] : double.NaN;
-                        PidSample sample;
-                        if (double.IsNaN(value))
-                        {
-                            sample = new PidBlankSample(i + 1);
-                        }
-                        else if (pid.Options != null)
-                        {
-                            sample = new PidStringValue(i + 1, pid.Options[(int)value], string.Join(";", pid.Options), (int)value, false, false);
-                        }
-                        else
-                        {
-                            sample = new PidDoubleValue(i + 1, pid.Units, value, pid.DecimalPlaces, false, false);
-                        }
-                        pidsData.UpdatePidValue(pid.Name, pid.Id, sample);
+                        sample = new PidBlankSample(i + 1);
                     }
-                    // Adds the frame's timestamp and raises SampleCountChanged, as a frame from the
-                    // engine does.
-                    pidsData.SynchroniseUncollectedPids(i + 1);
+                    else if (pid.Options != null)
+                    {
+                        sample = new PidStringValue(i + 1, pid.Options[(int)value], string.Join(";", pid.Options), (int)value, false, false);
+                    }
+                    else
+                    {
+                        sample = new PidDoubleValue(i + 1, pid.Units, value, pid.DecimalPlaces, false, false);
+                    }
+                    pidsData.UpdatePidValue(pid.Name, pid.Id, sample);
                 }
-            }
-            finally
-            {
-                pidsData.PausePidsUpdate = paused;
+                // Adds the frame's timestamp and raises SampleCountChanged, as a frame from the
+                // engine does.
+                pidsData.SynchroniseUncollectedPids(i + 1);
             }
         }
     }

@@ -363,15 +363,6 @@ namespace DortaTro.Scanner.Bridge.Pids
 		/// the timestamp and the sampled value.</param>
 		internal void UpdatePidValue(string pidName, int pidId, PidSample sample)
 		{
-			// If Pids are being paused, then ignore all data coming in
-			if (this.pausePidsUpdate)
-			{
-				// Samples that arrive while paused are dropped, not queued.
-				// SynchroniseUncollectedPids is paused as well, so the paused interval leaves no
-				// timestamps.
-				return;
-			}
-
 			// remove any whitespace from the start and end of the Pid name field
 			// this should remove any true false space appended to the pid at runtime
 			pidName = pidName.Trim();
@@ -435,12 +426,6 @@ namespace DortaTro.Scanner.Bridge.Pids
 		/// <param name="timestamp"></param>
 		internal void SynchroniseUncollectedPids(long timestamp)
 		{
-			// If Pids are being paused, then ignore all data coming in
-			if (this.pausePidsUpdate)
-			{
-				return;
-			}
-
 			// Re-sorting keeps the axis ascending even if a frame timestamp arrives out of order.
 			this.sampleTimestamps.Add(timestamp);
 			this.sampleTimestamps.Sort();
@@ -807,7 +792,7 @@ namespace DortaTro.Scanner.Bridge.Pids
 				// Some Pid values were missing, resynchronise all samples
 				this.SynchroniseAllPidsSamples();
 			}
-			else
+			else if (!this.pausePidsUpdate)
 			{
 				this.SynchroniseUncollectedPids(this.currentSampleTimeStamp);
 			}
