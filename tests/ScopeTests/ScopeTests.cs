@@ -52,12 +52,12 @@ namespace ScopeTests
         }
 
         /// <summary>
-        /// A lab scope simulator that has recorded a full buffer.
+        /// A simulator (a lab scope unless another type is given) that has recorded a full buffer.
         /// </summary>
-        private static ScopeHardwareSimulator RecordedSimulator(out ScopeSettings settings)
+        private static ScopeHardwareSimulator RecordedSimulator(out ScopeSettings settings, ScopeType type = ScopeType.ScopeType_LabScope)
         {
             ScopeHardwareSimulator simulator = new ScopeHardwareSimulator();
-            settings = simulator.CreateScopeSettings(ScopeType.ScopeType_LabScope, PressureUnits.psi, VacuumUnits.inHg, TemperatureUnits.degF);
+            settings = simulator.CreateScopeSettings(type, PressureUnits.psi, VacuumUnits.inHg, TemperatureUnits.degF);
             simulator.ScopeSettings = settings;
             simulator.Open(ScopeInstanceType.ScopeInstanceType_Labscope);
             simulator.StartRecording();
@@ -84,6 +84,22 @@ namespace ScopeTests
                 max = Math.Max(max, p);
             }
             Assert.Less(min, max, "the sine wave changes across a frame");
+            simulator.StopUpdateThread();
+        }
+
+        [Test]
+        public void SimulatorGivesTheDigitalMeterItsValues()
+        {
+            ScopeSettings settings;
+            ScopeHardwareSimulator simulator = RecordedSimulator(out settings, ScopeType.ScopeType_DigitalMeter);
+            DigitalValueList values = null;
+            ManualResetEvent raised = new ManualResetEvent(false);
+            simulator.OnUpdateDigitalValues += (sender, e) => { values = e.DigitalValueList; raised.Set(); };
+
+            simulator.RequestUpdateDigitalValues();
+
+            Assert.IsTrue(raised.WaitOne(5000), "no digital values");
+            Assert.AreEqual(1, values.Count);
             simulator.StopUpdateThread();
         }
 

@@ -1044,10 +1044,11 @@ namespace  Dortatro.Scope.Hardware.Simulator
                                     if (OnUpdateDigitalValues != null)
                                     {
                                         // Plain digital values are produced only for the default
-                                        // scope type or the graphing meter. Other types get no
-                                        // update.
+                                        // scope type, the graphing meter or the digital meter.
+                                        // Other types get no update.
                                         if (m_scopeSettings.ScopeType == default(ScopeType)
-                                            || m_scopeSettings.ScopeType == ScopeType.ScopeType_GraphingMeter)
+                                            || m_scopeSettings.ScopeType == ScopeType.ScopeType_GraphingMeter
+                                            || m_scopeSettings.ScopeType == ScopeType.ScopeType_DigitalMeter)
                                         {
                                             DigitalUpdateEventArgs eventArgs = new DigitalUpdateEventArgs();
                                             eventArgs.DigitalValueList = new DigitalValueList();
