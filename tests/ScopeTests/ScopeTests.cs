@@ -9,6 +9,8 @@ using Dortatro.Scope.Data.Interfaces;
 using Dortatro.Scope.Hardware.Interface;
 using Dortatro.Scope.Hardware.Simulator;
 using Dortatro.Scope.Presentation;
+using Dortatro.Scope.Presentation.Scope;
+using Dortatro.Scope.Presentation.Scope.Trace;
 using Dortatro.Scope.Presentation.Scope.Trigger;
 using DortaTro.XtFramework;
 using NUnit.Framework;
@@ -134,6 +136,18 @@ namespace ScopeTests
 
                 SelectedButton trace2 = (SelectedButton)form.Controls.Find("trace2Button", true)[0];
                 Assert.AreEqual(trace2.SelectedBackColor, trace2.BackColor, "shown selected");
+            }
+        }
+
+        [Test]
+        public void SetupAndManualThresholdDialogsReadTheirButtonImages()
+        {
+            // As ScopeControl.ShowSetupForm and ShowTraceManualThresholdForm create them.
+            using (SetupForm setup = new SetupForm(ScopeHardwareType.ScopeHardwareType_Simulator))
+            using (ManualThresholdForm threshold = new ManualThresholdForm(true))
+            {
+                Assert.IsNotNull(((Button)setup.Controls.Find("changePolarityPositive", true)[0]).Image);
+                Assert.IsNotNull(((Button)threshold.Controls.Find("increaseThresholdButton", true)[0]).Image);
             }
         }
 
