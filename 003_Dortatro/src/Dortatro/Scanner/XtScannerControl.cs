@@ -1890,8 +1890,6 @@ namespace DortaTro.Scanner
         private void OnLoadedPidsFile(object sender, EventArgs e)
         {
             pidsController.DataDisplaySystem.RecordOrPlaybackState = RecordOrPlaybackState.PlaybackDataPaused;
-            // The loaded file shows its own samples only: the engine's frames are not added to it.
-            pidsController.PauseReadingData();
         }
 
         /// <summary>
