@@ -147,13 +147,14 @@ namespace AlmeVel.Converter
                     }
 
                     decimal kbSize = 0; ;
-                    if (fileName.Length > 0 && fileName.Length < 1024)
+                    long fileSize = new FileInfo(isMODIS ? fileName : strPath + @"\" + fileName).Length;
+                    if (fileSize > 0 && fileSize < 1024)
                     {
                         kbSize = 1;
                     }
-                    else if (fileName.Length >= 1024)
+                    else if (fileSize >= 1024)
                     {
-                        kbSize = decimal.Divide(fileName.Length, 1024);
+                        kbSize = decimal.Divide(fileSize, 1024);
                     }
 
                     if (kbSize == 0)
