@@ -1579,7 +1579,7 @@ namespace AlmeVel.Converter
                                 break;
                             case 4:
                                 Convert.ToByte(binaryDataBytes[count + 1]);
-                                if (8 == (8 & value))
+                                if (8 == (8 & Convert.ToByte(binaryDataBytes[count + 1])))
                                     value1 = 0x1;
                                 break;
                         }
