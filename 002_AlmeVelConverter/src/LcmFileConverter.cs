@@ -74,6 +74,7 @@ namespace AlmeVel.Converter
             PIDListDetails.ReadXml(path);
             PIDScalingCount = 0;
             PIDHeaderCount1 = 0;
+            PID13or1DCount = 0;
             fileData = CommonMethods.GetFileData(filePath);
             byte[] bFileData = new byte[Encoding.ASCII.GetByteCount(fileData)];
             bFileData = Encoding.Default.GetBytes(fileData);
@@ -239,7 +240,7 @@ namespace AlmeVel.Converter
                 // Provisional count, used only to size the header arrays in TotalNoOfPIDHeader; it
                 // is replaced after the loop below.
                 ScannerMovieHeaderFormatStructure.PIDCount = (ushort)(iPIDCount + TotalPIDECUCount[i]);
-                iPIDCount = TotalPIDECUCount[i];
+                PIDCountECU[i, 0] = iPIDCount = ScannerMovieHeaderFormatStructure.PIDCount;
             }
 
             TotalNoOfPIDHeader();
@@ -258,8 +259,8 @@ namespace AlmeVel.Converter
 
             for (int i = 0; i < ScannerMovieHeaderFormatStructure.PIDCount; i++)
             {
-                // When the global PID index reaches the count recorded for the current ECU, the
-                // next ECU's ID list and row length take over.
+                // When the global PID index reaches the running total recorded through the current
+                // ECU, the next ECU's ID list and row length take over.
                 if (PIDCountECU[dataCount, 0] == i)
                 {
                     x = 0;
@@ -270,7 +271,7 @@ namespace AlmeVel.Converter
                     binDataBytes = System.Text.Encoding.Default.GetBytes(binaryData);
                     allPIDDataLength = GetDataLengthOfAllPIDS(dataCount);
                     iPIDCount = 0;
-                    testCount = abovePID65Count = (uint)(((ushort)(LcmMovieFormatStructure.PIDDataOffsetECU[0] - LcmMovieFormatStructure.PIDListOffsetECU[0])) - 1);
+                    testCount = abovePID65Count = (uint)(((ushort)(LcmMovieFormatStructure.PIDDataOffsetECU[dataCount] - LcmMovieFormatStructure.PIDListOffsetECU[dataCount])) - 1);
                 }
 
                 x++;
@@ -452,7 +453,7 @@ namespace AlmeVel.Converter
                     PIDNoBytesDisplay = ColName3 + NameCount;
                     // Once an earlier ID 79 sample has set the flag for this graph, the table
                     // formula is not stored, and GetScalingValue substitutes its own for some IDs.
-                    if (isPID4FSupported[PIDGraphCount] == false)
+                    if (PIDGraphCount >= isPID4FSupported.Length || isPID4FSupported[PIDGraphCount] == false)
                         PIDBytesStructure.ScalingData[PIDHeaderIndex] = PIDListDetails.Tables[TableName].Rows[Row][ColName].ToString();
                 }
                 else
@@ -734,7 +735,7 @@ namespace AlmeVel.Converter
 
             // For these IDs, an earlier ID 79 (by graph index) or ID 80 sample switches the
             // formula to a fixed divide.
-            if (isPID4FSupported[index] && ((PIDID >= 0x24 && PIDID <= 0x2B) || (PIDID >= 0x34 && PIDID <= 0x3B) || PIDID == 0x44))
+            if (index < isPID4FSupported.Length && isPID4FSupported[index] && ((PIDID >= 0x24 && PIDID <= 0x2B) || (PIDID >= 0x34 && PIDID <= 0x3B) || PIDID == 0x44))
             {
                 strScalingValue = "(X/65535)";
             }
