@@ -53,9 +53,21 @@ namespace Dortatro.MultiSelector
         {
             // Removal is reported only for the direct child. Its descendants are not reported as
             // removed.
+            StopWatchingControlPopulationFor(e.Control);
             if (ControlRemoved != null)
             {
                 ControlRemoved(this, e);
+            }
+        }
+
+        private void StopWatchingControlPopulationFor(Control containerControl)
+        {
+            containerControl.ControlAdded -= new ControlEventHandler(ContainerControl_ControlAdded);
+            containerControl.ControlRemoved -= new ControlEventHandler(ContainerControl_ControlRemoved);
+
+            foreach (Control innerControl in containerControl.Controls)
+            {
+                StopWatchingControlPopulationFor(innerControl);
             }
         }
     }
