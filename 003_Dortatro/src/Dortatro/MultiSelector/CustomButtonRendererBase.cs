@@ -42,7 +42,7 @@ namespace Dortatro.MultiSelector
                 if (Button.Image != null)
                 {
                     // A GDI copy is made because GDI drawing needs an HBITMAP. The managed Bitmap
-                    // copy itself is never disposed here.
+                    // copy is disposed once the HBITMAP has been taken from it.
                     Bitmap image = new Bitmap(Button.Image);
 
                     // The image sits at (5,5), half the left margin, so it gets the same inset
@@ -50,6 +50,7 @@ namespace Dortatro.MultiSelector
                     Rectangle imageRectangle = new Rectangle(new Point(LEFT_MARGIN_PIX / 2, LEFT_MARGIN_PIX / 2), Button.Image.Size);
 
                     IntPtr hbitmap  = image.GetHbitmap();
+                    image.Dispose();
                     nativeGraphics.DrawBitmap(hbitmap, imageRectangle);
                     NativeMethods.DeleteObject(hbitmap);
 
