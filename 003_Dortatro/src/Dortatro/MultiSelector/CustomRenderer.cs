@@ -37,6 +37,7 @@ namespace Dortatro.MultiSelector
         public virtual void Dispose()
         {
             control.HandleCreated -= new EventHandler(ControlHandleCreated);
+            ReleaseHandle();
             control = null;
         }
 
