@@ -94,11 +94,11 @@ namespace DortaTro.Scanner.Bridge.DTCs
 
         private int ShowDTCStatusDetails()
         {
+            showDTCDetailsReturn = 0;
             DTCStatusDetailsAvailableEventArgs e = new DTCStatusDetailsAvailableEventArgs(dtcStatus);
             InterrogateUser(DTCStatusDetailsAvailable, e);
 
-            // This is only set to -1 by CloseShowDTCDetails and is never reset, so later calls
-            // also return -1.
+            // This is only set to -1 by CloseShowDTCDetails and is reset before each showing.
             return showDTCDetailsReturn;
         }
 
