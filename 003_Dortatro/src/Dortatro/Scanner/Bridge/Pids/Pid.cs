@@ -57,12 +57,11 @@ namespace DortaTro.Scanner.Bridge.Pids
         }
 
         /// <summary>
-        /// The difference of two longs is cast to int, so gaps larger than the int range wrap and
-        /// can yield the wrong sign.
+        /// The timestamps are compared as longs, so gaps of any size yield the correct sign.
         /// </summary>
         internal static int CompareTimestamps(PidSample a, PidSample b)
         {
-            return (int)(a.Timestamp - b.Timestamp);
+            return a.Timestamp.CompareTo(b.Timestamp);
         }
 
         public void Clear()
@@ -101,12 +100,18 @@ namespace DortaTro.Scanner.Bridge.Pids
         }
 
         /// <summary>
-        /// The wrapper reads the live list without taking the lock, so it reflects later additions
-        /// and clears.
+        /// The wrapper holds a copy of the list taken under the lock, so it does not reflect later
+        /// additions and clears.
         /// </summary>
         public ReadOnlyCollection<PidSample> Samples
         {
-            get { return samples.AsReadOnly(); }
+            get
+            {
+                lock (timestampToSampleMap)
+                {
+                    return new List<PidSample>(samples).AsReadOnly();
+                }
+            }
         }
 
         /// <summary>
@@ -115,7 +120,10 @@ namespace DortaTro.Scanner.Bridge.Pids
         /// </summary>
         public bool IsAlwaysRetrieved(int dataItem)
         {
-            return samples.Count > 0 && samples[0].AlwaysRetrieved;
+            lock (timestampToSampleMap)
+            {
+                return samples.Count > 0 && samples[0].AlwaysRetrieved;
+            }
         }
     }
 }
