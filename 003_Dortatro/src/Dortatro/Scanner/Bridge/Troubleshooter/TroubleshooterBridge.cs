@@ -264,19 +264,20 @@ namespace DortaTro.Scanner.Bridge.Troubleshooter
             {
                 //If there is more than one pid list we need to save the refresh until the last pid...
                 bool saveRefreshforLast = (requestedPidLists.Count > 1);
+                int listsLeft = requestedPidLists.Count;
 
                 foreach (PidRequestList pidList in requestedPidLists.Values)
                 {
                     //Refresh the Pids that are maintained by the ShopStream Interfaces...
-                    commandInterface.RefreshPidValues(pidList.SdlNumber, saveRefreshforLast);
+                    commandInterface.RefreshPidValues(pidList.SdlNumber, saveRefreshforLast && (--listsLeft > 0));
 
                     //Get the Pids that I am requesting...
                     foreach (String s in pidList.PidNamesToRetrieve)
                     {
-                        // Duplicate PID names across two SDL lists make Add throw here, because
-                        // the dictionary is keyed by name only.
+                        // The dictionary is keyed by name only, so a name in two SDL lists keeps
+                        // the last value read.
                         String val = Marshal.PtrToStringAnsi(commandInterface.GetPidValue(pidList.SdlNumber, s));
-                        pidValues.Add(s, val);
+                        pidValues[s] = val;
                     }
                 }
             } //lock
@@ -368,9 +369,16 @@ namespace DortaTro.Scanner.Bridge.Troubleshooter
             set 
             { 
                 pidRefreshIntervalMilliseconds = value;
-                // The old timer is replaced without being stopped or unhooked, and the new one has
-                // no elapsed handler until the next registration change re-hooks it.
-                pidRetrievalTimer = new System.Timers.Timer(pidRefreshIntervalMilliseconds);
+                // The old timer is stopped, unhooked and disposed; the new one is hooked up again
+                // if PID lists are registered.
+                lock (requestedPidLists)
+                {
+                    pidRetrievalTimer.Stop();
+                    pidRetrievalTimer.Elapsed -= new ElapsedEventHandler(PidRetrievalTimer_Elapsed);
+                    pidRetrievalTimer.Dispose();
+                    pidRetrievalTimer = new System.Timers.Timer(pidRefreshIntervalMilliseconds);
+                    SetupPidUpdateEventCalls();
+                }
             }
         }
 
@@ -409,9 +417,9 @@ namespace DortaTro.Scanner.Bridge.Troubleshooter
             {
                 if (!isTroubleshooterRunning) throw new ApplicationException("You must wait for the TroubleshooterStart event before registering for Pid events");
 
-                // The short name is expanded first; if no match is found the null result is what
-                // gets stored.
+                // The short name is expanded first; if no match is found nothing is stored.
                 pidName = GetFullPidName(sdlNumber, pidName);
+                if (pidName == null) return;
 
                 if (!requestedPidLists.ContainsKey(sdlNumber))
                 {
