@@ -39,8 +39,8 @@ namespace DortaTro.Scanner.UI
                 // images: margin 6, X 0, icon 16 gives 22.
                 int width = this.Margin.Horizontal + e.Item.Bounds.X;
                 
-                // Requires the item to have an ImageList.
-                if(e.Item.ImageList.Images.Count > 0)
+                // Adds the icon width only when the item has an ImageList with images.
+                if(e.Item.ImageList != null && e.Item.ImageList.Images.Count > 0)
                 {
                     width += e.Item.ImageList.ImageSize.Width;
                 }
@@ -56,7 +56,7 @@ namespace DortaTro.Scanner.UI
             Graphics graphics = Graphics.FromImage(new Bitmap(listViewItem.SubItems[0].Bounds.Width, listViewItem.SubItems[0].Bounds.Height));
             int showTextSizePixels = (int) graphics.MeasureString(listViewItem.Text, Font).Width;
 
-            if (listViewItem.ImageList.Images.Count > 0)
+            if (listViewItem.ImageList != null && listViewItem.ImageList.Images.Count > 0)
             {
                 // Counts as visible only when strictly narrower than column 0 less the icon width.
                 return showTextSizePixels <
