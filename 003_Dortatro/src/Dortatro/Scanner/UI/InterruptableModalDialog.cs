@@ -28,7 +28,6 @@ namespace DortaTro.Scanner.UI
 
         public InterruptableModalDialog()
         {
-            Shutdown += this.OnShutdown;
         }
 
         ~InterruptableModalDialog()
@@ -53,12 +52,14 @@ namespace DortaTro.Scanner.UI
         protected override void OnHandleCreated(EventArgs e)
         {
             this.storedHandle = this.Handle;
+            Shutdown += this.OnShutdown;
             base.OnHandleCreated(e);
         }
 
         protected override void OnHandleDestroyed(EventArgs e)
         {
             this.storedHandle = IntPtr.Zero;
+            Shutdown -= this.OnShutdown;
             base.OnHandleDestroyed(e);
         }
 
