@@ -35,6 +35,8 @@ namespace DortaTro.Scanner.UI.Navigation
         {
             get
             {
+                selectedNodesList.Clear();
+                selectedNodesList.Add(rootSelectionNode);
                 currentSelectionList = rootSelectionList;
                 return GetMenu(rootSelectionList);
             }
