@@ -62,7 +62,7 @@ namespace DortaTro.Scanner.UI.PidsDisplay.Dialogs.NumericEntryControl
             this.tableLayoutPanel1.Controls.Add(this.m_button6, 2, 1);
             this.tableLayoutPanel1.Controls.Add(this.m_button3, 2, 2);
             this.tableLayoutPanel1.Controls.Add(this.m_button9, 2, 0);
-            this.tableLayoutPanel1.Controls.Add(this.m_button0, 0, 3);
+            this.tableLayoutPanel1.Controls.Add(this.m_button0, 1, 3);
             this.tableLayoutPanel1.Controls.Add(this.m_clearButton, 3, 3);
             this.tableLayoutPanel1.Controls.Add(this.m_minusButton, 3, 0);
             this.tableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
