@@ -180,8 +180,9 @@ namespace DortaTro.Scanner.UI.PidsDisplay.Dialogs
             displaySystem.DataDisplayInterval = interval;
 
             // Setting the number of samples to take after trigger.
-            displaySystem.SamplesToTakeAfterTrigger = int.Parse(m_samplesAfterTriggerCombo.Text.
-              Substring(0, m_samplesAfterTriggerCombo.Text.IndexOf(' ')));
+            int spaceIndex = m_samplesAfterTriggerCombo.Text.IndexOf(' ');
+            displaySystem.SamplesToTakeAfterTrigger = int.Parse(spaceIndex < 0 ? m_samplesAfterTriggerCombo.Text :
+              m_samplesAfterTriggerCombo.Text.Substring(0, spaceIndex));
 
             // Set the background and plot color.
             displaySystem.SharedGraphProperties.SetColor(GraphPropertiesOptions.GraphBackground,
