@@ -300,14 +300,15 @@ namespace DortaTro.Scanner.UI.PidsDisplay
         {
             this.DataDisplaySystem.RecordOrPlaybackState = RecordOrPlaybackState.RecordingData;
             // This is removed again in FireExitedDataItemDisplay.
-            MemoryMonitor.MemoryLow += this.OnCollectingDataItemsTooLong;
+            MemoryMonitor.MemoryLow += this.OnMemoryLow;
+            this.collectionTimer.Start();
         }
 
         protected override void FireExitedDataItemDisplay()
         {
             // The memory handler is detached and the long-collection timer stopped before the base
             // raises the exited notification.
-            MemoryMonitor.MemoryLow -= this.OnCollectingDataItemsTooLong;
+            MemoryMonitor.MemoryLow -= this.OnMemoryLow;
             this.collectionTimer.Stop();
             base.FireExitedDataItemDisplay();
         }
@@ -413,7 +414,7 @@ namespace DortaTro.Scanner.UI.PidsDisplay
 
         private System.Windows.Forms.Timer collectionTimer = new System.Windows.Forms.Timer();
 
-        private void OnMemoryLow(object sender, System.Timers.ElapsedEventArgs e)
+        private void OnMemoryLow(object sender, EventArgs e)
         {
             var explanation = Resources.YourSystemIsRunningLowOnMemoryTryClosingSomeApplicationsToFreeUpRAM;
             ShowCollectionLimitDialog(explanation, true);
