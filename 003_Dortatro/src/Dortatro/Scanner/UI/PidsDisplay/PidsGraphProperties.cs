@@ -122,9 +122,9 @@ namespace DortaTro.Scanner.UI.PidsDisplay
             this.lowTriggerMarker.PropertyChanged += 
                 new PropertyChangedEventHandler(LowTriggerMarker_PropertyChanged);
 
-            // Markers always start hidden, even if the trigger is already active, and appear only
-            // when IsTriggerActive next changes to true.
-            this.HideTriggerMarkers();
+            // Markers start visible only if the trigger is already active; otherwise they stay
+            // hidden and appear when IsTriggerActive next changes to true.
+            this.OnIsTriggerActiveChanged();
 
             // Add markers to the list. The UI will internally watch that list
             // for changes and display or hide its internal markers as required.
