@@ -66,9 +66,16 @@ namespace DortaTro.Scanner.UI.ScannerMessageViews.Codes
 
             if (this.manualCodesView)
             {
+                int k = 0;
                 for (int j = 0; j < this.m_codesListView.Items.Count; j++)
                 {
-                    this.selectedManualCodes[j] = Convert.ToByte(this.m_codesListView.Items[j].Checked);
+                    int tag = (int)this.m_codesListView.Items[j].Tag;
+                    if (j < 2 && (tag == -10 || tag == -11))
+                    {
+                        continue;
+                    }
+
+                    this.selectedManualCodes[k++] = Convert.ToByte(this.m_codesListView.Items[j].Checked);
                 }
 
                 this.codeListAdaptor.SaveSelectedCodes();
