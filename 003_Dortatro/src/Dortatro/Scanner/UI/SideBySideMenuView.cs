@@ -373,7 +373,10 @@ namespace DortaTro.Scanner.UI
             // the VIN summary it gets no go-back entry. Every other menu removed after it does get
             // one.
             bool first = !vinSummaryIn;
-            databaseSelectionMenuAdaptor.SetVehicleSelectionProviderMode(VehicleSelectionHandlerMode.GoBack);
+            if (databaseSelectionMenuAdaptor != null)
+            {
+                databaseSelectionMenuAdaptor.SetVehicleSelectionProviderMode(VehicleSelectionHandlerMode.GoBack);
+            }
 
             while (lastMenuControl.Id != e.Id)
             {
