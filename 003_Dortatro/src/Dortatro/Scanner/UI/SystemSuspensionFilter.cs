@@ -242,29 +242,32 @@ namespace DortaTro.Scanner.UI
         {
             switch (msg)
             {
-                // These messages are answered here and not forwarded, so the form never sees them.
+                // The end-session query is answered here and not forwarded; the end-session
+                // notification is forwarded to the previous procedure.
                 // SuspendCancelled is raised whether the answer allows or denies.
                 case WM_QUERYENDSESSION:
                     this.OnSuspendCancelled();
-                    return ReturnAllowOrDeny();
+                    return this.isSuspensionAllowed ? Convert.ToInt32(true) : 0;
 
 
                 case WM_ENDSESSION:
 
                     this.OnSuspendCancelled();
-                    return ReturnAllowOrDeny();
+                    return this.previousMainWindowProc(handleWnd, msg, windowParam, longParam);
 
                 case WM_POWERBROADCAST:
-                    switch (Convert.ToInt32(msg))
+                    switch (windowParam)
                     {
                         case PBT_APMQUERYSUSPEND:
 
-                            // ES_CONTINUOUS alone clears any earlier ES_SYSTEM_REQUIRED, and the
+                            // ES_SYSTEM_REQUIRED is kept while suspension is disallowed, and the
                             // call returns the previous state. After AllowSuspension(false) the
                             // previous state is 0x80000001, which is not ES_CONTINUOUS, so
                             // SuspendCancelled is raised.
                             EXECUTION_STATE setExecutionResult = SetThreadExecutionState(
-                                EXECUTION_STATE.ES_CONTINUOUS);
+                                this.isSuspensionAllowed
+                                    ? EXECUTION_STATE.ES_CONTINUOUS
+                                    : EXECUTION_STATE.ES_SYSTEM_REQUIRED | EXECUTION_STATE.ES_CONTINUOUS);
 
                             if (setExecutionResult != EXECUTION_STATE.ES_CONTINUOUS)
                             {
@@ -279,11 +282,7 @@ namespace DortaTro.Scanner.UI
                             EXECUTION_STATE setExecutionResult1 = SetThreadExecutionState(
                                 EXECUTION_STATE.ES_CONTINUOUS); // Allow suspend.
 
-                            if (setExecutionResult1 != EXECUTION_STATE.ES_CONTINUOUS)
-                            {
-                                // Something went wrong, so prevent suspension.
-                                this.OnSuspendCancelled();
-                            }
+                            this.OnSuspending();
 
                             return ReturnAllowOrDeny();
 
