@@ -17,7 +17,13 @@ namespace DortaTro.Scanner.Win32SDK
         {
             public IntPtr HwndFrom { get; set; }
 
-            public int IdFrom { get; set; }
+            private IntPtr idFrom;
+
+            public int IdFrom
+            {
+                get { return (int)idFrom.ToInt64(); }
+                set { idFrom = new IntPtr(value); }
+            }
 
             public int Code { get; set; }
 
