@@ -153,7 +153,7 @@ namespace Dortatro.Scope.Business
                 bool isMilliScaleConversion = false;
                 
                 string key = pair.Key.Trim().ToUpper();
-                string value = pair.Value.Trim().ToUpper();
+                string value = pair.Value == null ? null : pair.Value.Trim().ToUpper();
                 // Settings are re-read for every key, because each command can replace the
                 // settings object.
                 this.settings = this.settingsCommands.ScopeSettings;
