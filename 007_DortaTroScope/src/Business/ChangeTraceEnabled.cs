@@ -193,7 +193,7 @@ namespace Dortatro.Scope.Business
                     }
                     else if( trace.Id.Value != 1)
                     {
-                        if (trace.Enabled.Value)
+                        if (!trace.Enabled.Value)
                         {
                             trace.ForcedEnabledChange = true;
                             trace.Enabled.Switch();
@@ -248,6 +248,7 @@ namespace Dortatro.Scope.Business
 				Trace trace4 = eventArgs.NewScopeSettings.Traces[new TraceId(4)];
 
 				if (trace4.Enabled.Value && 
+					trace4.Probe != null &&
 					trace4.Probe.Type == TraceProbe.TraceProbeType.PROBE_OHMS &&
 					trace3.Enabled.Value)					
 				{
