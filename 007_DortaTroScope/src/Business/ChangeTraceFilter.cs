@@ -48,12 +48,12 @@ namespace Dortatro.Scope.Business
             var numFilters = traces.NumberOfTracesWithFilterEnabled;
             var numPeakDetects = traces.NumberOfTracesWithPeakDetectEnabled;
             TraceFilter.FilterStatus fs = filter.Value;
-            // if off, make sure we don't exceed either number of filters, or number of peak detects and filters.
-            if (TraceFilter.FilterStatus.Off == filter.Value)
+            // if on, make sure we don't exceed either number of filters, or number of peak detects and filters.
+            if (TraceFilter.FilterStatus.On == filter.Value)
             {
-                // When the sweep makes the two exclusive and this trace's peak detect is off, that
+                // When the sweep makes the two exclusive and this trace's peak detect is active, that
                 // peak detect is taken out of the combined count before testing.
-                if (isPeakDetectAndFilterExclusive && TracePeakDetect.PeakDetectStatus.Off == trace.PeakDetect.Value)
+                if (isPeakDetectAndFilterExclusive && TracePeakDetect.PeakDetectStatus.On == trace.PeakDetect.Value)
                 {
                     numPeakDetects--;
                 }
@@ -159,7 +159,7 @@ namespace Dortatro.Scope.Business
                 for (var i = traces.Count - 1; i >= 0 && numFilters > maxNumberOfFilters; --i)
                 {
                     var trace = traces[i];
-                    if (TraceFilter.FilterStatus.Off == trace.Filter.Value)
+                    if (TraceFilter.FilterStatus.On == trace.Filter.Value)
                     {
                         ChangeFilterStatus(trace, trace.Id, TraceFilter.FilterStatus.Disabled);
                         // Each notification carries the id of the trace actually changed, so
