@@ -47,11 +47,11 @@ namespace Dortatro.Scope.Business
             var numPeakDetects = traces.NumberOfTracesWithPeakDetectEnabled;
             var numFilters = traces.NumberOfTracesWithFilterEnabled;
             TracePeakDetect.PeakDetectStatus pds = peakDetect.Value;
-            if(TracePeakDetect.PeakDetectStatus.Off == peakDetect.Value)
+            if(TracePeakDetect.PeakDetectStatus.On == peakDetect.Value)
             {
-                // When the sweep makes the two exclusive and this trace's filter is off, that
+                // When the sweep makes the two exclusive and this trace's filter is active, that
                 // filter is taken out of the combined count.
-                if(isPeakDetectAndFilterExclusive && TraceFilter.FilterStatus.Off == trace.Filter.Value)
+                if(isPeakDetectAndFilterExclusive && TraceFilter.FilterStatus.On == trace.Filter.Value)
                 {
                     numFilters--;
                 }
@@ -150,7 +150,7 @@ namespace Dortatro.Scope.Business
                 for (int i = traces.Count - 1; i >= 0 && numPD > maxNumberOfPeakDetects; i--)
                 {
                     Trace trace = traces[i];
-                    if (TracePeakDetect.PeakDetectStatus.Off == trace.PeakDetect.Value)
+                    if (TracePeakDetect.PeakDetectStatus.On == trace.PeakDetect.Value)
                     {
                         ChangePeakDetectStatus(trace, trace.Id, TracePeakDetect.PeakDetectStatus.Disabled);
                         eventArgs.TraceIdThatCausedChange = trace.Id;
