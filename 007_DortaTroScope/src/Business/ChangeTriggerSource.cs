@@ -73,8 +73,8 @@ namespace Dortatro.Scope.Business
             Trace traceThatChangeOccurredOn = eventArgs.NewScopeSettings.Traces[eventArgs.TraceIdThatCausedChange];
             Trigger theTriggerSelected = eventArgs.NewScopeSettings.Triggers.SelectedTrigger;
 
-            // status is never assigned after this line, so the event below is not raised when the
-            // trigger falls back to None.
+            // status is set only when the trigger falls back to None, so the event below is raised
+            // only in that case.
             int status = 0;
             // Ids are compared by Value because the two sides may be different objects for the
             // same trace.
@@ -82,6 +82,7 @@ namespace Dortatro.Scope.Business
                 && (theTriggerSelected.AssociatedTrace.Id.Value == traceThatChangeOccurredOn.Id.Value))
             {
                 eventArgs.NewScopeSettings.Triggers.SelectedTrigger = eventArgs.NewScopeSettings.Triggers.NoneTrigger;
+                status = 1;
             }
 
             if ((status != 0) && (OnTriggerSourceChangeEvent != null))
