@@ -1934,6 +1934,16 @@ namespace Dortatro.Scope.Business
             catch (CommunicationException)
             {
                 // Assume we've stopped
+                if (this.playbackState == PlaybackState.Recording)
+                {
+                    this.waveformUpdateThread.Stop();
+                    this.digitalUpdateThread.Stop();
+                    this.rpmUpdateThread.Stop();
+                    this.bufferUpdateThread.Stop();
+                    this.playbackState = PlaybackState.Stopped;
+                    this.hardwareHasData = false;
+                    this.SendPlaybackStatus();
+                }
             }
             catch (Exception e)
             {
@@ -2053,6 +2063,15 @@ namespace Dortatro.Scope.Business
                 }
                 else if (this.scopeSettings != null && this.scopeSettings.ScopeHardwareType == ScopeHardwareType.ScopeHardwareType_OBDELIA_M2 && this.openStatus == OpenStatus.OpenNoComm)
                 {
+                    this.SendPlaybackStatus();
+                }
+                else if (this.openStatus == OpenStatus.OpenNoComm)
+                {
+                    // Update the play thread; the hardware cannot be reached to stop it
+                    this.playUpdateThread.Stop();
+
+                    // Goto stopped
+                    this.playbackState = PlaybackState.Stopped;
                     this.SendPlaybackStatus();
                 }
             }
@@ -3365,6 +3384,7 @@ namespace Dortatro.Scope.Business
             catch (Exception e)
             {
                 Logging.Error("Error Message: ", e);
+                eventArgs = new ScopeSettingsChangeEventArgs((this.openStatus != OpenStatus.Open), this.ScopeSettings, this.ScopeSettings);
                 this.AbortChange(ref eventArgs);
             }
         }
