@@ -293,6 +293,17 @@ namespace Dortatro.Scope.Common.Library
 				// The index is rebuilt after the field is stored, because the calculation reads
 				// the FiringOrder property.
 				m_firingOrder = value;
+				if (value.Split(' ').Length == 1)
+				{
+					foreach (string str in GetFiringOrderTexts())
+					{
+						if (str.Replace(" ", "") == value)
+						{
+							m_firingOrder = str;
+							break;
+						}
+					}
+				}
 
 				CalculateFiringOrderCylinderIndex();
 			}
