@@ -126,11 +126,11 @@ namespace Dortatro.Scope.Common.Library
             }
             else if (probeGain < 0.0)
             {
-                float pg = probeGain;
-                while (pg < 0.0)
+                float pg = -probeGain;
+                while (pg >= 10.0)
                 {
-                    pg = pg * 10.0f;
-                    m_precisionAdjustment++;
+                    pg = (pg / 10.0f);
+                    m_precisionAdjustment--;
                 }
             }
 
