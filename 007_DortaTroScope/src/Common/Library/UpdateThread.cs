@@ -51,6 +51,11 @@ namespace Dortatro.Scope.Common.Library
             if (IsRunning())
                 throw new Exception("UpdateThread.StartRecording: already running");
 
+            // Waits for a previous worker to finish so it cannot miss its abort or clear the
+            // events of this run.
+            if (m_timerThread != null && m_timerThread != Thread.CurrentThread)
+                m_timerThread.Join();
+
             // Clears any leftover abort first; otherwise the new thread would exit on its first
             // check.
             m_eventAbort.Reset();
