@@ -181,14 +181,15 @@ namespace Dortatro.Scope.Data
                     int count = 0;
                     int offset = 0;
 
-                    // Blocks are always 560 rows. In each row the four traces are interleaved, one
+                    // Blocks are as many rows as the source sweep width. In each row the four traces are interleaved, one
                     // 16-bit value per trace, so each row takes 8 bytes of the stream.
-                    var sweepWidth = 560;
+                    var sweepWidth = (int)dataPointCountFromBeforeConvert;
+                    int tempWidth = Math.Max(sweepWidth, (int)dataPointsCountTo);
 
-                    ushort[][] bufferPointsToTemp = new ushort[sweepWidth][];
-                    ushort[][] bufferPointsToTemp1 = new ushort[sweepWidth][];
+                    ushort[][] bufferPointsToTemp = new ushort[tempWidth][];
+                    ushort[][] bufferPointsToTemp1 = new ushort[tempWidth][];
 
-                    for (i = 0; i < sweepWidth; i++)
+                    for (i = 0; i < tempWidth; i++)
                     {
                         bufferPointsToTemp[i] = new ushort[TRACE_COUNT];
                         bufferPointsToTemp1[i] = new ushort[TRACE_COUNT];
@@ -247,7 +248,7 @@ namespace Dortatro.Scope.Data
                                     bufferPointsFrom[k][index] = bufferPointsToTemp[i][k];
                             }
                         }
-                        // After the copy loop i always equals sweepWidth, so each block writes 560
+                        // After the copy loop i always equals sweepWidth, so each block writes sweepWidth
                         // points further along than the one before.
                         if (i == sweepWidth)
                         {
@@ -546,7 +547,7 @@ namespace Dortatro.Scope.Data
                     else
                     {
                         float value = (float)((bufferPoints[k] - m_movieWaveformHeader[idx].calibrationOffset)
-                            * m_movieWaveformHeader[idx].calibrationMultiplier / m_movieWaveformHeader[idx].calibrationDivisor) / additionalDivisor;
+                            * m_movieWaveformHeader[idx].calibrationMultiplier) / (float)(m_movieWaveformHeader[idx].calibrationDivisor) / additionalDivisor;
                         waveFormBuffer.Points[k] = value;
                     }
                 }
