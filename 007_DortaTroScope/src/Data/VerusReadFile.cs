@@ -96,7 +96,7 @@ namespace Dortatro.Scope.Data
             try
             {
                 //Read configuration data
-                System.IO.Stream gzipIn = File.Open(filename, FileMode.Open);
+                System.IO.Stream gzipIn = File.Open(filename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 // zipIn and gzipIn share one file stream, so ReadHeader must run on gzipIn first to
                 // leave the position at the start of the gzip data.
                 zipIn = new System.IO.Compression.GZipStream(gzipIn, System.IO.Compression.CompressionMode.Decompress);
@@ -349,7 +349,7 @@ namespace Dortatro.Scope.Data
             string header = null;
 
             //ascii encode the header and store globally
-            using (System.IO.Stream gzipIn = File.Open(filename, FileMode.Open))
+            using (System.IO.Stream gzipIn = File.Open(filename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             {
                 //Read the ascii stream header
                 ReadHeader(gzipIn, ref readBuf);
