@@ -66,7 +66,7 @@ namespace Dortatro.Scope.Data
 
             try
             {
-                Stream tempStream = File.Open(filename, FileMode.OpenOrCreate);
+                Stream tempStream = File.Open(filename, FileMode.Create);
                 stream = tempStream;
 
                 if(tempStream != null)
@@ -116,7 +116,7 @@ namespace Dortatro.Scope.Data
 
             try
             {
-                Stream tempStream = File.Open(filename, FileMode.OpenOrCreate);
+                Stream tempStream = File.Open(filename, FileMode.Create);
                 stream = tempStream;
 
                 if (tempStream != null)
@@ -226,7 +226,7 @@ namespace Dortatro.Scope.Data
 
             try
             {
-                Stream tempStream = File.Open(filename, FileMode.OpenOrCreate);
+                Stream tempStream = File.Open(filename, FileMode.Create);
                 stream = tempStream;
 
                 if (tempStream != null)
@@ -357,7 +357,7 @@ namespace Dortatro.Scope.Data
 
             try
             {
-                Stream tempStream = File.Open(filename, FileMode.OpenOrCreate);
+                Stream tempStream = File.Open(filename, FileMode.Create);
                 stream = tempStream;
 
                 if (tempStream != null)
