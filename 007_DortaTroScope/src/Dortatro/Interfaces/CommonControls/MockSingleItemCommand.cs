@@ -68,7 +68,7 @@ namespace DortaTro.Interfaces.CommonControls
             int horizontalPaddingTotal = m_panel.Width - (buttonsPerRow * maxWidth);
 
             // With those numbers, (400 - 240) / 4 = 40 px before, between and after the buttons.
-            int columnPadding = horizontalPaddingTotal / (buttonsPerRow + 1);
+            int columnPadding = buttonsPerRow > 0 ? horizontalPaddingTotal / (buttonsPerRow + 1) : BUTTON_START_LOCATION_X;
 
             int tabIndex = STARTING_TAB_INDEX;
 
