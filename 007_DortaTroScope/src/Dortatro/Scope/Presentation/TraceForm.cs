@@ -365,7 +365,7 @@ namespace Dortatro.Scope.Presentation
                 new int[] { 10, 0, 0, 65536 });
             trace3RasterSpacingScrollBar.TabIndex = 2;
             trace3RasterSpacingScrollBar.TabStop = false;
-            trace3RasterSpacingScrollBar.Tag = "1";
+            trace3RasterSpacingScrollBar.Tag = "3";
             trace3RasterSpacingScrollBar.ThumbArea = new Rectangle(0, 64, 30,
                 36);
             trace3RasterSpacingScrollBar.ThumbIdle = Resources

@@ -333,7 +333,7 @@ namespace Dortatro.Scope.Presentation.Scope.Trace
             65536});
             this.trace3RasterSpacingScrollBar.TabIndex = 2;
             this.trace3RasterSpacingScrollBar.TabStop = false;
-            this.trace3RasterSpacingScrollBar.Tag = "1";
+            this.trace3RasterSpacingScrollBar.Tag = "3";
             this.trace3RasterSpacingScrollBar.ThumbArea = new System.Drawing.Rectangle(0, 64, 30, 36);
             this.trace3RasterSpacingScrollBar.ThumbIdle = global::Dortatro.Scope.Presentation.Properties.Resources.uni_nav_bar_large_button_70x40_up;
             this.trace3RasterSpacingScrollBar.ThumbSizeMinimum = 36;
