@@ -1530,7 +1530,7 @@ namespace Dortatro.Scope.Hardware.Dortatro
         /// </summary>
         public Done_Flag DmmGetReading(out long value, bool zerocal)
         {
-            Done_Flag doneFlag = Done_Flag.Success;
+            Done_Flag doneFlag = Done_Flag.Clear;
             long result=0;
             int timout = 5 * 10; // 50 ms max wait
             value = 0;
