@@ -4404,7 +4404,7 @@ namespace Dortatro.Scope.Hardware.Dortatro
         /// </summary>
         internal void WaveformThread()
         {
-            OnUpdateWaveformValues(this, new WaveformUpdateEventArgs());
+            OnUpdateWaveformValues?.Invoke(this, new WaveformUpdateEventArgs());
             ManualResetEvent[] eventHandles =
             {
                 m_eventAbortWaveform,
