@@ -28,6 +28,8 @@ namespace Dortatro.Scope.Hardware.Obdelia
         private ASCIIEncoding m_encoding = new ASCIIEncoding();
         private byte[] m_readLineBuffer = new byte[100];
         private byte[] m_clearBuffer = new byte[1000];
+        private byte[] m_pendingBytes = new byte[100];
+        private int m_pendingCount = 0;
 
         public const int DEFAULT_READ_TIME_OUT_MS = 1000;
 
@@ -219,6 +221,7 @@ namespace Dortatro.Scope.Hardware.Obdelia
 			        int baudRate = 115200;
 
 			        // Create instance
+			        Close();
 			        m_serialPort = new SerialPort(portName, baudRate);
 
                     if (m_serialPort != null)
@@ -452,7 +455,17 @@ namespace Dortatro.Scope.Hardware.Obdelia
                         {
                             // Each read asks only for the room left after count, so data never
                             // overruns the 100-byte buffer.
-                            var readCount = m_socketStream.Read(m_readLineBuffer, count, (m_readLineBuffer.Length - count));
+                            int readCount;
+                            if (m_pendingCount > 0)
+                            {
+                                Array.Copy(m_pendingBytes, 0, m_readLineBuffer, count, m_pendingCount);
+                                readCount = m_pendingCount;
+                                m_pendingCount = 0;
+                            }
+                            else
+                            {
+                                readCount = m_socketStream.Read(m_readLineBuffer, count, (m_readLineBuffer.Length - count));
+                            }
                             if (readCount == 0)
                             {
                                 break;
@@ -464,6 +477,8 @@ namespace Dortatro.Scope.Hardware.Obdelia
                                 {
                                     count++;
                                     foundCR = true;
+                                    m_pendingCount = readCount - (i + 1);
+                                    Array.Copy(m_readLineBuffer, count, m_pendingBytes, 0, m_pendingCount);
                                     break;
                                 }
 
@@ -511,7 +526,14 @@ namespace Dortatro.Scope.Hardware.Obdelia
                 {
                     if (m_socket.Connected)
                     {
-                        if (m_socketStream != null)
+                        if (m_pendingCount > 0)
+                        {
+                            result = Math.Min(length, m_pendingCount);
+                            Array.Copy(m_pendingBytes, 0, buffer, offset, result);
+                            m_pendingCount -= result;
+                            Array.Copy(m_pendingBytes, result, m_pendingBytes, 0, m_pendingCount);
+                        }
+                        else if (m_socketStream != null)
                         {
                             result = m_socketStream.Read(buffer, offset, length);
                         }
@@ -535,6 +557,7 @@ namespace Dortatro.Scope.Hardware.Obdelia
 
             if (m_useSocket)
             {
+                m_pendingCount = 0;
                 if (m_socket != null)
                 {
                     if (m_socket.Connected)
