@@ -821,7 +821,9 @@ namespace Dortatro.Scope.Hardware.Obdelia
 					WaveformUpdateEventArgs args = new WaveformUpdateEventArgs();
 					// Clears the displayed waveform before recording restarts with the new
 					// settings; needs callbacks to be set.
-					m_callbacks.CallbackUpdateWaveforms(args);
+					if (m_callbacks != null) {
+						m_callbacks.CallbackUpdateWaveforms(args);
+					}
 					// A new sweep starts from the first point, so any partial sweep is discarded.
 					m_slowSweepIndex = 0;
 
