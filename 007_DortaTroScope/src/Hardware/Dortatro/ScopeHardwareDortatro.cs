@@ -930,6 +930,9 @@ namespace Dortatro.Scope.Hardware.Dortatro
                 }
                 catch (Exception ex)
                 {
+                    m_ohmsLeadResistances = saveLeadResistance;
+                    m_diodeVoltageOffset = saveDiodeOffset;
+                    calibrated = false;
                     Logging.Error("Error Message: ", ex);
                 }
 

@@ -336,6 +336,14 @@ namespace Dortatro.Scope.Hardware.Obdelia
                 }
                 catch (Exception ex)
                 {
+                    if (channelIndex == 0)
+                    {
+                        hardware.PressureVacuumOffsets1 = previousOffsets;
+                    }
+                    else
+                    {
+                        hardware.PressureVacuumOffsets2 = previousOffsets;
+                    }
                     calibrated = false;
                     Logging.Error("Error Message: ", ex);
                 }
@@ -486,6 +494,8 @@ namespace Dortatro.Scope.Hardware.Obdelia
                 }
                 catch (Exception ex)
                 {
+                    hardware.OhmsLeadResistances = previousResistances;
+                    hardware.DiodeVoltageOffset = previousDiodeOffset;
                     calibrated = false;
                     Logging.Error("Error Message: ", ex);
                 }
