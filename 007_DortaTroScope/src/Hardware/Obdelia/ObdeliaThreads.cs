@@ -106,8 +106,8 @@ namespace Dortatro.Scope.Hardware.Obdelia
         }
 
         /// <summary>
-        /// Signals the threads to stop but does not join them, so they may still be finishing a
-        /// callback after this returns. With no threads running, this counts as success.
+        /// Signals the threads to stop and waits for them to finish, unless called from one of
+        /// them. With no threads running, this counts as success.
         /// </summary>
         public bool Stop()
         {
@@ -120,6 +120,9 @@ namespace Dortatro.Scope.Hardware.Obdelia
                 if (m_hardware != null)
                 {
                     m_hardware.StopRecording();
+                    JoinThread(m_waveformThread);
+                    JoinThread(m_digitalThread);
+                    JoinThread(m_bufferStatusThread);
                     m_waveformThread = null;
                     m_digitalThread = null;
                     m_bufferStatusThread = null;
@@ -618,6 +621,14 @@ namespace Dortatro.Scope.Hardware.Obdelia
         #endregion
 
         #region Private Methodology
+
+        private static void JoinThread(Thread thread)
+        {
+            if (thread != Thread.CurrentThread)
+            {
+                thread.Join();
+            }
+        }
 
         private void Hardware_OnActivateStatusChange(bool isActivate)
         {
