@@ -481,9 +481,12 @@ namespace Dortatro.Scope.Hardware.Obdelia
                     break;
                 case ScopeInstanceType.ScopeInstanceType_ComponentTestScope:
                     this.m_isComponentTestOpen = true;
-                    // Opening a component test marks a scope attempt, so that when the test closes
-                    // the lab-scope instance comes back as open.
-                    this.m_attemptedScopeOpen = true;
+                    // Opening a component test while the lab scope is open marks a scope attempt, so
+                    // that when the test closes the lab-scope instance comes back as open.
+                    if (this.m_isScopeOpen)
+                    {
+                        this.m_attemptedScopeOpen = true;
+                    }
                     break;
                 default:
                     // For an unknown instance type the hardware may already be open and the
@@ -1011,7 +1014,7 @@ namespace Dortatro.Scope.Hardware.Obdelia
                     TraceScaleList scales = this.m_scopeSettings.Traces[traceId].Probe.Scales;
 
                     // find the scale that is greater than or equal to the absolute max being used
-                    for (int i = 0; i < scales.Count - 1; i++)
+                    for (int i = 0; i < scales.Count; i++)
                     {
                         if (absoluteMax <= scales[i].FullScaleValue)
                         {
