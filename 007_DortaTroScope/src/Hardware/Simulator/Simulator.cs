@@ -128,7 +128,7 @@ namespace Dortatro.Scope.Hardware.Simulator
             }
             // The search starts at the delayed position and runs to the buffer end; the second
             // loop covers the part before it, so the whole buffer is scanned once as a ring.
-            for (uint i = index + delayPoints ; i < m_points.Length ; i++)
+            for (uint i = (index + delayPoints) % (uint)m_points.Length ; i < m_points.Length ; i++)
             {
                 // The point before index 0 is the last point, so a crossing across the wrap is
                 // still seen.
@@ -161,7 +161,7 @@ namespace Dortatro.Scope.Hardware.Simulator
             }
             if (result == uint.MaxValue)
             {
-                for (uint i = 0 ; i < index + delayPoints ; i++)
+                for (uint i = 0 ; i < (index + delayPoints) % (uint)m_points.Length ; i++)
                 {
                     uint j = i == 0 ? (uint)m_points.Length - 1 : i - 1 ;
                     switch (m_triggerSlope.Value)
