@@ -70,7 +70,7 @@ namespace Dortatro.Scope.Module.Presentation
                 // for a normal window.
                 Settings1.Default.IsMaximized = f.WindowState == FormWindowState.Maximized;
 
-                Settings1.Default.LastFormState = f.DesktopBounds;
+                Settings1.Default.LastFormState = f.WindowState == FormWindowState.Minimized ? f.RestoreBounds : f.DesktopBounds;
                 Settings1.Default.Save();
             }
         }
