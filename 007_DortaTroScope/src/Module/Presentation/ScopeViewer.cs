@@ -112,7 +112,8 @@ namespace Dortatro.Scope.Module.Presentation
 			if (m.Msg == 0x85 & checkIt)
 			{
 				IntPtr dc = GetWindowDC(m.HWnd);
-
+				try
+				{
 				if (((int)dc != 0) && this.ControlBox && (!this.TopLevel))
 				{
 					Graphics g = Graphics.FromHdc(dc);
@@ -141,9 +142,16 @@ namespace Dortatro.Scope.Module.Presentation
 								g.DrawString(this.Text, textFont, Brushes.White, new Rectangle(rMargin, rMargin * 2, width - lMargin, botMargin));
 								g.DrawRectangle(textPen, new Rectangle(0, 2, width, height));
 								g.Flush();
-								ReleaseDC(m.HWnd, dc);
 							}
 						}
+					}
+				}
+				}
+				finally
+				{
+					if (dc != IntPtr.Zero)
+					{
+						ReleaseDC(m.HWnd, dc);
 					}
 				}
 			}
