@@ -407,12 +407,12 @@ namespace Dortatro.Scope.Presentation.Graph {
                     CalculateFullDigitalValueArea(TranslatedStrings.ValueUnknownDashes);
 
                     //Exceed average UPPER Limit
-                } else if (dataUpdate.IsAverageHighLimitExceeded(dataUpdate.Value) || dataUpdate.Value > trace.Scale.FullScaleValue) {
+                } else if (dataUpdate.IsAverageHighLimitExceeded(dataUpdate.Value) || (trace != null && dataUpdate.Value > trace.Scale.FullScaleValue)) {
                     isDigitalVlaueImage = true;
                     CalculateFullDigitalValueArea(imageUpArrowFive);
 
                     //Exceed average LOWER Limit
-                } else if (dataUpdate.IsAverageLowLimitExceeded(dataUpdate.Value) || dataUpdate.Value < -(trace.Scale.FullScaleValue)) {
+                } else if (dataUpdate.IsAverageLowLimitExceeded(dataUpdate.Value) || (trace != null && dataUpdate.Value < -(trace.Scale.FullScaleValue))) {
                     isDigitalVlaueImage = true;
                     CalculateFullDigitalValueArea(imageDownArrowFive);
 
@@ -531,12 +531,12 @@ namespace Dortatro.Scope.Presentation.Graph {
                     g.DrawString(unitsString, fontProbeUnits, nbrush, rectDigitalValue, drawFormatProbeUnits);
 
                     //Exceed average UPPER Limit
-                } else if (dataUpdate.IsAverageHighLimitExceeded(dataUpdate.Value) || dataUpdate.Value > trace.Scale.FullScaleValue) {
+                } else if (dataUpdate.IsAverageHighLimitExceeded(dataUpdate.Value) || (trace != null && dataUpdate.Value > trace.Scale.FullScaleValue)) {
                     g.DrawImage(imageUpArrowFive, rectDigitalValue, 0, 0, rectDigitalValue.Width, rectDigitalValue.Height, GraphicsUnit.Pixel, imageAttributes);
                     g.DrawString(unitsString, fontProbeUnits, nbrush, rectProbeUnits, drawFormatProbeUnits);
 
                     //Exceed average LOWER Limit
-                } else if (dataUpdate.IsAverageLowLimitExceeded(dataUpdate.Value) || dataUpdate.Value < -(trace.Scale.FullScaleValue)) {
+                } else if (dataUpdate.IsAverageLowLimitExceeded(dataUpdate.Value) || (trace != null && dataUpdate.Value < -(trace.Scale.FullScaleValue))) {
                     g.DrawImage(imageDownArrowFive, rectDigitalValue, 0, 0, rectDigitalValue.Width, rectDigitalValue.Height, GraphicsUnit.Pixel, imageAttributes);
                     g.DrawString(unitsString, fontProbeUnits, nbrush, rectProbeUnits, drawFormatProbeUnits);
                 } else {
@@ -645,7 +645,7 @@ namespace Dortatro.Scope.Presentation.Graph {
             set {
                 // When the scope type changes, the previous reading is cleared so it is not drawn
                 // in the new mode.
-                if (scopeSettings != null && value.ScopeType != scopeSettings.ScopeType) { // When curve select changing, delete mini graph.
+                if (scopeSettings != null && value != null && value.ScopeType != scopeSettings.ScopeType) { // When curve select changing, delete mini graph.
                     Clear();
                 }
                 scopeSettings = value;
