@@ -383,6 +383,8 @@ namespace Dortatro.Scope.Presentation.Graph
 					{
 						// Get the position in the data buffer that is being cursored
 						int cursorPosition = (e.X - this.LeftMargin) + this.grabberClickOffset;
+						if (cursorPosition < 0) cursorPosition = 0;
+						else if (cursorPosition > this.PlotSize.Width) cursorPosition = this.PlotSize.Width;
 					
 						// Get the cursor
 						Cursor cursor = scopeSettings.Cursors[this.cursorIndex];
