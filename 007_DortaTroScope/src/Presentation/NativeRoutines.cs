@@ -79,9 +79,9 @@ namespace Dortatro.Scope.Presentation
         //     A Rectangle structure.
         public Rectangle ToRectangle()
         {
-            // Rectangle takes a width and height, but Right and Bottom are passed here. For
-            // Left=10, Top=5, Right=30, Bottom=20 this gives X=10, Y=5, Width=30, Height=19.
-            return new Rectangle( Left, Top, Right, ( Bottom - 1 ) );
+            // Rectangle takes a width and height, so they are computed from the edges. For
+            // Left=10, Top=5, Right=30, Bottom=20 this gives X=10, Y=5, Width=20, Height=15.
+            return new Rectangle( Left, Top, ( Right - Left ), ( Bottom - Top ) );
         }
     }
 
