@@ -865,6 +865,8 @@ namespace Dortatro.Scope.Presentation
                         throw new Exception("Invalid Button Name");
                     }
             }
+
+            this.ResumeLayout();
         }
 
         /// <summary>
@@ -880,6 +882,8 @@ namespace Dortatro.Scope.Presentation
             // disabled button leaves the rest untouched.
             bool updatedBaseOnButtonState = false;
             string buttonName = ((ToolStripLabel)sender).Name;
+
+            SuspendLayout();
 
             switch (buttonName)
             {
@@ -1857,7 +1861,7 @@ namespace Dortatro.Scope.Presentation
                             playButton.Image = GetImage(playButton, PlaybackButtonState.Disabled);
                         }
                     }
-                    else if ((PlaybackCommands.BufferSize.Value <= PlaybackCommands.FrameSize.Value))
+                    else if (PlaybackCommands == null || (PlaybackCommands.BufferSize.Value <= PlaybackCommands.FrameSize.Value))
                     {
                         HandleNavigationControls(false);
                     } 
@@ -1882,7 +1886,7 @@ namespace Dortatro.Scope.Presentation
                             playButton.Image = GetImage(playButton, PlaybackButtonState.Disabled);
                         }
                     } 
-                    else if (PlaybackCommands.ZoomFrameSize.Value >= PlaybackCommands.BufferSize.Value)
+                    else if (PlaybackCommands == null || PlaybackCommands.ZoomFrameSize.Value >= PlaybackCommands.BufferSize.Value)
                     {
                         playButton.Tag = ButtonDisabledText;
                         playButton.Image = GetImage(playButton, PlaybackButtonState.Disabled);
