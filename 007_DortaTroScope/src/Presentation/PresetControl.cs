@@ -1362,7 +1362,7 @@ namespace Dortatro.Scope.Presentation
             // and consecutive across both. For example, two .vsc files and one .lsc file give 500,
             // 501 and 502.
             int presetValue = 0;
-            FileInfo[] fileInfoVsc = null;
+            FileInfo[] fileInfoVsc = new FileInfo[0];
 
             customPresetList.Clear();
 
