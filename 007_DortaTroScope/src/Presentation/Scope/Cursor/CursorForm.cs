@@ -582,12 +582,16 @@ namespace Dortatro.Scope.Presentation.Scope.Cursor
             this.backButton.Location = new Point(this.backButton.Location.X, height + LargeControlSpace);
 
             // set this size.
-            this.ClientSize = new Size(this.ClientSize.Width, this.showButton.Bottom + this.showButton.Top - this.cursorGroups[1].Bottom);
+            this.ClientSize = new Size(this.ClientSize.Width, this.showButton.Bottom + this.showButton.Top - (this.cursorGroups.Length > 0 ? this.cursorGroups[this.cursorGroups.Length - 1].Bottom : 0));
 
             // The bars are configured before their values are set, so CurrentValue is applied
             // against the final scale.
             this.SetupScrollBars();
-            this.UpdateScrollBarValues();
+            if (this.scopeSettings.Sweep != null)
+            {
+                this.UpdateScrollBarValues();
+            }
+
             this.SetCursorGroupsEnabledState();
         }
 
