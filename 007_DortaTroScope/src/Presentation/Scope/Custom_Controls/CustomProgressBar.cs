@@ -38,10 +38,11 @@ namespace Dortatro.Scope.Presentation.Scope.Custom_Controls
 
             using (Font font = new Font("Arial", 12, FontStyle.Regular, GraphicsUnit.Point))
             {
-                SizeF size = graphics1.MeasureString(string.Format("{0}%", base.Value), font);
+                int percent = base.Maximum > 0 ? (int)Math.Round(100.0 * base.Value / base.Maximum) : 0;
+                SizeF size = graphics1.MeasureString(string.Format("{0}%", percent), font);
                 // Centres the percentage text in the bar; the extra 2 pixels nudge it downward.
                 Point newLocation = new Point((int)(rectangle.Width / 2 - size.Width / 2), (int)(rectangle.Height / 2 - size.Height / 2 + 2));
-                graphics1.DrawString(string.Format("{0}%", base.Value), font, Brushes.Black, newLocation);
+                graphics1.DrawString(string.Format("{0}%", percent), font, Brushes.Black, newLocation);
             }
         }
 
