@@ -131,9 +131,16 @@ namespace Dortatro.Scope.Presentation.Scope
                         // SettingsCommands must be set first.
                         ignitionCylinders = Convert.ToUInt32(selected);
 
-                        // This sets the ignition cylinder count whichever DisplayCylinder mode the
-                        // form was opened in.
-                        SettingsCommands.SetIgnitionNumberOfCylinders(ignitionCylinders);
+                        // This sets the ignition cylinder count in ignition cylinder mode and the
+                        // trigger cylinder in trigger cylinder mode.
+                        if (this.displayCylinder == DisplayCylinder.DisplayCylinder_IgnitionCylinder)
+                        {
+                            SettingsCommands.SetIgnitionNumberOfCylinders(ignitionCylinders);
+                        }
+                        else
+                        {
+                            SettingsCommands.SetTriggerCylinderNumber(new TriggerCylinder(ignitionCylinders));
+                        }
 
                             }
                     break;
