@@ -241,6 +241,8 @@ namespace Dortatro.Scope.Presentation.Scope
                 // The point is offset by the grab point, so the spot under the cursor stays put
                 // while dragging.
                 screenPoint.Offset(-(pointClicked.X), -(pointClicked.Y));
+                Point clientOrigin = this.PointToScreen(Point.Empty);
+                screenPoint.Offset(this.Location.X - clientOrigin.X, this.Location.Y - clientOrigin.Y);
                 Location = screenPoint;
             }
         }

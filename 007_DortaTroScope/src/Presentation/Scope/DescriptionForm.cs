@@ -128,6 +128,8 @@ namespace Dortatro.Scope.Presentation.Scope
             {
                 Point pointMoveTo = PointToScreen(new Point(e.X, e.Y));
                 pointMoveTo.Offset(-pointClicked.X, -pointClicked.Y);
+                Point clientOrigin = PointToScreen(Point.Empty);
+                pointMoveTo.Offset(Location.X - clientOrigin.X, Location.Y - clientOrigin.Y);
                 Location = pointMoveTo;
             }
         }

@@ -155,7 +155,7 @@ namespace Dortatro.Scope.Presentation.Scope
         /// <summary>
         /// The form moves only when both axes have travelled at least AllowedPointOffset pixels.
         /// The new Location is the cursor's screen position minus the grab offset taken in client
-        /// coordinates.
+        /// coordinates, shifted by the offset between the window origin and the client origin.
         /// </summary>
         private void OnFormMouseMove(object sender, MouseEventArgs e)
         {
@@ -165,6 +165,8 @@ namespace Dortatro.Scope.Presentation.Scope
             {
                 Point pointMoveTo = PointToScreen(new Point(e.X, e.Y));
                 pointMoveTo.Offset(-pointClicked.X, -pointClicked.Y);
+                Point clientOrigin = PointToScreen(Point.Empty);
+                pointMoveTo.Offset(Location.X - clientOrigin.X, Location.Y - clientOrigin.Y);
                 Location = pointMoveTo;
             }
         }

@@ -202,6 +202,8 @@ namespace Dortatro.Scope.Presentation.Scope
                     // pointClicked is in client coordinates. Subtracting it keeps the grabbed
                     // point under the cursor instead of jumping the form's corner to the cursor.
                     p.Offset(-pointClicked.X, -pointClicked.Y);
+                    Point clientOrigin = PointToScreen(Point.Empty);
+                    p.Offset(Location.X - clientOrigin.X, Location.Y - clientOrigin.Y);
                     Location = p;
                 }
         }

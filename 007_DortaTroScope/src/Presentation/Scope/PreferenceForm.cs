@@ -288,6 +288,8 @@ namespace Dortatro.Scope.Presentation.Scope
                 // Subtracting the grab point keeps the spot under the cursor fixed while the form
                 // moves.
                 point.Offset(-pointClicked.X, -pointClicked.Y);
+                Point clientOrigin = PointToScreen(Point.Empty);
+                point.Offset(Location.X - clientOrigin.X, Location.Y - clientOrigin.Y);
                 Location = point;
             }
         }

@@ -448,6 +448,8 @@ namespace Dortatro.Scope.Presentation.Scope
                 // Subtracting the grab point keeps the same spot of the form under the cursor.
                 // Without it, the form's top-left corner would jump to the cursor.
                 point.Offset(-this.pointClicked.X, -this.pointClicked.Y);
+                Point clientOrigin = this.PointToScreen(Point.Empty);
+                point.Offset(this.Location.X - clientOrigin.X, this.Location.Y - clientOrigin.Y);
                 this.Location = point;
             }
         }

@@ -594,6 +594,8 @@ namespace Dortatro.Scope.Presentation.Scope
 
                 // offset from original click
                 pointMoveTo.Offset(-pointClicked.X, -pointClicked.Y);
+                Point clientOrigin = this.PointToScreen(Point.Empty);
+                pointMoveTo.Offset(this.Location.X - clientOrigin.X, this.Location.Y - clientOrigin.Y);
 
                 // move the form
                 this.Location = pointMoveTo;

@@ -268,6 +268,8 @@ namespace Dortatro.Scope.Presentation.Scope.Cursor
                     // Subtracting the press offset keeps the same point of the form under the
                     // mouse while it is dragged.
                     pointMoveTo.Offset(-this.pointClicked.X, -this.pointClicked.Y);
+                    Point clientOrigin = this.PointToScreen(Point.Empty);
+                    pointMoveTo.Offset(this.Location.X - clientOrigin.X, this.Location.Y - clientOrigin.Y);
                     this.Location = pointMoveTo;
                 }
             }

@@ -204,6 +204,8 @@ namespace Dortatro.Scope.Presentation.Scope.Sweep
             {
                System.Drawing.Point pointMoveTo = this.PointToScreen(new System.Drawing.Point(e.X, e.Y));
                pointMoveTo.Offset(-pointClicked.X, -pointClicked.Y);
+               System.Drawing.Point clientOrigin = this.PointToScreen(System.Drawing.Point.Empty);
+               pointMoveTo.Offset(this.Location.X - clientOrigin.X, this.Location.Y - clientOrigin.Y);
                this.Location = pointMoveTo;
             }
          }

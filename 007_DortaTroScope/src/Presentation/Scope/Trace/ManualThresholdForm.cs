@@ -300,6 +300,8 @@ namespace Dortatro.Scope.Presentation.Scope.Trace
                     // cursor rather than jumping to the form's top-left corner.
                     Point location = this.PointToScreen(new Point(e.X, e.Y));
                     location.Offset(-this.pointClicked.X, -this.pointClicked.Y);
+                    Point clientOrigin = this.PointToScreen(Point.Empty);
+                    location.Offset(this.Location.X - clientOrigin.X, this.Location.Y - clientOrigin.Y);
                     this.Location = location;
                 }
             }

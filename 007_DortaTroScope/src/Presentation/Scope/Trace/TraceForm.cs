@@ -547,10 +547,12 @@ namespace Dortatro.Scope.Presentation.Scope.Trace
             if (Math.Abs(e.X - this.pointClicked.X) >= AllowedPointOffset && Math.Abs(e.Y - this.pointClicked.Y) >= AllowedPointOffset && this.dragging)
             {
                 // Subtracting the grab point keeps the spot first clicked under the cursor. For
-                // example, clicked at (50, 10) with the cursor at screen (700, 300), the form goes
-                // to (650, 290).
+                // example, clicked at (50, 10) with the cursor at screen (700, 300), the client
+                // area goes to (650, 290).
                 Point point = PointToScreen(new Point(e.X, e.Y));
                 point.Offset(-this.pointClicked.X, -this.pointClicked.Y);
+                Point clientOrigin = PointToScreen(Point.Empty);
+                point.Offset(Location.X - clientOrigin.X, Location.Y - clientOrigin.Y);
                 Location = point;
             }
         }

@@ -196,6 +196,8 @@ namespace Dortatro.Scope.Presentation.Scope.Trace
                 Point pt = PointToScreen(new Point(e.X, e.Y));
                 // Subtracting the click offset keeps the grabbed point under the cursor.
                 pt.Offset(-pointClicked.X, -pointClicked.Y);
+                Point clientOrigin = PointToScreen(Point.Empty);
+                pt.Offset(Location.X - clientOrigin.X, Location.Y - clientOrigin.Y);
                 Location = pt;
                 }
             }

@@ -203,6 +203,8 @@ namespace Dortatro.Scope.Presentation.Scope.Trigger
                 // The window is offset by the point where the mouse was first pressed, so the
                 // grabbed spot stays under the cursor.
                 newLocation.Offset(-pointClicked.X, -pointClicked.Y);
+                Point clientOrigin = PointToScreen(Point.Empty);
+                newLocation.Offset(Location.X - clientOrigin.X, Location.Y - clientOrigin.Y);
                 Location = newLocation;
             }
         }

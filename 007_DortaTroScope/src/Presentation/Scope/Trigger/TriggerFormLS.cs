@@ -298,6 +298,8 @@ namespace Dortatro.Scope.Presentation.Scope.Trigger
                 // Subtracting the grab offset turns the cursor's screen position into the form's
                 // new top-left corner.
                 newPoint.Offset(-pointClicked.X, -pointClicked.Y);
+                Point clientOrigin = PointToScreen(Point.Empty);
+                newPoint.Offset(Location.X - clientOrigin.X, Location.Y - clientOrigin.Y);
                 Location = newPoint;
             }
         }
