@@ -179,16 +179,29 @@ namespace Dortatro.Scope.Presentation.Scope.Trace
                 foreach (Dortatro.Scope.Common.Library.Trace trace in scopeSettings.Traces)
                 {
                     int idValue = trace.Id.Value;
-                    // Tab pages are matched to traces by position: trace id N goes to page N-1.
+                    // A page already tagged with this trace id is reused. Otherwise tab pages are
+                    // matched to traces by position: trace id N goes to page N-1.
                     // Ids that are zero, negative, larger than the page count or print as empty
                     // are skipped, so their page keeps its designer Tag.
-                    if ((trace.Id.ToString() != String.Empty) && (idValue > 0) && (idValue <= tabMain.TabPages.Count))
+                    TabPage tracePage = null;
+                    foreach (TabPage tabPage in tabMain.TabPages)
+                    {
+                        if ((trace.Id.ToString() != String.Empty) && (tabPage.Tag.ToString() == trace.Id.ToString()))
+                        {
+                            tracePage = tabPage;
+                        }
+                    }
+                    if ((tracePage == null) && (trace.Id.ToString() != String.Empty) && (idValue > 0) && (idValue <= tabMain.TabPages.Count))
+                    {
+                        tracePage = tabMain.TabPages[idValue - 1];
+                    }
+                    if (tracePage != null)
                     {
                         // Tagging a page with its trace id is what lets the removal loop below
                         // keep it; a page still carrying an empty Tag is treated as having no
                         // trace.
-                        tabMain.TabPages[idValue - 1].Tag = trace.Id;
-                        tabMain.TabPages[idValue - 1].Text = Dortatro.Scope.Presentation.Properties.Resources.TraceForm_TabText.Replace("{0}", trace.Id.Value.ToString());
+                        tracePage.Tag = trace.Id;
+                        tracePage.Text = Dortatro.Scope.Presentation.Properties.Resources.TraceForm_TabText.Replace("{0}", trace.Id.Value.ToString());
                     }
                 }
                 // Runs from the last page to the first so that RemoveAt does not shift the indexes
