@@ -75,6 +75,7 @@ namespace Dortatro.Scope.Presentation.Scope
             this.MouseMove += OnFormMouseMove;
             FormClosing += OnFormClosing;
             this.Layout += OnFormLayout;
+            this.Shown += (sender, e) => this.Layout -= OnFormLayout;
 
             this.backButton.Click += ButtonClickHandler;
             this.exitButton.Click += ButtonClickHandler;

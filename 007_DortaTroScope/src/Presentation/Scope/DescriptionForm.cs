@@ -28,6 +28,7 @@ namespace Dortatro.Scope.Presentation.Scope
             MouseUp += OnFormMouseUp;
             MouseMove += OnFormMouseMove;
             Layout += OnFormLayout;
+            Shown += (sender, e) => Layout -= OnFormLayout;
             okButton.Click += ButtonClickHandler;
         }
 
@@ -79,9 +80,9 @@ namespace Dortatro.Scope.Presentation.Scope
         }
 
         /// <summary>
-        /// Runs on every layout pass. A negative stored percentage on either axis keeps the
-        /// screen-centred position. Otherwise 49.4792 on a 1920-wide screen with width 300 maps
-        /// back to X 800.
+        /// Runs on every layout pass until the form is shown. A negative stored percentage on
+        /// either axis keeps the screen-centred position. Otherwise 49.4792 on a 1920-wide screen
+        /// with width 300 maps back to X 800.
         /// </summary>
         private void OnFormLayout(object sender, LayoutEventArgs e)
         {

@@ -32,6 +32,7 @@ namespace Dortatro.Scope.Presentation.Scope
             // only by its event-args type.
             FormClosing += OnFormLayout;
             Layout += OnFormLayout;
+            Shown += (sender, e) => Layout -= OnFormLayout;
             MouseDown += OnFormMouseDown;
             MouseUp += OnFormMouseUp;
             MouseMove += OnFormMouseMove;
@@ -117,9 +118,9 @@ namespace Dortatro.Scope.Presentation.Scope
         }
 
         /// <summary>
-        /// Runs on every layout pass. A negative stored value on either axis keeps the screen
-        /// centre. Otherwise the saved percentage is turned back into a top-left corner by
-        /// subtracting half the form size.
+        /// Runs on every layout pass until the form is shown. A negative stored value on either
+        /// axis keeps the screen centre. Otherwise the saved percentage is turned back into a
+        /// top-left corner by subtracting half the form size.
         /// </summary>
         private void OnFormLayout(object sender, LayoutEventArgs e)
         {

@@ -30,6 +30,7 @@ namespace Dortatro.Scope.Presentation.Scope
             MouseMove += new MouseEventHandler(OnFormMouseMove);
             FormClosing += new FormClosingEventHandler(OnFormClosing);
             Layout += new LayoutEventHandler(OnFormLayout);
+            Shown += (sender, e) => Layout -= new LayoutEventHandler(OnFormLayout);
 			backButton.Click += new EventHandler(this.ButtonClickHandler);
 			exitButton.Click += new EventHandler(this.ButtonClickHandler);
         }

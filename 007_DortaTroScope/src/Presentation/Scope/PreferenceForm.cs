@@ -136,6 +136,7 @@ namespace Dortatro.Scope.Presentation.Scope
 
             Load += OnFormLoad;
             Layout += OnFormLayout;
+            Shown += (sender, e) => Layout -= OnFormLayout;
             MouseDown += OnFormMouseDown;
             MouseUp += OnFormMouseUp;
             MouseMove += OnFormMouseMove;

@@ -139,6 +139,7 @@ namespace Dortatro.Scope.Presentation.Scope
             this.Load += this.Form_Load;
             this.FormClosing += this.Form_Closing;
             this.Layout += this.Form_Layout;
+            this.Shown += (sender, e) => this.Layout -= this.Form_Layout;
             this.MouseDown += this.Form_MouseDown;
             this.MouseUp += this.Form_MouseUp;
             this.MouseMove += this.Form_MouseMove;
@@ -399,8 +400,8 @@ namespace Dortatro.Scope.Presentation.Scope
         }
 
         /// <summary>
-        /// Runs on every layout pass and moves the form to the stored centre each time. This setter
-        /// replaces StartPosition.
+        /// Runs on every layout pass until the form is shown and moves the form to the stored
+        /// centre each time. This setter replaces StartPosition.
         /// </summary>
         private void Form_Layout(object sender, LayoutEventArgs e)
         {

@@ -282,6 +282,7 @@ namespace Dortatro.Scope.Presentation.Scope
             this.Load += new System.EventHandler(this.OnFormLoad);
             this.FormClosing += new FormClosingEventHandler(this.OnFormClosing);
             this.Layout += new LayoutEventHandler(this.OnFormLayout);
+            this.Shown += (sender, e) => this.Layout -= new LayoutEventHandler(this.OnFormLayout);
             this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.OnFormMouseDown);
             this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.OnFormMouseUp);
             this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.OnFormMouseMove);
@@ -540,8 +541,8 @@ namespace Dortatro.Scope.Presentation.Scope
                 y = (int)(((percentScreenY * Screen.GetBounds(this).Height) / 100.0) - (this.Height / 2));
             }
 
-            // This runs on every Layout event, not only the first. Any relayout moves the form
-            // back to the stored spot, and a drag only sticks once the close saves the new centre.
+            // This runs on every Layout event until the form is shown, so a later relayout keeps
+            // the spot the user dragged the form to.
             this.SetBounds(x, y, this.Width, this.Height, BoundsSpecified.Location);
         }
 

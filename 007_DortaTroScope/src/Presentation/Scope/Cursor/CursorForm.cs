@@ -82,6 +82,7 @@ namespace Dortatro.Scope.Presentation.Scope.Cursor
             this.Load += this.OnFormLoad;
             this.FormClosing += this.OnFormClosing;
             this.Layout += this.OnFormLayout;
+            this.Shown += (sender, e) => this.Layout -= this.OnFormLayout;
             this.MouseDown += this.OnFormMouseDown;
             this.MouseUp += this.OnFormMouseUp;
             this.MouseMove += this.OnFormMouseMove;

@@ -35,6 +35,7 @@ namespace Dortatro.Scope.Presentation.Scope.Sweep
          this.Load += new System.EventHandler(OnFormLoad);
          this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(OnFormClosing);
          this.Layout += new System.Windows.Forms.LayoutEventHandler(OnFormLayout);
+         this.Shown += (sender, e) => this.Layout -= new System.Windows.Forms.LayoutEventHandler(OnFormLayout);
          this.MouseDown += new System.Windows.Forms.MouseEventHandler(OnFormMouseDown);
          this.MouseUp += new System.Windows.Forms.MouseEventHandler(OnFormMouseUp);
          this.MouseMove += new System.Windows.Forms.MouseEventHandler(OnFormMouseMove);

@@ -107,6 +107,7 @@ namespace Dortatro.Scope.Presentation.Scope.Trace
             this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.OnFormMouseMove);
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.OnFormClosing);
             this.Layout += new System.Windows.Forms.LayoutEventHandler(this.OnFormLayout);
+            this.Shown += (sender, e) => this.Layout -= new System.Windows.Forms.LayoutEventHandler(this.OnFormLayout);
 
             //Button click events
             this.backButton.Click += new EventHandler(this.ButtonClickHandler);

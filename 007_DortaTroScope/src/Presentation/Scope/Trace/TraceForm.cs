@@ -178,6 +178,7 @@ namespace Dortatro.Scope.Presentation.Scope.Trace
             FormClosing += this.OnFormClosing;
             Resize += this.OnFormResize;
             Layout += this.OnFormLayout;
+            Shown += (sender, e) => Layout -= this.OnFormLayout;
             MouseDown += this.OnFormMouseDown;
             MouseUp += this.OnFormMouseUp;
             MouseMove += this.OnFormMouseMove;
@@ -519,8 +520,8 @@ namespace Dortatro.Scope.Presentation.Scope.Trace
                 y = (int)((y1 * Screen.GetBounds(this).Height / 100) - (this.Height / 2));
             }
 
-            // Only the location is changed, so the size stays as it is. Because this runs on every
-            // Layout event, a layout pass moves the form back to the stored or centred spot.
+            // Only the location is changed, so the size stays as it is. This runs until the form
+            // is shown, so later layout passes keep the position the user chose.
             SetBounds(x, y, this.Width, this.Height, BoundsSpecified.Location);
         }
 

@@ -37,6 +37,7 @@ namespace Dortatro.Scope.Presentation.Scope.Trace
 
             FormClosing += OnFormClosing;
             Layout += OnFormLayout;
+            Shown += (sender, e) => Layout -= OnFormLayout;
 
             // Hook up events.
             backButton.Click += new EventHandler(this.ButtonClickHandler);
@@ -134,8 +135,8 @@ namespace Dortatro.Scope.Presentation.Scope.Trace
             }
 
         /// <summary>
-        /// Runs on every layout pass. It recomputes the location from the stored centre, or centres
-        /// on the screen when no centre is stored.
+        /// Runs on every layout pass until the form is shown. It recomputes the location from the
+        /// stored centre, or centres on the screen when no centre is stored.
         /// </summary>
         private void OnFormLayout(object sender, LayoutEventArgs e)
             {

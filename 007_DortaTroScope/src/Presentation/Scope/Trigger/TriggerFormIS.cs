@@ -37,6 +37,7 @@ namespace Dortatro.Scope.Presentation.Scope.Trigger
             this.Load += new EventHandler(OnFormLoad);
             this.FormClosing += new FormClosingEventHandler(OnFormClosing);
             this.Layout += new LayoutEventHandler(OnFormLayout);
+            this.Shown += (sender, e) => this.Layout -= new LayoutEventHandler(OnFormLayout);
             this.MouseDown += new MouseEventHandler(this.OnFormMouseDown);
             this.MouseUp += new MouseEventHandler(this.OnFormMouseUp);
             this.MouseMove += new MouseEventHandler(this.OnFormMouseMove);

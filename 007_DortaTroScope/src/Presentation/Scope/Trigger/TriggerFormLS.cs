@@ -48,6 +48,7 @@ namespace Dortatro.Scope.Presentation.Scope.Trigger
             Load += new System.EventHandler(Form_Load);
             FormClosing += new FormClosingEventHandler(Form_Closing);
             Layout += new LayoutEventHandler(Form_Layout);
+            Shown += (sender, e) => Layout -= new LayoutEventHandler(Form_Layout);
             MouseDown += new MouseEventHandler(Form_MouseDown);
             MouseUp += new MouseEventHandler(Form_MouseUp);
             MouseMove += new MouseEventHandler(Form_MouseMove);
@@ -246,9 +247,9 @@ namespace Dortatro.Scope.Presentation.Scope.Trigger
         }
 
         /// <summary>
-        /// Runs on every layout pass and recentres the form each time. It uses the saved centre
-        /// percentage when both saved values are zero or above, and otherwise centres the form on
-        /// the screen.
+        /// Runs on every layout pass until the form is shown and recentres the form each time. It
+        /// uses the saved centre percentage when both saved values are zero or above, and otherwise
+        /// centres the form on the screen.
         /// </summary>
         private void Form_Layout(object sender, LayoutEventArgs e)
         {
