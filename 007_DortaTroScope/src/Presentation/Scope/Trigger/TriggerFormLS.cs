@@ -843,9 +843,9 @@ namespace Dortatro.Scope.Presentation.Scope.Trigger
                 levelValueDisplay.Text = levelValue.ToString("#,##0.00");
             }
 
-            // The delay text depends on the playback zoom compression. Without playback commands,
-            // the delay label keeps its previous text.
-            if (this.playbackCommands != null)
+            // The delay text depends on the playback zoom compression. Without playback commands
+            // or a sweep, the delay label keeps its previous text.
+            if (this.playbackCommands != null && scopeSettings.Sweep != null)
             {
                 Dortatro.Scope.Common.Library.BufferPosition frameSize = playbackCommands.FrameSize;
                 Dortatro.Scope.Common.Library.BufferPosition bufferSize = playbackCommands.BufferSize;
