@@ -2060,17 +2060,16 @@ namespace Dortatro.Scope.Presentation
             uint zoomFrameSize = (uint) (scopeBusiness.FrameSize.Value * compression);
             uint startPosition = 0;
 
-            // This condition reads the stored focus, not the parameter. When zoomed fully out, or
+            // This condition reads the focus parameter. When zoomed fully out, or
             // when the focus is within half a frame of the start, the window starts at 0, which
             // avoids an unsigned underflow.
             if ((zoomFactor.Value != ZoomFactor.Zoom.Out) &&
-                (this.zoomFocusPosition.Value > (zoomFrameSize / 2)))
+                (zoomFocusPosition.Value > (zoomFrameSize / 2)))
             {
                 startPosition = zoomFocusPosition.Value - (zoomFrameSize / 2);
             }
 
-            // The new focus is stored only after the start position has been computed from the old
-            // one.
+            // The new focus is stored after the start position has been computed.
             this.zoomFocusPosition = zoomFocusPosition;
 
             // Invoke tasks related to Zoom
