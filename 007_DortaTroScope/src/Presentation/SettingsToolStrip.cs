@@ -314,12 +314,16 @@ namespace Dortatro.Scope.Presentation
                 this.cursorForm.ScopeSettings = this.scopeSettings;
                 // ShowDialog blocks until the form closes. The form is then disposed and the
                 // reference cleared, so the next click builds a fresh one.
-                this.cursorForm.ShowDialog(this);
-
                 this.cursorForm.Waveforms = this.waveforms;
-                this.cursorForm.Dispose();
+                CursorForm shownForm = this.cursorForm;
+                shownForm.ShowDialog(this);
 
-                this.cursorForm = null;
+                shownForm.Dispose();
+
+                if (this.cursorForm == shownForm)
+                {
+                    this.cursorForm = null;
+                }
             }
         }
 
