@@ -366,8 +366,10 @@ namespace Dortatro.Scope.Presentation
         {
             // A theme is opened only when the OS has theming on, the application renders with
             // visual styles, and no handle was passed in. A passed-in handle is used as given.
+            bool openedTheme = false;
             if (NativeRoutines.IsThemeActive() == 1 && Application.RenderWithVisualStyles && theme == IntPtr.Zero)
             {
+                openedTheme = true;
                 // The opened handle is held in the parameter copy, so the caller does not receive
                 // it.
                 theme = NativeRoutines.OpenThemeData(handle, "Scrollbar");
@@ -386,6 +388,10 @@ namespace Dortatro.Scope.Presentation
                 {
                     DrawVerticalScrollbarSystem(graphics, theme, clientRect,
                         barArea, arrowUpArea, arrowDownArea, thumbArea, enabled);
+                }
+                if (openedTheme)
+                {
+                    NativeRoutines.CloseThemeData(theme);
                 }
             }
             else
