@@ -50,6 +50,8 @@ namespace TALTANOR.Update
 			// The installer starts before listeners hear of the apply, and CloseApp is set so they
 			// shut the app down and let the installer replace it.
 			LaunchUpdateInstaller(update.FullPath);
+			if (State == UpdateState.ERROR)
+				return;
 			if (m_updateApplyBegin != null)
 				m_updateApplyBegin(this, e);
 		}
@@ -61,8 +63,8 @@ namespace TALTANOR.Update
 			// throws.
 			CommonUtilities.stopTALTANORAutoStart();
 
-			// Launch failures are only logged; the caller still raises the begin event and the
-			// state stays APPLYING.
+			// Launch failures are logged, raise the failure event and set ERROR; the caller then
+			// skips the begin event.
 			try
 			{
 				if (!String.IsNullOrWhiteSpace(sInstallerPath))  
@@ -74,11 +76,19 @@ namespace TALTANOR.Update
 				else
 				{
 					Logger.WriteLine("Shell: Error No Installer Path.");
+					UpdateEventArgs.UpdateFailedEventArgs pArgs = new UpdateEventArgs.UpdateFailedEventArgs(new InvalidOperationException("No installer path."), State, "", PayloadType.Install);
+					State = UpdateState.ERROR;
+					if (m_updateFailed != null)
+						m_updateFailed(this, pArgs);
 				}
 			}
 			catch (Exception excep)
 			{
 				Logger.WriteLine("Shell: Proc Start Error:" + excep.Message);
+				UpdateEventArgs.UpdateFailedEventArgs fArgs = new UpdateEventArgs.UpdateFailedEventArgs(excep, State, "", PayloadType.Install);
+				State = UpdateState.ERROR;
+				if (m_updateFailed != null)
+					m_updateFailed(this, fArgs);
 			}
 
 			Logger.WriteLine("AppUpdater: Exit LaunchUpdateInstaller.");
