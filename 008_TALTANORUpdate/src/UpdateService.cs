@@ -128,12 +128,14 @@ namespace TALTANOR.Update {
             if (BackGroundCheckInProgress)
             {
                 canceled = true;
-                resetSnC.Set();
+                if (resetSnC != null)
+                    resetSnC.Set();
             }
 
-            // updateManager is assigned only by DoUpdate or a background check, so calling Cancel
-            // before either has run dereferences null.
-            updateManager.CancelUpdate(false);
+            // updateManager is assigned only by DoUpdate or a background check, so there is
+            // nothing to cancel before either has run.
+            if (updateManager != null)
+                updateManager.CancelUpdate(false);
         }
         /// <summary>
         /// Gets if an update is currently in progress.
@@ -292,9 +294,9 @@ namespace TALTANOR.Update {
         }
 
         void BatchUpdate(object arg) {
-            // The cast yields null for any IList that is not a List<IUpdater>, which makes the
-            // foreach throw; DoBackgroundCheck(IUpdater) always passes a List.
-            List<IUpdater> updaters = arg as List<IUpdater>;
+            // Both DoBackgroundCheck overloads pass an IList<IUpdater>, so the cast accepts any
+            // implementation of it.
+            IList<IUpdater> updaters = arg as IList<IUpdater>;
             // The thread waits a second before checking the running state.
             System.Threading.Thread.Sleep(1000);
             // Cleared only here, so a cancel from an earlier batch does not stop this one.
