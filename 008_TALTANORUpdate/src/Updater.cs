@@ -140,7 +140,9 @@ namespace TALTANOR.Update {
         /// Cancels the updating process
         /// </summary>
         public virtual void Cancel() {
-            this.State = UpdateState.cancelled;
+            if (!this.WebCtrl.IsBusy) {
+                this.State = UpdateState.cancelled;
+            }
             this.WebCtrl.CancelDownload();
         }
 

@@ -443,7 +443,7 @@ namespace TALTANOR.Update
         /// <param name="e">The e<see cref="System.ComponentModel.AsyncCompletedEventArgs">AsyncCompletedEventArgs</see> .</param>
         private void DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
-            if (e.Error != null)
+            if (e.Error != null && !e.Cancelled)
             {
                 this.Failed?.Invoke(this, e, e.Error);
             }
