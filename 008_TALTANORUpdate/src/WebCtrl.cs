@@ -236,8 +236,8 @@ namespace TALTANOR.Update
                 else
                 {
                     // On a foreground thread the result arrives later through
-                    // DownloadStringCompleted, which always reports UpdateCheckComplete as true.
-                    this.m_Client.DownloadStringAsync(uri);
+                    // DownloadStringCompleted, which reports the caller's fromCheckComplete flag.
+                    this.m_Client.DownloadStringAsync(uri, fromCheckComplete);
                     this.OnDownloading();
                 }
             }
@@ -432,7 +432,9 @@ namespace TALTANOR.Update
             }
             else
             {
-                this.StringComplete?.Invoke(this, new WebCtrlDLStringCompleteEventArgs(), e.Result);
+                WebCtrlDLStringCompleteEventArgs args = new WebCtrlDLStringCompleteEventArgs();
+                args.UpdateCheckComplete = (e.UserState as bool?) == true;
+                this.StringComplete?.Invoke(this, args, e.Result);
             }
         }
 
