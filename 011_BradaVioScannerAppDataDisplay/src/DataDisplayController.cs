@@ -24,6 +24,7 @@ namespace BradaVio.ScannerApp.DataDisplay
         private Timer m_dataPlaybackTimer = new Timer();
         private DataDisplaySystem m_displaySystem;
         private DisplayData m_dataSource;
+        private bool m_showingCompleteList;
 
         public DisplayData DataSource
         {
@@ -300,6 +301,7 @@ namespace BradaVio.ScannerApp.DataDisplay
                     // The filter and the custom list receive the same List instance.
                     m_displaySystem.CustomDataListItems = newDataItems;
                     m_displaySystem.DataListFilter.CustomiseListItems();
+                    m_showingCompleteList = false;
                 }
             }
         }
@@ -309,11 +311,15 @@ namespace BradaVio.ScannerApp.DataDisplay
             // Both switches do nothing until a custom list has been set by EditDataItemList.
             if(m_displaySystem.CustomDataListItems != null)
             {
-                // Saves the current visible items as the custom list first, so SwitchToCustomList
-                // can restore them.
-                m_displaySystem.CustomDataListItems = m_displaySystem.DataListFilter.VisibleDataItems;
+                // When the custom list is showing, saves the current visible items as the custom
+                // list first, so SwitchToCustomList can restore them.
+                if(!m_showingCompleteList)
+                {
+                    m_displaySystem.CustomDataListItems = m_displaySystem.DataListFilter.VisibleDataItems;
+                }
                 m_displaySystem.DataListFilter.VisibleDataItems = m_displaySystem.DataListFilter.AllKnownDataItemIds;
                 m_displaySystem.DataListFilter.CustomiseListItems();
+                m_showingCompleteList = true;
             }
         }
 
@@ -323,6 +329,7 @@ namespace BradaVio.ScannerApp.DataDisplay
             {
                 m_displaySystem.DataListFilter.VisibleDataItems = m_displaySystem.CustomDataListItems;
                 m_displaySystem.DataListFilter.CustomiseListItems();
+                m_showingCompleteList = false;
             }
         }
 
