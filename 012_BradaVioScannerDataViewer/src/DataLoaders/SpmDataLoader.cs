@@ -44,10 +44,10 @@ namespace BradaVio.ScannerDataViewer.DataLoaders
         /// </summary>
         void ReadFileHeader()
         {
-            // The read sits inside the assert, so it happens only in builds that define TRACE;
-            // without TRACE this byte is not consumed and every later field is read at the wrong
-            // offset.
-            Trace.Assert(ReadByte() == 1, "Only version 1 SPM files can be read");
+            // The version byte is read before the assert, so it is consumed in every build and
+            // later fields are read at the right offset.
+            var version = ReadByte();
+            Trace.Assert(version == 1, "Only version 1 SPM files can be read");
             // Must be set before the first multi-byte read, since every ReadInt16 and ReadInt32
             // after this depends on it.
             BigEndian = (ReadByte() == 1);
@@ -75,9 +75,10 @@ namespace BradaVio.ScannerDataViewer.DataLoaders
             string annotation = ReadAsciiString(1500);
             SetDataAttribute("Annotation", annotation);
 
-            // As with the version check, this flag is only consumed in TRACE builds, and only 0 is
+            // As with the version check, this flag is read before the assert, and only 0 is
             // accepted.
-            Trace.Assert(ReadInt16() == 0, "Compressed SPM files cannot be read");
+            var compression = ReadInt16();
+            Trace.Assert(compression == 0, "Compressed SPM files cannot be read");
 
             // TimerRate
             ReadInt16();
