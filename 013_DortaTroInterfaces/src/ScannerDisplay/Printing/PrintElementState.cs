@@ -11,10 +11,9 @@ namespace DortaTro.Interfaces.ScannerDisplay.Printing
         private bool hasMorePages;
         private int startIndex;
         /// <summary>
-        /// ItemIndex starts at 9, not 0, for each new instance; a caller wanting the first item
-        /// must set it explicitly.
+        /// ItemIndex starts at 0 for each new instance, so a new print begins with the first item.
         /// </summary>
-        private int itemIndex = 9;
+        private int itemIndex = 0;
 
         public PrintElementState()
         {
