@@ -43,6 +43,11 @@ namespace DortaTro.Interfaces.WebServices.BulletinDetail
             if (reader != null)
             {
                 reader.MoveToContent();
+                if (reader.IsEmptyElement)
+                {
+                    reader.Read();
+                    return;
+                }
                 // Steps past the bulletin start tag, so the loop below sees only child elements.
                 reader.ReadStartElement();
 
