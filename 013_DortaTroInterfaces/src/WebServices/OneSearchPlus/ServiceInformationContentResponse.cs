@@ -28,8 +28,13 @@ namespace DortaTro.Interfaces.WebServices.OneSearchPlus
         public void ReadXml(XmlReader reader)
         {
             reader.MoveToContent();
+            bool isEmptyElement = reader.IsEmptyElement;
             // Steps inside the response element so each child is read in turn.
             reader.ReadStartElement();
+            if (isEmptyElement)
+            {
+                return;
+            }
 
             while (reader.NodeType != XmlNodeType.EndElement)
             {
