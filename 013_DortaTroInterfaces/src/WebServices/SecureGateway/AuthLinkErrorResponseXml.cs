@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Xml.Serialization;
 
 namespace DortaTro.Interfaces.WebServices.SecureGateway
@@ -16,7 +17,24 @@ namespace DortaTro.Interfaces.WebServices.SecureGateway
         /// elements to be read.
         /// </summary>
         [XmlArray("details", Namespace = "http://schemas.microsoft.com/2003/10/Serialization/Arrays")]
+        [XmlArrayItem("KeyValueOfstringstring", Namespace = "http://schemas.microsoft.com/2003/10/Serialization/Arrays")]
+        public DetailEntry[] DetailEntries
+        {
+            get => Details?.Select(d => new DetailEntry { Key = d.Key, Value = d.Value }).ToArray();
+            set => Details = value?.Select(e => new KeyValuePair<string, string>(e.Key, e.Value)).ToArray();
+        }
+
+        [XmlIgnore]
         public KeyValuePair<string, string>[] Details { get; set; }
+
+        public class DetailEntry
+        {
+            [XmlElement("Key", Namespace = "http://schemas.microsoft.com/2003/10/Serialization/Arrays")]
+            public string Key { get; set; }
+
+            [XmlElement("Value", Namespace = "http://schemas.microsoft.com/2003/10/Serialization/Arrays")]
+            public string Value { get; set; }
+        }
 
         [XmlElement("http_status_code")]
         public int HttpStatusCode { get; set; }
