@@ -146,10 +146,11 @@ namespace TALTANOR.DataManagement.VisualComponents.Configuration
         {
             try
             {
+                int count = Count;
                 BaseRemove(name);
-                // The result reports whether the element is marked as removed after BaseRemove,
-                // not only whether the call completed without throwing.
-                return BaseIsRemoved(name);
+                // The result reports whether the element is marked as removed or was deleted by
+                // BaseRemove, not only whether the call completed without throwing.
+                return BaseIsRemoved(name) || Count < count;
             }
             catch (Exception)
             {
