@@ -30,7 +30,7 @@ namespace TALTANOR.DeviceManagement
 		{
 			m_DriveInfo = driveInfo;
 
-			string volumeName = m_DriveInfo.VolumeLabel;
+			string volumeName = m_DriveInfo.IsReady ? m_DriveInfo.VolumeLabel : String.Empty;
 
 			m_driveLetter = driveInfo.Name.TrimEnd(' ','\\');
 			if (driveInfo.IsReady && !String.IsNullOrEmpty(driveInfo.VolumeLabel))
