@@ -52,9 +52,9 @@ namespace TALTANOR.Util
                     if (file.Name.Contains($@"{market}_TALTANORDeviceSettings.dat"))
                     {
                         Console.WriteLine("\n\r Copy " + file.FullName + " to " + Path.Combine(workingPath.Trim(), "TALTANORDeviceSettings.dat"));
-                        // No overwrite here, so an existing TALTANORDeviceSettings.dat throws. The
-                        // catch then ends the loop, and the files not yet visited stay undeleted.
-                        File.Copy(file.FullName, Path.Combine(workingPath.Trim(), "TALTANORDeviceSettings.dat"));
+                        // Overwrites an existing TALTANORDeviceSettings.dat so the selected market
+                        // settings are applied on every run.
+                        File.Copy(file.FullName, Path.Combine(workingPath.Trim(), "TALTANORDeviceSettings.dat"), true);
                     }
 
                     // Every matched market file is removed, including the one just copied.
