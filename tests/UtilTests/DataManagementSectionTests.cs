@@ -25,5 +25,17 @@ namespace UtilTests
             Assert.AreEqual(DeviceEnums.TALTANORDeviceTypes.None, shortcuts["Reports"].DeviceType);
             Assert.AreEqual("Scanner", shortcuts[DeviceEnums.TALTANORDeviceTypes.DortatroDevice].Name);
         }
+
+        [Test]
+        public void RemovingAShortcutOfTheSectionReportsSuccess()
+        {
+            ExeConfigurationFileMap map = new ExeConfigurationFileMap { ExeConfigFilename = Path.Combine(TestContext.CurrentContext.TestDirectory, "DataManagement.config") };
+            System.Configuration.Configuration config = ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None);
+            DefaultFoldersCollection shortcuts = ((DataManagementVisualComponentsSection)config.GetSection("DataManagementVisualComponents")).UserShortcuts;
+
+            Assert.IsTrue(shortcuts.Remove("Reports"));
+            Assert.IsFalse(shortcuts.Contains("Reports"));
+            Assert.IsFalse(shortcuts.Remove("Reports"));
+        }
     }
 }
