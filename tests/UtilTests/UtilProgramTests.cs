@@ -39,5 +39,18 @@ namespace UtilTests
             Assert.AreEqual("EU settings", File.ReadAllText(Path.Combine(workingFolder, "TALTANORDeviceSettings.dat")));
             Assert.AreEqual(0, Directory.GetFiles(workingFolder, "*_TALTANORDeviceSettings.dat").Length);
         }
+
+        [Test]
+        public void MainReplacesTheDeviceSettingsOfAnEarlierRun()
+        {
+            MethodInfo main = Type.GetType("TALTANOR.Util.Program, TALTANOR.Util", true)
+                .GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);
+            File.WriteAllText(Path.Combine(workingFolder, "TALTANORDeviceSettings.dat"), "US settings");
+
+            main.Invoke(null, new object[] { new[] { workingFolder + Path.DirectorySeparatorChar, "EU", workingFolder } });
+
+            Assert.AreEqual("EU settings", File.ReadAllText(Path.Combine(workingFolder, "TALTANORDeviceSettings.dat")));
+            Assert.AreEqual(0, Directory.GetFiles(workingFolder, "*_TALTANORDeviceSettings.dat").Length);
+        }
     }
 }
