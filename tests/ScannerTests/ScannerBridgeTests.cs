@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.InteropServices;
 using System.Threading;
 using BradaVio.Interfaces.ActionSelectionSMK;
 using BradaVio.ScannerApp.DataDisplay;
@@ -10,6 +11,7 @@ using DortaTro.Scanner.Bridge.Codes;
 using DortaTro.Scanner.Bridge.DTCs;
 using DortaTro.Scanner.Bridge.Menus;
 using DortaTro.Scanner.Bridge.Pids;
+using DortaTro.Scanner.Bridge.Troubleshooter;
 using DortaTro.Scanner.Bridge.VinSummary;
 using NUnit.Framework;
 
@@ -216,6 +218,44 @@ namespace ScannerTests
             PidDoubleValue coolant = (PidDoubleValue)scanner.PidsData.GetSample(3, 0);
             Assert.AreEqual(UnitType.Fahrenheit, coolant.Units);
             Assert.That(coolant.Value, Is.InRange(158.0, 204.8));
+        }
+
+        [Test]
+        public void TroubleshooterPidEventsRefreshEveryListAndKeepComing()
+        {
+            List<bool> deferred = new List<bool>();
+            List<Dictionary<string, string>> updates = new List<Dictionary<string, string>>();
+            IntPtr names = Marshal.StringToHGlobalAnsi("Engine speed;Coolant temperature");
+            IntPtr value = Marshal.StringToHGlobalAnsi("800");
+            IAssmkTroubleshooterCommand command = new IAssmkTroubleshooterCommand
+            {
+                RefreshPidValues = (sdl, saveRefreshForLast) => { lock (deferred) deferred.Add(saveRefreshForLast); },
+                GetPidValue = (sdl, name) => value,
+                GetValidPidNames = sdl => names,
+                ShutdownTS = mode => { },
+            };
+            TroubleshooterBridge bridge = new TroubleshooterBridge();
+            bridge.TroubleshooterStart += (s, e) => { };
+            bridge.PidValueUpdate += (s, e) => { lock (updates) updates.Add(e.PidList); };
+            try
+            {
+                bridge.GetEventSinkInterface().LaunchTS(command);
+                bridge.PidRefreshInterval = 100;
+                // The same PID under two SDL numbers, and a name the troubleshooter does not offer.
+                bridge.RegisterForPidEvents(1, "Engine speed");
+                bridge.RegisterForPidEvents(2, "Engine speed");
+                bridge.RegisterForPidEvents(2, "Boost pressure");
+                WaitFor(() => { lock (updates) return updates.Count >= 2; });
+
+                lock (deferred) CollectionAssert.AreEqual(new[] { true, false, true, false }, deferred.GetRange(0, 4), "the last list's refresh is not deferred");
+                lock (updates) CollectionAssert.AreEquivalent(new Dictionary<string, string> { { "Engine speed", "800" } }, updates[1]);
+            }
+            finally
+            {
+                bridge.ShutdownTroubleshooter();
+                Marshal.FreeHGlobal(names);
+                Marshal.FreeHGlobal(value);
+            }
         }
     }
 }
