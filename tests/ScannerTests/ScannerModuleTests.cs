@@ -85,6 +85,29 @@ namespace ScannerTests
             }
         }
 
+        [Test]
+        public void SamplesAfterTriggerTypedAsAPlainNumberAreApplied()
+        {
+            int saved = Settings.Default.SamplesAfterTrigger;
+            PidsDataDisplaySystem system = new PidsDataDisplaySystem(null);
+            SharedGraphPropertiesDialog dialog = new SharedGraphPropertiesDialog();
+            dialog.Initialise(system);
+            dialog.Show();
+            try
+            {
+                // The list offers "10 samples" and the like; the box also takes a typed number.
+                Field<ComboBox>(dialog, "m_samplesAfterTriggerCombo").Text = "25";
+                Field<Button>(dialog, "m_btnOk").PerformClick();
+                Assert.AreEqual(25, system.SamplesToTakeAfterTrigger);
+            }
+            finally
+            {
+                dialog.Dispose();
+                Settings.Default.SamplesAfterTrigger = saved;
+                Settings.Default.Save();
+            }
+        }
+
         private XtScannerControl module;
         private Form shell;
         private ScannerBridgeAdaptor scanner;
