@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
+using Dortatro.Scope.Business;
 using Dortatro.Scope.Common.Library;
 using Dortatro.Scope.Common.Library.Interfaces;
 using Dortatro.Scope.Data;
@@ -240,6 +241,96 @@ namespace ScopeTests
                 }
             }
             simulator.StopUpdateThread();
+        }
+
+        [Test]
+        public void SavingOverALargerFileWritesOnlyTheNewContent()
+        {
+            ScopeSettings settings;
+            ScopeHardwareSimulator simulator = RecordedSimulator(out settings);
+            ScopeData writer = new ScopeData();
+            writer.ScopeDataPlayback = simulator;
+            string file = Path.Combine(m_dir, "saved-twice.vss");
+            string fresh = Path.Combine(m_dir, "saved-once.vss");
+            Assert.IsTrue(writer.WriteAllFramesData(file, "2012", "Make", "Model", "all frames", settings));
+
+            Assert.IsTrue(writer.WriteSingleFrameData(file, "2012", "Make", "Model", "one frame", settings));
+            Assert.IsTrue(writer.WriteSingleFrameData(fresh, "2012", "Make", "Model", "one frame", settings));
+
+            Assert.AreEqual(File.ReadAllBytes(fresh), File.ReadAllBytes(file));
+            simulator.StopUpdateThread();
+        }
+
+        [Test]
+        public void FiringOrderWithoutSpacesGivesEachCylinderItsPosition()
+        {
+            Ignition ignition = new Ignition();
+            ignition.FiringOrder = "153624";
+
+            Assert.AreEqual(1, ignition.GetFiringOrderCylinderIndex(5));
+            Assert.AreEqual(5, ignition.GetFiringOrderCylinderIndex(4));
+        }
+
+        [Test]
+        public void WasteSparkLeavesEnabledTracesOn()
+        {
+            ScopeSettings settings;
+            ScopeHardwareSimulator simulator = RecordedSimulator(out settings, ScopeType.ScopeType_IgnitionScope);
+            simulator.StopUpdateThread();
+            settings.Traces[0].Enabled.Value = true;
+            settings.Traces[1].Enabled.Value = true;
+            ScopeSettings previous = new ScopeSettings(settings);
+            settings.Ignition.IgnitionType = Ignition.Type.WasteSpark;
+
+            new ChangeTraceEnabled().IgnitionTypeChangeEvent(null, new ScopeSettingsChangeEventArgs(false, settings, previous));
+
+            Assert.IsTrue(settings.Traces[1].Enabled.Value);
+        }
+
+        /// <summary>
+        /// Lab scope settings with traces 1 and 2 enabled, at a sweep with the given limits.
+        /// </summary>
+        private static ScopeSettings SettingsWithLimits(int maxFilters, int maxPeakDetects)
+        {
+            ScopeSettings settings;
+            RecordedSimulator(out settings).StopUpdateThread();
+            settings.Sweep = new Sweep(0.001) { MaxNumberOfFilters = maxFilters, MaxNumberOfPeakDetects = maxPeakDetects };
+            settings.Traces[0].Enabled.Value = true;
+            settings.Traces[1].Enabled.Value = true;
+            return settings;
+        }
+
+        [Test]
+        public void FilterTurnedOnPastItsLimitIsStoredDisabled()
+        {
+            ScopeSettings settings = SettingsWithLimits(1, 4);
+            settings.Traces[0].Filter.Value = TraceFilter.FilterStatus.On;
+            ScopeMessageBox.DisplayModalOKDialogs = false;
+            try
+            {
+                new ChangeTraceFilter().Execute(new TraceFilter(TraceFilter.FilterStatus.On), new ScopeSettingsChangeEventArgs(false, settings, settings, new TraceId(2)));
+            }
+            finally
+            {
+                ScopeMessageBox.DisplayModalOKDialogs = true;
+            }
+
+            Assert.AreEqual(TraceFilter.FilterStatus.Disabled, settings.Traces[1].Filter.Value);
+        }
+
+        [Test]
+        public void SweepBelowTheLimitsDisablesActiveFiltersAndPeakDetects()
+        {
+            ScopeSettings settings = SettingsWithLimits(0, 0);
+            settings.Traces[0].Filter.Value = TraceFilter.FilterStatus.On;
+            settings.Traces[1].PeakDetect.Value = TracePeakDetect.PeakDetectStatus.On;
+            ScopeSettingsChangeEventArgs args = new ScopeSettingsChangeEventArgs(false, settings, settings, new TraceId(1));
+
+            new ChangeTraceFilter().OnSweepChangeEvent(null, args);
+            new ChangeTracePeakDetect().OnSweepChangeEvent(null, args);
+
+            Assert.AreEqual(TraceFilter.FilterStatus.Disabled, settings.Traces[0].Filter.Value);
+            Assert.AreEqual(TracePeakDetect.PeakDetectStatus.Disabled, settings.Traces[1].PeakDetect.Value);
         }
     }
 }
