@@ -332,5 +332,40 @@ namespace ScopeTests
             Assert.AreEqual(TraceFilter.FilterStatus.Disabled, settings.Traces[0].Filter.Value);
             Assert.AreEqual(TracePeakDetect.PeakDetectStatus.Disabled, settings.Traces[1].PeakDetect.Value);
         }
+
+        [Test]
+        public void SimulatorSendsAWaveformWhenTheDelayedTriggerSearchPassesTheBufferEnd()
+        {
+            ScopeSettings settings;
+            ScopeHardwareSimulator simulator = RecordedSimulator(out settings);
+            // A level the 1 V peak of trace 1's sine never reaches, and half a sweep of delay,
+            // searched from the last point of the buffer.
+            settings.Triggers.SelectedTrigger.Level.Value = 1.5;
+            settings.Triggers.SelectedTrigger.Delay.Value = settings.Sweep.Seconds / 2;
+            simulator.BufferPosition = new BufferPosition(simulator.BufferSize.Value - 1);
+            WaveformUpdateEventArgs update = null;
+            ManualResetEvent raised = new ManualResetEvent(false);
+            simulator.OnUpdateWaveformValues += (sender, e) => { update = e; raised.Set(); };
+
+            simulator.RequestUpdateWaveformValues();
+
+            Assert.IsTrue(raised.WaitOne(5000), "no waveform");
+            Assert.IsFalse(update.Waveforms.DisplayTriggerFound);
+            simulator.StopUpdateThread();
+        }
+
+        [Test]
+        public void PresetButtonWiderThanThePanelStaysInsideIt()
+        {
+            using (Panel panel = new Panel())
+            {
+                panel.Size = new System.Drawing.Size(100, 200);
+                DortaTro.Interfaces.CommonControls.MockSingleItemCommand command = new DortaTro.Interfaces.CommonControls.MockSingleItemCommand(panel);
+
+                command.SetItems(new[] { new DortaTro.Interfaces.CommonControls.SelectionItem("A preset name far wider than the panel", 1) });
+
+                Assert.Less(panel.Controls[0].Left, panel.Width);
+            }
+        }
     }
 }
