@@ -367,5 +367,46 @@ namespace ScopeTests
                 Assert.Less(panel.Controls[0].Left, panel.Width);
             }
         }
+
+        [Test]
+        public void TraceDialogOpensWhereLastClosedAndKeepsTheUsersMove()
+        {
+            ScopeSettings settings;
+            RecordedSimulator(out settings).StopUpdateThread();
+            ScopeConfiguration.Instance.SetFormCenterLocationPercent("TraceForm", 30, 30);
+
+            using (TraceForm form = new TraceForm(true, ScopeHardwareType.ScopeHardwareType_Simulator))
+            {
+                form.ColorSettings = new ColorSettingsFactory(ScopeHardwareType.ScopeHardwareType_Simulator).GetColorSettings(ColorScheme.DefaultStandard);
+                form.ScopeSettings = settings;
+                form.Show();
+                Application.DoEvents();
+                Assert.AreEqual((int)(30.0 * Screen.GetBounds(form).Width / 100 - form.Width / 2), form.Left, "opens at the stored centre");
+
+                // The user drags the dialog; a later layout pass (new settings, a rebuilt page) keeps it there.
+                form.Location = new System.Drawing.Point(40, 30);
+                form.PerformLayout();
+                Assert.AreEqual(new System.Drawing.Point(40, 30), form.Location);
+            }
+        }
+
+        [Test]
+        public void SuspendWhileTheCursorDialogIsOpenClosesIt()
+        {
+            ScopeSettings settings;
+            RecordedSimulator(out settings).StopUpdateThread();
+
+            using (SettingsToolStrip strip = new SettingsToolStrip())
+            using (System.Windows.Forms.Timer suspend = new System.Windows.Forms.Timer())
+            {
+                strip.ScopeSettings = settings;
+                // As ScopeControl.HandlePowerMode does on suspend, while the dialog is shown.
+                suspend.Interval = 200;
+                suspend.Tick += (sender, e) => { suspend.Stop(); strip.RemoveModelessCursorForm(); };
+                suspend.Start();
+
+                Assert.DoesNotThrow(() => strip.ShowModelessCursorForm());
+            }
+        }
     }
 }
