@@ -1,6 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using DortaTro.XtFramework;
@@ -136,6 +139,93 @@ namespace UpdateTests
                 stop.Cancel();
             }
             return check + "|" + result;
+        }
+
+        /// <summary>
+        /// Applies an application update whose installer is not there (its path is empty); what
+        /// the listeners heard, then the updater's state.
+        /// </summary>
+        public string ApplyWithoutInstaller()
+        {
+            IUpdater updater = new UpdateService().CreateApplicationUpdater();
+            string result = "";
+            updater.UpdateApplyBegin += (s, e) => result += "begin closeApp=" + e.CloseApp + ";";
+            updater.UpdateFailed += (s, e) => result += "failed;";
+            updater.ApplyUpdate(new TALTANOR.Update.Update { Filename = "ShopStreamConnect_9.9.0_Setup.exe" });
+            return result + updater.State;
+        }
+
+        /// <summary>
+        /// Cancel before any check and while the background check waits to start; the check is
+        /// given its updaters as an array.
+        /// </summary>
+        public string BackgroundCheckOfAnArray()
+        {
+            UpdateService service = new UpdateService();
+            service.Cancel();
+            string result = "timeout";
+            using (ManualResetEvent done = new ManualResetEvent(false))
+            {
+                IUpdater updater = service.CreateApplicationUpdater();
+                updater.UpdateCheckComplete += (s, e) => result = "found=" + e.Update.Version;
+                service.BackgroundCheckComplete += (s, e) => done.Set();
+                service.DoBackgroundCheck(new IUpdater[] { updater });
+                service.Cancel();
+                done.WaitOne(Wait);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// An application updater that downloads a given update, as the update window does with
+        /// the one its check found.
+        /// </summary>
+        private class DownloadingUpdater : AppUpdater
+        {
+            public DownloadingUpdater(string uri) : base(uri, UpdateMechanismTypes.Production) { }
+
+            public void Download(IUpdate update, string path)
+            {
+                Update = update;
+                GetUpdate(path);
+            }
+        }
+
+        /// <summary>
+        /// Cancels a download while it runs (the server sends the first bytes, then waits).
+        /// </summary>
+        public string CancelRunningDownload()
+        {
+            TcpListener server = new TcpListener(IPAddress.Loopback, 0);
+            server.Start();
+            string url = "http://127.0.0.1:" + ((IPEndPoint)server.LocalEndpoint).Port + "/Setup.exe";
+            string result = "timeout";
+            ManualResetEvent sending = new ManualResetEvent(false);
+            ManualResetEvent done = new ManualResetEvent(false);
+            new Thread(() =>
+            {
+                using (TcpClient client = server.AcceptTcpClient())
+                {
+                    NetworkStream stream = client.GetStream();
+                    stream.Read(new byte[4096], 0, 4096);
+                    byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 100000\r\n\r\n");
+                    stream.Write(head, 0, head.Length);
+                    stream.Write(new byte[1000], 0, 1000);
+                    sending.Set();
+                    done.WaitOne(Wait);
+                }
+            }) { IsBackground = true }.Start();
+            DownloadingUpdater updater = new DownloadingUpdater(url);
+            updater.UpdateGetCancelled += (s, e) => { result = "cancelled"; done.Set(); };
+            updater.UpdateFailed += (s, e) => { result = "failed=" + e.Error.Message; done.Set(); };
+            updater.Download(new TALTANOR.Update.Update { Filename = "Setup.exe", Uri = new Uri(url), Size = 100000 },
+                Path.Combine(Path.GetTempPath(), "h4-updatetests", Guid.NewGuid().ToString("N"), "Setup.exe"));
+            sending.WaitOne(Wait);
+            Thread.Sleep(500);
+            updater.Cancel();
+            done.WaitOne(Wait);
+            server.Stop();
+            return result;
         }
     }
 }

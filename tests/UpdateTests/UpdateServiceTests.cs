@@ -75,5 +75,23 @@ namespace UpdateTests
             Assert.AreEqual(refusals + 1, HostDomain.Server.Reports.Count(r => r.StartsWith("licence refused: GenerateProductLicense")));
             Assert.AreEqual(before, HostDomain.Snapshot(device));
         }
+
+        [Test]
+        public void ApplicationUpdate_ApplyWithoutInstaller_FailsAndDoesNotCloseTheApp()
+        {
+            Assert.AreEqual("failed;ERROR", HostDomain.Scenarios.ApplyWithoutInstaller());
+        }
+
+        [Test]
+        public void ApplicationUpdate_CancelDuringDownload_ReportsCancelled()
+        {
+            Assert.AreEqual("cancelled", HostDomain.Scenarios.CancelRunningDownload());
+        }
+
+        [Test]
+        public void BackgroundCheck_CancelledEarlyAndGivenAnArray_StillFindsTheUpdate()
+        {
+            Assert.AreEqual("found=9.9.0.0", HostDomain.Scenarios.BackgroundCheckOfAnArray());
+        }
     }
 }
