@@ -286,6 +286,28 @@ namespace DataViewerTests
         }
 
         [Test]
+        public void SwitchingToTheCompleteListTwiceKeepsTheCustomList()
+        {
+            LoadDataFile(Sample("sample.pids"));
+            DataListFilter filter = m_controller.DataDisplaySystem.DataListFilter;
+            int[] custom = { filter.AllKnownDataItemIds[1], filter.AllKnownDataItemIds[2] };
+            m_controller.ShowItemSelectionDialog = (owner, title, icon, items, atLeastOne) =>
+            {
+                foreach (CheckedDataItem item in items)
+                    item.Checked = custom.Contains(item.DataItemId);
+                return DialogResult.OK;
+            };
+            m_controller.EditDataItemList(null);
+
+            m_controller.SwitchToCompleteList();
+            m_controller.SwitchToCompleteList();
+            Assert.AreEqual(4, filter.VisibleDataItems.Count);
+            m_controller.SwitchToCustomList();
+
+            CollectionAssert.AreEquivalent(custom, filter.VisibleDataItems);
+        }
+
+        [Test]
         public void ZoomStepsThroughOneTwoFiveAndStopsAtFive()
         {
             m_controller.DataDisplaySystem.DataDisplayInterval = 100;
