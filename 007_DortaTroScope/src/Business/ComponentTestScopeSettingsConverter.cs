@@ -7,7 +7,6 @@ namespace Dortatro.Scope.Business
     /// <remarks>
     /// These methods used for conversions is extracted and extended from "ConvertToScopesettings_v2.cs"
     /// componenttest scope application which is developed and tested for its reliability.
-    /// Root cause for issue in CT-769
     /// </remarks>
     public class ComponentTestScopeSettingsConverter
     {
