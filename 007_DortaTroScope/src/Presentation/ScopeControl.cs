@@ -1491,7 +1491,7 @@ namespace Dortatro.Scope.Presentation
             {
                 cancel = true;
             }
-            //Bug 4868 - update breadcrumb for trace x
+            // Update the breadcrumb for trace x
             if (((id.Value == new TraceId(1).Value) && traceProbeForm.SelectedProbe != currentProbe) ||
                 ((String.Compare(scopeBusiness.CurrentSelectedProbe, "Ohms", StringComparison.OrdinalIgnoreCase) == 0) && (id.Value == new TraceId(4).Value) && traceProbeForm.SelectedProbe != currentProbe))
             {
