@@ -62,7 +62,7 @@ namespace Dortatro.Scope.Business
 
         /// <summary>
         /// True only when the first key matching scaleKey (after trim and upper case) has a value
-        /// outside the listed volt scale codes, so positions and levels given for it are read as
+        /// among the listed scale codes, so positions and levels given for it are read as
         /// millivolts. A missing key or any exception gives false.
         /// </summary>
         private bool RequiresMilliScaleConversion(Dictionary<string, string> meterSettingsList, string scaleKey, string originalTracePosition)
@@ -78,19 +78,19 @@ namespace Dortatro.Scope.Business
                     {
                         string scaleValue = meterSettingsList[representativeScaleKey].Trim();
                         
-                        //Condition indicates that user is using PROBE_VOLTAGE_5.
-                        if(scaleValue != "0" && // PROBE_SCALE_500_MILLI_VOLTS
-                            scaleValue != "1" && // PROBE_SCALE_2_VOLTS
-                            scaleValue != "2" && // PROBE_SCALE_5_VOLTS
-                            scaleValue != "113" && // PROBE_SCALE_30_VOLTS
-                            scaleValue != "19" && // PROBE_SCALE_50_VOLTS
-                            scaleValue != "93" && // PROBE_SCALE_100_VOLTS
-                            scaleValue != "94" && // PROBE_SCALE_200_VOLTS
-                            scaleValue != "95" && // PROBE_SCALE_300_VOLTS
-                            scaleValue != "96" && // PROBE_SCALE_400_VOLTS
-                            scaleValue != "97" && // PROBE_SCALE_500_VOLTS
-                            scaleValue != "98" && // PROBE_SCALE_600_VOLTS
-                            scaleValue != "99") // PROBE_SCALE_1000_VOLTS 
+                        //Codes not listed here give false.
+                        if(scaleValue != "0" && // full scale 0.1
+                            scaleValue != "1" && // full scale 0.2
+                            scaleValue != "2" && // full scale 0.5
+                            scaleValue != "113" && // full scale 0.4
+                            scaleValue != "19" && // full scale 0.5
+                            scaleValue != "93" && // full scale 0.005
+                            scaleValue != "94" && // full scale 0.01
+                            scaleValue != "95" && // full scale 0.025
+                            scaleValue != "96" && // full scale 0.05
+                            scaleValue != "97" && // full scale 0.1
+                            scaleValue != "98" && // full scale 0.25
+                            scaleValue != "99") // full scale 0.5
                             break;
 
                         requiresConversion = true;
