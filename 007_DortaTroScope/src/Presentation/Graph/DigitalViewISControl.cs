@@ -192,13 +192,13 @@ namespace Dortatro.Scope.Presentation.Graph
 		/// </summary>
 		protected void MouseWheelHandler(object sender, MouseEventArgs e)
 		{
-			int num = 0;
+			int newValue = 0;
 			if (e.Delta > 0)
 			{
-				num = verticalScrollBar.Value - 1;
-				if (num >= 0)
+				newValue = verticalScrollBar.Value - 1;
+				if (newValue >= 0)
 				{
-					verticalScrollBar.Value = num;
+					verticalScrollBar.Value = newValue;
 				}
 				else
 				{
@@ -207,10 +207,10 @@ namespace Dortatro.Scope.Presentation.Graph
 			}
 			else
 			{
-				num = verticalScrollBar.Value + 1;
-				if (num <= verticalScrollBar.Maximum)
+				newValue = verticalScrollBar.Value + 1;
+				if (newValue <= verticalScrollBar.Maximum)
 				{
-					verticalScrollBar.Value = num;
+					verticalScrollBar.Value = newValue;
 				}
 				else
 				{
@@ -380,86 +380,86 @@ namespace Dortatro.Scope.Presentation.Graph
 							// Far line alignment bottom-aligns the labels within their 5%-high
 							// row.
 							stringFormat.LineAlignment = StringAlignment.Far;
-							float num = 0f;
+							float x = 0f;
 							// Row 0 of the scrolling area is the header row. Each scroll step
 							// lifts every row by one row height, which is 5% of Height. At Height
 							// 400 with Value 2, the header is at y = 32 - 40 = -8 and so is
 							// hidden.
-							float num2 = 0.08f * (float)base.Height - (float)verticalScrollBar.Value * (0.05f * (float)base.Height);
+							float y = 0.08f * (float)base.Height - (float)verticalScrollBar.Value * (0.05f * (float)base.Height);
 							SizeF size = new SizeF(colWidth, 0.05f * (float)base.Height);
 							// A row is drawn only when its top y lies within the limits. Rows
 							// scrolled above the title band, or below the margin, are skipped
 							// entirely rather than clipped.
-							if (num2 <= lowerLimit && num2 >= upperLimit)
+							if (y <= lowerLimit && y >= upperLimit)
 							{
-								RectangleF layoutRectangle = new RectangleF(new PointF(num, num2), size);
+								RectangleF layoutRectangle = new RectangleF(new PointF(x, y), size);
 								g.DrawString(powerHeaderText, fontHeaderTextBold, solidBrush2, layoutRectangle, stringFormat);
-								num += size.Width;
-								layoutRectangle = new RectangleF(new PointF(num, num2), size);
+								x += size.Width;
+								layoutRectangle = new RectangleF(new PointF(x, y), size);
 								g.DrawString(minHeaderText, fontHeaderText, solidBrush, layoutRectangle, stringFormat);
-								num += size.Width;
-								layoutRectangle = new RectangleF(new PointF(num, num2), size);
+								x += size.Width;
+								layoutRectangle = new RectangleF(new PointF(x, y), size);
 								g.DrawString(maxHeaderText, fontHeaderText, solidBrush, layoutRectangle, stringFormat);
-								num += size.Width;
-								layoutRectangle = new RectangleF(new PointF(num, num2), size);
+								x += size.Width;
+								layoutRectangle = new RectangleF(new PointF(x, y), size);
 								g.DrawString(actualHeaderText, fontHeaderTextBold, solidBrush2, layoutRectangle, stringFormat);
-								num += size.Width;
-								layoutRectangle = new RectangleF(new PointF(num, num2), size);
+								x += size.Width;
+								layoutRectangle = new RectangleF(new PointF(x, y), size);
 								g.DrawString(minHeaderText, fontHeaderText, solidBrush, layoutRectangle, stringFormat);
-								num += size.Width;
-								layoutRectangle = new RectangleF(new PointF(num, num2), size);
+								x += size.Width;
+								layoutRectangle = new RectangleF(new PointF(x, y), size);
 								g.DrawString(maxHeaderText, fontHeaderText, solidBrush, layoutRectangle, stringFormat);
-								num += size.Width;
-								layoutRectangle = new RectangleF(new PointF(num, num2), size);
+								x += size.Width;
+								layoutRectangle = new RectangleF(new PointF(x, y), size);
 								g.DrawString(actualHeaderText, fontHeaderTextBold, solidBrush2, layoutRectangle, stringFormat);
-								num += size.Width;
-								layoutRectangle = new RectangleF(new PointF(num, num2), size);
+								x += size.Width;
+								layoutRectangle = new RectangleF(new PointF(x, y), size);
 								g.DrawString(minHeaderText, fontHeaderText, solidBrush, layoutRectangle, stringFormat);
-								num += size.Width;
-								layoutRectangle = new RectangleF(new PointF(num, num2), size);
+								x += size.Width;
+								layoutRectangle = new RectangleF(new PointF(x, y), size);
 								g.DrawString(maxHeaderText, fontHeaderText, solidBrush, layoutRectangle, stringFormat);
-								num += size.Width;
-								layoutRectangle = new RectangleF(new PointF(num, num2), size);
+								x += size.Width;
+								layoutRectangle = new RectangleF(new PointF(x, y), size);
 								g.DrawString(actualHeaderText, fontHeaderTextBold, solidBrush2, layoutRectangle, stringFormat);
 							}
 							if (scopeSettings.Ignition.IgnitionType == Ignition.Type.WasteSpark)
 							{
-								num = 0f;
+								x = 0f;
 								// The waste header sits at row index N+1, after the main header
 								// (row 0) and the N cylinder rows (1..N). For example, with 4
 								// cylinders and Height 400, it is at y = 32 + 20*5 = 132 when not
 								// scrolled.
-								num2 = 0.08f * (float)base.Height + 0.05f * (float)base.Height * (float)(scopeSettings.Ignition.NumberOfCylinders + 1u) - (float)verticalScrollBar.Value * (0.05f * (float)base.Height);
-								if (num2 <= lowerLimit && num2 >= upperLimit)
+								y = 0.08f * (float)base.Height + 0.05f * (float)base.Height * (float)(scopeSettings.Ignition.NumberOfCylinders + 1u) - (float)verticalScrollBar.Value * (0.05f * (float)base.Height);
+								if (y <= lowerLimit && y >= upperLimit)
 								{
-									RectangleF layoutRectangle = new RectangleF(new PointF(num, num2), size);
+									RectangleF layoutRectangle = new RectangleF(new PointF(x, y), size);
 									g.DrawString(wasteHeaderText, fontHeaderTextBold, solidBrush3, layoutRectangle, stringFormat);
-									num += size.Width;
-									layoutRectangle = new RectangleF(new PointF(num, num2), size);
+									x += size.Width;
+									layoutRectangle = new RectangleF(new PointF(x, y), size);
 									g.DrawString(minHeaderText, fontHeaderText, solidBrush, layoutRectangle, stringFormat);
-									num += size.Width;
-									layoutRectangle = new RectangleF(new PointF(num, num2), size);
+									x += size.Width;
+									layoutRectangle = new RectangleF(new PointF(x, y), size);
 									g.DrawString(maxHeaderText, fontHeaderText, solidBrush, layoutRectangle, stringFormat);
-									num += size.Width;
-									layoutRectangle = new RectangleF(new PointF(num, num2), size);
+									x += size.Width;
+									layoutRectangle = new RectangleF(new PointF(x, y), size);
 									g.DrawString(actualHeaderText, fontHeaderTextBold, solidBrush3, layoutRectangle, stringFormat);
-									num += size.Width;
-									layoutRectangle = new RectangleF(new PointF(num, num2), size);
+									x += size.Width;
+									layoutRectangle = new RectangleF(new PointF(x, y), size);
 									g.DrawString(minHeaderText, fontHeaderText, solidBrush, layoutRectangle, stringFormat);
-									num += size.Width;
-									layoutRectangle = new RectangleF(new PointF(num, num2), size);
+									x += size.Width;
+									layoutRectangle = new RectangleF(new PointF(x, y), size);
 									g.DrawString(maxHeaderText, fontHeaderText, solidBrush, layoutRectangle, stringFormat);
-									num += size.Width;
-									layoutRectangle = new RectangleF(new PointF(num, num2), size);
+									x += size.Width;
+									layoutRectangle = new RectangleF(new PointF(x, y), size);
 									g.DrawString(actualHeaderText, fontHeaderTextBold, solidBrush3, layoutRectangle, stringFormat);
-									num += size.Width;
-									layoutRectangle = new RectangleF(new PointF(num, num2), size);
+									x += size.Width;
+									layoutRectangle = new RectangleF(new PointF(x, y), size);
 									g.DrawString(minHeaderText, fontHeaderText, solidBrush, layoutRectangle, stringFormat);
-									num += size.Width;
-									layoutRectangle = new RectangleF(new PointF(num, num2), size);
+									x += size.Width;
+									layoutRectangle = new RectangleF(new PointF(x, y), size);
 									g.DrawString(maxHeaderText, fontHeaderText, solidBrush, layoutRectangle, stringFormat);
-									num += size.Width;
-									layoutRectangle = new RectangleF(new PointF(num, num2), size);
+									x += size.Width;
+									layoutRectangle = new RectangleF(new PointF(x, y), size);
 									g.DrawString(actualHeaderText, fontHeaderTextBold, solidBrush3, layoutRectangle, stringFormat);
 								}
 							}
@@ -511,19 +511,19 @@ namespace Dortatro.Scope.Presentation.Graph
 			// Splitting on a single space means doubled spaces yield empty tokens, which shift the
 			// cylinder numbers.
 			string[] firingOrderList = scopeSettings.Ignition.FiringOrder.Split(' ');
-			string[] array = scopeSettings.Ignition.FiringOrder.Split(' ');
-			string[] array2 = new string[array.Length];
+			string[] firingOrder = scopeSettings.Ignition.FiringOrder.Split(' ');
+			string[] companionOrder = new string[firingOrder.Length];
 			// The companion order is the firing order rotated by half its length. For example, "1
 			// 3 4 2" becomes "4 2 1 3". For odd lengths the integer half is used.
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < firingOrder.Length; i++)
 			{
-				if (i < array.Length / 2)
+				if (i < firingOrder.Length / 2)
 				{
-					array2[i] = array[i + array.Length / 2];
+					companionOrder[i] = firingOrder[i + firingOrder.Length / 2];
 				}
 				else
 				{
-					array2[i] = array[i - array.Length / 2];
+					companionOrder[i] = firingOrder[i - firingOrder.Length / 2];
 				}
 			}
 			SolidBrush solidBrush = new SolidBrush(colorSettings.Border);
@@ -535,30 +535,30 @@ namespace Dortatro.Scope.Presentation.Graph
 					stringFormat.Alignment = StringAlignment.Center;
 					stringFormat.LineAlignment = StringAlignment.Center;
 					float x = 0f;
-					float num = 0.08f * (float)base.Height + 0.05f * (float)base.Height - (float)verticalScrollBar.Value * (0.05f * (float)base.Height);
+					float y = 0.08f * (float)base.Height + 0.05f * (float)base.Height - (float)verticalScrollBar.Value * (0.05f * (float)base.Height);
 					SizeF size = new SizeF(colWidth, 0.05f * (float)base.Height);
 					for (int i = 0; i < (int)scopeSettings.Ignition.NumberOfCylinders; i++)
 					{
-						if (num <= lowerLimit && num >= upperLimit)
+						if (y <= lowerLimit && y >= upperLimit)
 						{
-							RectangleF layoutRectangle = new RectangleF(new PointF(x, num), size);
+							RectangleF layoutRectangle = new RectangleF(new PointF(x, y), size);
 							g.DrawString(firingOrderList[i], fontRegularText, solidBrush, layoutRectangle, stringFormat);
 						}
-						num += size.Height;
+						y += size.Height;
 					}
 					if (scopeSettings.Ignition.IgnitionType == Ignition.Type.WasteSpark)
 					{
 						// This skips the waste header row so that companion numbers start at row
 						// N+2, in line with their values.
-						num += size.Height;
+						y += size.Height;
 						for (int j = 0; j < (int)scopeSettings.Ignition.NumberOfCylinders; j++)
 						{
-							if (num <= lowerLimit && num >= upperLimit)
+							if (y <= lowerLimit && y >= upperLimit)
 							{
-								RectangleF layoutRectangle = new RectangleF(new PointF(x, num), size);
-								g.DrawString(array2[j], fontRegularText, solidBrush, layoutRectangle, stringFormat);
+								RectangleF layoutRectangle = new RectangleF(new PointF(x, y), size);
+								g.DrawString(companionOrder[j], fontRegularText, solidBrush, layoutRectangle, stringFormat);
 							}
-							num += size.Height;
+							y += size.Height;
 						}
 					}
 				}
@@ -587,65 +587,65 @@ namespace Dortatro.Scope.Presentation.Graph
 		/// </summary>
 		private void DrawDataLayout(Graphics g)
 		{
-			Pen pen = new Pen(colorSettings.Border);
+			Pen dottedPen = new Pen(colorSettings.Border);
 			try
 			{
-				Pen pen2 = new Pen(colorSettings.Border);
+				Pen solidPen = new Pen(colorSettings.Border);
 				try
 				{
-					pen.DashStyle = DashStyle.Dot;
-					pen.Width = 1f;
-					pen2.DashStyle = DashStyle.Solid;
-					pen2.Width = 2f;
-					float num = 0f;
-					g.DrawLine(pen2, 0f, upperLimit, base.Width - 1, upperLimit);
-					g.DrawLine(pen2, 0f, lowerLimit, base.Width - 1, lowerLimit);
+					dottedPen.DashStyle = DashStyle.Dot;
+					dottedPen.Width = 1f;
+					solidPen.DashStyle = DashStyle.Solid;
+					solidPen.Width = 2f;
+					float y = 0f;
+					g.DrawLine(solidPen, 0f, upperLimit, base.Width - 1, upperLimit);
+					g.DrawLine(solidPen, 0f, lowerLimit, base.Width - 1, lowerLimit);
 					colWidth = ((float)base.Width - 17f) / 10f;
-					g.DrawLine(pen2, 1f * colWidth, 0f, 1f * colWidth, 0.98f * (float)base.Height);
-					g.DrawLine(pen, 2f * colWidth, 0.08f * (float)base.Height, 2f * colWidth, 0.98f * (float)base.Height);
-					g.DrawLine(pen, 3f * colWidth, 0.08f * (float)base.Height, 3f * colWidth, 0.98f * (float)base.Height);
-					g.DrawLine(pen2, 4f * colWidth, 0f, 4f * colWidth, 0.98f * (float)base.Height);
-					g.DrawLine(pen, 5f * colWidth, 0.08f * (float)base.Height, 5f * colWidth, 0.98f * (float)base.Height);
-					g.DrawLine(pen, 6f * colWidth, 0.08f * (float)base.Height, 6f * colWidth, 0.98f * (float)base.Height);
-					g.DrawLine(pen2, 7f * colWidth, 0f, 7f * colWidth, 0.98f * (float)base.Height);
-					g.DrawLine(pen, 8f * colWidth, 0.08f * (float)base.Height, 8f * colWidth, 0.98f * (float)base.Height);
-					g.DrawLine(pen, 9f * colWidth, 0.08f * (float)base.Height, 9f * colWidth, 0.98f * (float)base.Height);
-					g.DrawLine(pen2, 10f * colWidth, 0f, 10f * colWidth, 0.98f * (float)base.Height);
+					g.DrawLine(solidPen, 1f * colWidth, 0f, 1f * colWidth, 0.98f * (float)base.Height);
+					g.DrawLine(dottedPen, 2f * colWidth, 0.08f * (float)base.Height, 2f * colWidth, 0.98f * (float)base.Height);
+					g.DrawLine(dottedPen, 3f * colWidth, 0.08f * (float)base.Height, 3f * colWidth, 0.98f * (float)base.Height);
+					g.DrawLine(solidPen, 4f * colWidth, 0f, 4f * colWidth, 0.98f * (float)base.Height);
+					g.DrawLine(dottedPen, 5f * colWidth, 0.08f * (float)base.Height, 5f * colWidth, 0.98f * (float)base.Height);
+					g.DrawLine(dottedPen, 6f * colWidth, 0.08f * (float)base.Height, 6f * colWidth, 0.98f * (float)base.Height);
+					g.DrawLine(solidPen, 7f * colWidth, 0f, 7f * colWidth, 0.98f * (float)base.Height);
+					g.DrawLine(dottedPen, 8f * colWidth, 0.08f * (float)base.Height, 8f * colWidth, 0.98f * (float)base.Height);
+					g.DrawLine(dottedPen, 9f * colWidth, 0.08f * (float)base.Height, 9f * colWidth, 0.98f * (float)base.Height);
+					g.DrawLine(solidPen, 10f * colWidth, 0f, 10f * colWidth, 0.98f * (float)base.Height);
 					// The dotted line under the main header row scrolls with the rows.
-					num = 0.08f * (float)base.Height + 0.05f * (float)base.Height - (float)verticalScrollBar.Value * (0.05f * (float)base.Height);
-					if (num <= lowerLimit && num >= upperLimit)
+					y = 0.08f * (float)base.Height + 0.05f * (float)base.Height - (float)verticalScrollBar.Value * (0.05f * (float)base.Height);
+					if (y <= lowerLimit && y >= upperLimit)
 					{
-						g.DrawLine(pen, 0f, num, base.Width, num);
+						g.DrawLine(dottedPen, 0f, y, base.Width, y);
 					}
 					if (scopeSettings.Ignition.IgnitionType == Ignition.Type.WasteSpark)
 					{
 						// The lines above and below the waste header row are at row indices N+1
 						// and N+2.
-						num = 0.08f * (float)base.Height + 0.05f * (float)base.Height * (float)(scopeSettings.Ignition.NumberOfCylinders + 1u) - (float)verticalScrollBar.Value * (0.05f * (float)base.Height);
-						if (num <= lowerLimit && num >= upperLimit)
+						y = 0.08f * (float)base.Height + 0.05f * (float)base.Height * (float)(scopeSettings.Ignition.NumberOfCylinders + 1u) - (float)verticalScrollBar.Value * (0.05f * (float)base.Height);
+						if (y <= lowerLimit && y >= upperLimit)
 						{
-							g.DrawLine(pen, 0f, num, base.Width, num);
+							g.DrawLine(dottedPen, 0f, y, base.Width, y);
 						}
-						num += 0.05f * (float)base.Height;
-						if (num <= lowerLimit && num >= upperLimit)
+						y += 0.05f * (float)base.Height;
+						if (y <= lowerLimit && y >= upperLimit)
 						{
-							g.DrawLine(pen, 0f, num, base.Width, num);
+							g.DrawLine(dottedPen, 0f, y, base.Width, y);
 						}
 					}
 				}
 				finally
 				{
-					if (pen2 != null)
+					if (solidPen != null)
 					{
-						pen2.Dispose();
+						solidPen.Dispose();
 					}
 				}
 			}
 			finally
 			{
-				if (pen != null)
+				if (dottedPen != null)
 				{
-					pen.Dispose();
+					dottedPen.Dispose();
 				}
 			}
 		}
@@ -724,9 +724,9 @@ namespace Dortatro.Scope.Presentation.Graph
 						{
 							stringFormat.Alignment = StringAlignment.Center;
 							stringFormat.LineAlignment = StringAlignment.Center;
-							float num = colWidth;
+							float x = colWidth;
 							// The first value row is row 1, directly under the header row.
-							float num2 = 0.08f * (float)base.Height + 0.05f * (float)base.Height - (float)verticalScrollBar.Value * (0.05f * (float)base.Height);
+							float y = 0.08f * (float)base.Height + 0.05f * (float)base.Height - (float)verticalScrollBar.Value * (0.05f * (float)base.Height);
 							SizeF size = new SizeF(colWidth, 0.05f * (float)base.Height);
 							for (int i = 0; i < ignitionDataUpdateList.Count; i++)
 							{
@@ -736,102 +736,102 @@ namespace Dortatro.Scope.Presentation.Graph
 								TraceId traceId = new TraceId(1);
 								if (displayOnlyTraceId != null && ignitionDataUpdateList[i] != null && ignitionDataUpdateList[i].TraceId != null && ignitionDataUpdateList[i].TraceId.Value == displayOnlyTraceId.Value)
 								{
-									if (num2 <= lowerLimit && num2 >= upperLimit)
+									if (y <= lowerLimit && y >= upperLimit)
 									{
-										RectangleF layoutRectangle = new RectangleF(new PointF(num, num2), size);
+										RectangleF layoutRectangle = new RectangleF(new PointF(x, y), size);
 										string s = ConvertKvValue(traceId, ignitionDataUpdateList[i].FiringMin, ignitionDataUpdateList[i].FiringPrecision);
 										g.DrawString(s, fontRegularText, solidBrush, layoutRectangle, stringFormat);
-										num += colWidth;
-										layoutRectangle = new RectangleF(new PointF(num, num2), size);
+										x += colWidth;
+										layoutRectangle = new RectangleF(new PointF(x, y), size);
 										s = ConvertKvValue(traceId, ignitionDataUpdateList[i].FiringMax, ignitionDataUpdateList[i].FiringPrecision);
 										g.DrawString(s, fontRegularText, solidBrush, layoutRectangle, stringFormat);
-										num += colWidth;
-										layoutRectangle = new RectangleF(new PointF(num, num2), size);
+										x += colWidth;
+										layoutRectangle = new RectangleF(new PointF(x, y), size);
 										s = ConvertKvValue(traceId, ignitionDataUpdateList[i].FiringValue, ignitionDataUpdateList[i].FiringPrecision);
 										g.DrawString(s, fontActualData, solidBrush2, layoutRectangle, stringFormat);
-										num += colWidth;
-										layoutRectangle = new RectangleF(new PointF(num, num2), size);
+										x += colWidth;
+										layoutRectangle = new RectangleF(new PointF(x, y), size);
 										s = ConvertKvValue(traceId, ignitionDataUpdateList[i].SparkMin, ignitionDataUpdateList[i].SparkPrecision);
 										g.DrawString(s, fontRegularText, solidBrush, layoutRectangle, stringFormat);
-										num += colWidth;
-										layoutRectangle = new RectangleF(new PointF(num, num2), size);
+										x += colWidth;
+										layoutRectangle = new RectangleF(new PointF(x, y), size);
 										s = ConvertKvValue(traceId, ignitionDataUpdateList[i].SparkMax, ignitionDataUpdateList[i].SparkPrecision);
 										g.DrawString(s, fontRegularText, solidBrush, layoutRectangle, stringFormat);
-										num += colWidth;
-										layoutRectangle = new RectangleF(new PointF(num, num2), size);
+										x += colWidth;
+										layoutRectangle = new RectangleF(new PointF(x, y), size);
 										s = ConvertKvValue(traceId, ignitionDataUpdateList[i].SparkValue, ignitionDataUpdateList[i].SparkPrecision);
 										g.DrawString(s, fontActualData, solidBrush2, layoutRectangle, stringFormat);
-										num += colWidth;
-										layoutRectangle = new RectangleF(new PointF(num, num2), size);
+										x += colWidth;
+										layoutRectangle = new RectangleF(new PointF(x, y), size);
 										s = ConvertKvBurnTime(ignitionDataUpdateList[i].BurnTimeMin, ignitionDataUpdateList[i].BurnTimePrecision);
 										g.DrawString(s, fontRegularText, solidBrush, layoutRectangle, stringFormat);
-										num += colWidth;
-										layoutRectangle = new RectangleF(new PointF(num, num2), size);
+										x += colWidth;
+										layoutRectangle = new RectangleF(new PointF(x, y), size);
 										s = ConvertKvBurnTime(ignitionDataUpdateList[i].BurnTimeMax, ignitionDataUpdateList[i].BurnTimePrecision);
 										g.DrawString(s, fontRegularText, solidBrush, layoutRectangle, stringFormat);
-										num += colWidth;
-										layoutRectangle = new RectangleF(new PointF(num, num2), size);
+										x += colWidth;
+										layoutRectangle = new RectangleF(new PointF(x, y), size);
 										s = ConvertKvBurnTime(ignitionDataUpdateList[i].BurnTimeValue, ignitionDataUpdateList[i].BurnTimePrecision);
 										g.DrawString(s, fontActualData, solidBrush2, layoutRectangle, stringFormat);
-										num += colWidth;
+										x += colWidth;
 									}
 									// The row advances only for matching entries, so skipped
 									// entries leave no gap. Column x resets even when a row was
 									// not drawn.
-									num = colWidth;
-									num2 += size.Height;
+									x = colWidth;
+									y += size.Height;
 								}
 							}
 							if (scopeSettings.Ignition.IgnitionType == Ignition.Type.WasteSpark)
 							{
 								// Companion values start at row N+2, just under the waste header.
-								num2 = 0.08f * (float)base.Height + 0.05f * (float)base.Height * (float)(scopeSettings.Ignition.NumberOfCylinders + 2u) - (float)verticalScrollBar.Value * (0.05f * (float)base.Height);
+								y = 0.08f * (float)base.Height + 0.05f * (float)base.Height * (float)(scopeSettings.Ignition.NumberOfCylinders + 2u) - (float)verticalScrollBar.Value * (0.05f * (float)base.Height);
 								TraceId traceId = new TraceId(2);
 								for (int i = 0; i < ignitionDataUpdateList.Count; i++)
 								{
 									if (displayOnlyTraceId != null && ignitionDataUpdateList[i] != null && ignitionDataUpdateList[i].TraceId != null && ignitionDataUpdateList[i].TraceId.Value != displayOnlyTraceId.Value)
 									{
-										if (num2 <= lowerLimit && num2 >= upperLimit)
+										if (y <= lowerLimit && y >= upperLimit)
 										{
-											RectangleF layoutRectangle = new RectangleF(new PointF(num, num2), size);
+											RectangleF layoutRectangle = new RectangleF(new PointF(x, y), size);
 											string s = ConvertKvValue(traceId, ignitionDataUpdateList[i].FiringMin, ignitionDataUpdateList[i].FiringPrecision);
 											g.DrawString(s, fontRegularText, solidBrush, layoutRectangle, stringFormat);
-											num += colWidth;
-											layoutRectangle = new RectangleF(new PointF(num, num2), size);
+											x += colWidth;
+											layoutRectangle = new RectangleF(new PointF(x, y), size);
 											s = ConvertKvValue(traceId, ignitionDataUpdateList[i].FiringMax, ignitionDataUpdateList[i].FiringPrecision);
 											g.DrawString(s, fontRegularText, solidBrush, layoutRectangle, stringFormat);
-											num += colWidth;
-											layoutRectangle = new RectangleF(new PointF(num, num2), size);
+											x += colWidth;
+											layoutRectangle = new RectangleF(new PointF(x, y), size);
 											s = ConvertKvValue(traceId, ignitionDataUpdateList[i].FiringValue, ignitionDataUpdateList[i].FiringPrecision);
 											g.DrawString(s, fontActualData, solidBrush3, layoutRectangle, stringFormat);
-											num += colWidth;
-											layoutRectangle = new RectangleF(new PointF(num, num2), size);
+											x += colWidth;
+											layoutRectangle = new RectangleF(new PointF(x, y), size);
 											s = ConvertKvValue(traceId, ignitionDataUpdateList[i].SparkMin, ignitionDataUpdateList[i].SparkPrecision);
 											g.DrawString(s, fontRegularText, solidBrush, layoutRectangle, stringFormat);
-											num += colWidth;
-											layoutRectangle = new RectangleF(new PointF(num, num2), size);
+											x += colWidth;
+											layoutRectangle = new RectangleF(new PointF(x, y), size);
 											s = ConvertKvValue(traceId, ignitionDataUpdateList[i].SparkMax, ignitionDataUpdateList[i].SparkPrecision);
 											g.DrawString(s, fontRegularText, solidBrush, layoutRectangle, stringFormat);
-											num += colWidth;
-											layoutRectangle = new RectangleF(new PointF(num, num2), size);
+											x += colWidth;
+											layoutRectangle = new RectangleF(new PointF(x, y), size);
 											s = ConvertKvValue(traceId, ignitionDataUpdateList[i].SparkValue, ignitionDataUpdateList[i].SparkPrecision);
 											g.DrawString(s, fontActualData, solidBrush3, layoutRectangle, stringFormat);
-											num += colWidth;
-											layoutRectangle = new RectangleF(new PointF(num, num2), size);
+											x += colWidth;
+											layoutRectangle = new RectangleF(new PointF(x, y), size);
 											s = ConvertKvBurnTime(ignitionDataUpdateList[i].BurnTimeMin, ignitionDataUpdateList[i].BurnTimePrecision);
 											g.DrawString(s, fontRegularText, solidBrush, layoutRectangle, stringFormat);
-											num += colWidth;
-											layoutRectangle = new RectangleF(new PointF(num, num2), size);
+											x += colWidth;
+											layoutRectangle = new RectangleF(new PointF(x, y), size);
 											s = ConvertKvBurnTime(ignitionDataUpdateList[i].BurnTimeMax, ignitionDataUpdateList[i].BurnTimePrecision);
 											g.DrawString(s, fontRegularText, solidBrush, layoutRectangle, stringFormat);
-											num += colWidth;
-											layoutRectangle = new RectangleF(new PointF(num, num2), size);
+											x += colWidth;
+											layoutRectangle = new RectangleF(new PointF(x, y), size);
 											s = ConvertKvBurnTime(ignitionDataUpdateList[i].BurnTimeValue, ignitionDataUpdateList[i].BurnTimePrecision);
 											g.DrawString(s, fontActualData, solidBrush3, layoutRectangle, stringFormat);
-											num += colWidth;
+											x += colWidth;
 										}
-										num = colWidth;
-										num2 += size.Height;
+										x = colWidth;
+										y += size.Height;
 									}
 								}
 							}
