@@ -230,8 +230,8 @@ namespace Dortatro.Scope.Presentation.Graph
 			// The top 8% of the height is the title band and the bottom 2% is margin. Rows are
 			// drawn only between these limits. For example, at Height 400 the limits are 32 and
 			// 392.
-			lowerLimit = 0.98f * (float)base.Height;
-			upperLimit = 0.08f * (float)base.Height;
+			lowerLimit = 0.98f * base.Height;
+			upperLimit = 0.08f * base.Height;
 			if (verticalScrollBar != null)
 			{
 				// The scrollbar spans only the row area, from the title band down to the bottom
@@ -331,7 +331,7 @@ namespace Dortatro.Scope.Presentation.Graph
 					stringFormat.LineAlignment = StringAlignment.Center;
 					float x = colWidth;
 					float y = 0f;
-					SizeF size = new SizeF(3f * colWidth, 0.08f * (float)base.Height);
+					SizeF size = new SizeF(3f * colWidth, 0.08f * base.Height);
 					RectangleF layoutRectangle = new RectangleF(new PointF(x, y), size);
 					g.DrawString(firingHeaderTitle, fontHeaderTitle, solidBrush, layoutRectangle, stringFormat);
 					x += 3f * colWidth;
@@ -385,8 +385,8 @@ namespace Dortatro.Scope.Presentation.Graph
 							// lifts every row by one row height, which is 5% of Height. At Height
 							// 400 with Value 2, the header is at y = 32 - 40 = -8 and so is
 							// hidden.
-							float y = 0.08f * (float)base.Height - (float)verticalScrollBar.Value * (TextHeightPercentage * (float)base.Height);
-							SizeF size = new SizeF(colWidth, TextHeightPercentage * (float)base.Height);
+							float y = 0.08f * base.Height - verticalScrollBar.Value * (TextHeightPercentage * base.Height);
+							SizeF size = new SizeF(colWidth, TextHeightPercentage * base.Height);
 							// A row is drawn only when its top y lies within the limits. Rows
 							// scrolled above the title band, or below the margin, are skipped
 							// entirely rather than clipped.
@@ -429,7 +429,7 @@ namespace Dortatro.Scope.Presentation.Graph
 								// (row 0) and the N cylinder rows (1..N). For example, with 4
 								// cylinders and Height 400, it is at y = 32 + 20*5 = 132 when not
 								// scrolled.
-								y = 0.08f * (float)base.Height + TextHeightPercentage * (float)base.Height * (float)(scopeSettings.Ignition.NumberOfCylinders + 1u) - (float)verticalScrollBar.Value * (TextHeightPercentage * (float)base.Height);
+								y = 0.08f * base.Height + TextHeightPercentage * base.Height * (scopeSettings.Ignition.NumberOfCylinders + 1u) - verticalScrollBar.Value * (TextHeightPercentage * base.Height);
 								if (y <= lowerLimit && y >= upperLimit)
 								{
 									RectangleF layoutRectangle = new RectangleF(new PointF(x, y), size);
@@ -535,8 +535,8 @@ namespace Dortatro.Scope.Presentation.Graph
 					stringFormat.Alignment = StringAlignment.Center;
 					stringFormat.LineAlignment = StringAlignment.Center;
 					float x = 0f;
-					float y = 0.08f * (float)base.Height + TextHeightPercentage * (float)base.Height - (float)verticalScrollBar.Value * (TextHeightPercentage * (float)base.Height);
-					SizeF size = new SizeF(colWidth, TextHeightPercentage * (float)base.Height);
+					float y = 0.08f * base.Height + TextHeightPercentage * base.Height - verticalScrollBar.Value * (TextHeightPercentage * base.Height);
+					SizeF size = new SizeF(colWidth, TextHeightPercentage * base.Height);
 					for (int i = 0; i < (int)scopeSettings.Ignition.NumberOfCylinders; i++)
 					{
 						if (y <= lowerLimit && y >= upperLimit)
@@ -600,19 +600,19 @@ namespace Dortatro.Scope.Presentation.Graph
 					float y = 0f;
 					g.DrawLine(solidPen, 0f, upperLimit, base.Width - 1, upperLimit);
 					g.DrawLine(solidPen, 0f, lowerLimit, base.Width - 1, lowerLimit);
-					colWidth = ((float)base.Width - 17f) / 10f;
-					g.DrawLine(solidPen, 1f * colWidth, 0f, 1f * colWidth, 0.98f * (float)base.Height);
-					g.DrawLine(dottedPen, 2f * colWidth, 0.08f * (float)base.Height, 2f * colWidth, 0.98f * (float)base.Height);
-					g.DrawLine(dottedPen, 3f * colWidth, 0.08f * (float)base.Height, 3f * colWidth, 0.98f * (float)base.Height);
-					g.DrawLine(solidPen, 4f * colWidth, 0f, 4f * colWidth, 0.98f * (float)base.Height);
-					g.DrawLine(dottedPen, 5f * colWidth, 0.08f * (float)base.Height, 5f * colWidth, 0.98f * (float)base.Height);
-					g.DrawLine(dottedPen, 6f * colWidth, 0.08f * (float)base.Height, 6f * colWidth, 0.98f * (float)base.Height);
-					g.DrawLine(solidPen, 7f * colWidth, 0f, 7f * colWidth, 0.98f * (float)base.Height);
-					g.DrawLine(dottedPen, 8f * colWidth, 0.08f * (float)base.Height, 8f * colWidth, 0.98f * (float)base.Height);
-					g.DrawLine(dottedPen, 9f * colWidth, 0.08f * (float)base.Height, 9f * colWidth, 0.98f * (float)base.Height);
-					g.DrawLine(solidPen, 10f * colWidth, 0f, 10f * colWidth, 0.98f * (float)base.Height);
+					colWidth = (base.Width - 17f) / 10f;
+					g.DrawLine(solidPen, 1f * colWidth, 0f, 1f * colWidth, 0.98f * base.Height);
+					g.DrawLine(dottedPen, 2f * colWidth, 0.08f * base.Height, 2f * colWidth, 0.98f * base.Height);
+					g.DrawLine(dottedPen, 3f * colWidth, 0.08f * base.Height, 3f * colWidth, 0.98f * base.Height);
+					g.DrawLine(solidPen, 4f * colWidth, 0f, 4f * colWidth, 0.98f * base.Height);
+					g.DrawLine(dottedPen, 5f * colWidth, 0.08f * base.Height, 5f * colWidth, 0.98f * base.Height);
+					g.DrawLine(dottedPen, 6f * colWidth, 0.08f * base.Height, 6f * colWidth, 0.98f * base.Height);
+					g.DrawLine(solidPen, 7f * colWidth, 0f, 7f * colWidth, 0.98f * base.Height);
+					g.DrawLine(dottedPen, 8f * colWidth, 0.08f * base.Height, 8f * colWidth, 0.98f * base.Height);
+					g.DrawLine(dottedPen, 9f * colWidth, 0.08f * base.Height, 9f * colWidth, 0.98f * base.Height);
+					g.DrawLine(solidPen, 10f * colWidth, 0f, 10f * colWidth, 0.98f * base.Height);
 					// The dotted line under the main header row scrolls with the rows.
-					y = 0.08f * (float)base.Height + TextHeightPercentage * (float)base.Height - (float)verticalScrollBar.Value * (TextHeightPercentage * (float)base.Height);
+					y = 0.08f * base.Height + TextHeightPercentage * base.Height - verticalScrollBar.Value * (TextHeightPercentage * base.Height);
 					if (y <= lowerLimit && y >= upperLimit)
 					{
 						g.DrawLine(dottedPen, 0f, y, base.Width, y);
@@ -621,12 +621,12 @@ namespace Dortatro.Scope.Presentation.Graph
 					{
 						// The lines above and below the waste header row are at row indices N+1
 						// and N+2.
-						y = 0.08f * (float)base.Height + TextHeightPercentage * (float)base.Height * (float)(scopeSettings.Ignition.NumberOfCylinders + 1u) - (float)verticalScrollBar.Value * (TextHeightPercentage * (float)base.Height);
+						y = 0.08f * base.Height + TextHeightPercentage * base.Height * (scopeSettings.Ignition.NumberOfCylinders + 1u) - verticalScrollBar.Value * (TextHeightPercentage * base.Height);
 						if (y <= lowerLimit && y >= upperLimit)
 						{
 							g.DrawLine(dottedPen, 0f, y, base.Width, y);
 						}
-						y += TextHeightPercentage * (float)base.Height;
+						y += TextHeightPercentage * base.Height;
 						if (y <= lowerLimit && y >= upperLimit)
 						{
 							g.DrawLine(dottedPen, 0f, y, base.Width, y);
@@ -726,8 +726,8 @@ namespace Dortatro.Scope.Presentation.Graph
 							stringFormat.LineAlignment = StringAlignment.Center;
 							float x = colWidth;
 							// The first value row is row 1, directly under the header row.
-							float y = 0.08f * (float)base.Height + TextHeightPercentage * (float)base.Height - (float)verticalScrollBar.Value * (TextHeightPercentage * (float)base.Height);
-							SizeF size = new SizeF(colWidth, TextHeightPercentage * (float)base.Height);
+							float y = 0.08f * base.Height + TextHeightPercentage * base.Height - verticalScrollBar.Value * (TextHeightPercentage * base.Height);
+							SizeF size = new SizeF(colWidth, TextHeightPercentage * base.Height);
 							for (int i = 0; i < ignitionDataUpdateList.Count; i++)
 							{
 								// The value used for inversion is fixed per block: trace 1 for the
@@ -785,7 +785,7 @@ namespace Dortatro.Scope.Presentation.Graph
 							if (scopeSettings.Ignition.IgnitionType == Ignition.Type.WasteSpark)
 							{
 								// Companion values start at row N+2, just under the waste header.
-								y = 0.08f * (float)base.Height + TextHeightPercentage * (float)base.Height * (float)(scopeSettings.Ignition.NumberOfCylinders + 2u) - (float)verticalScrollBar.Value * (TextHeightPercentage * (float)base.Height);
+								y = 0.08f * base.Height + TextHeightPercentage * base.Height * (scopeSettings.Ignition.NumberOfCylinders + 2u) - verticalScrollBar.Value * (TextHeightPercentage * base.Height);
 								TraceId traceId = new TraceId(2);
 								for (int i = 0; i < ignitionDataUpdateList.Count; i++)
 								{
