@@ -282,7 +282,7 @@ namespace Dortatro.Scope.Presentation
         {
             // Until settings arrive, the frame behaves as a plain scope.
             ScopeType scopeType = (this.scopeSettings == null) ? ScopeType.ScopeType_LabScope : this.scopeSettings.ScopeType;
-            bool flag = this.scopeSettings != null && this.scopeSettings.Sweep.IsIgnitionSweep();
+            bool isIgnitionSweep = this.scopeSettings != null && this.scopeSettings.Sweep.IsIgnitionSweep();
 
             // Digital meter mode shows only the meter and the details panel.
             if (scopeType == ScopeType.ScopeType_DigitalMeter)
@@ -299,7 +299,7 @@ namespace Dortatro.Scope.Presentation
                 this.ignitionScopeDigitalKVControl.Control.Visible = false;
                 this.detailControl.Control.Visible = true;
             }
-            else if (scopeType == ScopeType.ScopeType_IgnitionScope && flag && this.ignitionScopeDigitalKvVisible)
+            else if (scopeType == ScopeType.ScopeType_IgnitionScope && isIgnitionSweep && this.ignitionScopeDigitalKvVisible)
             {
                 this.rpmControl.Visible = this.rpmVisible;
                 this.graphControl.Control.Visible = false;
@@ -366,60 +366,60 @@ namespace Dortatro.Scope.Presentation
         protected void ResizeAllChildControls()
         {
             var scopeType = (this.scopeSettings == null) ? ScopeType.ScopeType_LabScope : this.scopeSettings.ScopeType;
-            bool flag = this.scopeSettings != null && this.scopeSettings.Sweep.IsIgnitionSweep();
+            bool isIgnitionSweep = this.scopeSettings != null && this.scopeSettings.Sweep.IsIgnitionSweep();
             // Same condition as the kV branch of SetAllChildControlVisibility. The two must agree
             // on which layout is active.
-            if (scopeType == ScopeType.ScopeType_IgnitionScope && flag && this.ignitionScopeDigitalKvVisible)
+            if (scopeType == ScopeType.ScopeType_IgnitionScope && isIgnitionSweep && this.ignitionScopeDigitalKvVisible)
             {
-                int num = 0;
+                int kvControlHeight = 0;
                 // The kV readout starts below the fixed-height RPM strip when the strip is shown.
                 if (this.rpmVisible)
                 {
                     this.ignitionScopeDigitalKVControl.Control.Top = this.rpmControl.Height;
-                    num = this.Height - this.rpmControl.Height;
+                    kvControlHeight = this.Height - this.rpmControl.Height;
                 }
                 else
                 {
                     this.ignitionScopeDigitalKVControl.Control.Top = 0;
-                    num = this.Height;
+                    kvControlHeight = this.Height;
                 }
 
-                this.ignitionScopeDigitalKVControl.Control.Height = CheckHeight(num);
+                this.ignitionScopeDigitalKVControl.Control.Height = CheckHeight(kvControlHeight);
             }
             else
             {
                 // Stays 0 when the details panel is hidden, so the graphs and the meter take the
                 // full height.
-                int num2 = 0;
+                int detailHeight = 0;
                 if (this.detailVisible)
                 {
                     if (!this.detailControl.Enlarged)
                     {
-                        num2 = this.detailControl.DefaultControlHeight;
+                        detailHeight = this.detailControl.DefaultControlHeight;
                     }
                     else
                     {
-                        num2 = this.detailControl.EnlargedControlHeight;
+                        detailHeight = this.detailControl.EnlargedControlHeight;
                         // If the enlarged panel would leave no more than the default panel height
                         // for the graphs, the panel falls back to 1.2 × default. For example, with
                         // a default of 100, an enlarged height of 400 and a frame of 450, 450 -
                         // 400 = 50 ≤ 100, so 120 is used.
-                        if (this.Height - num2 <= this.detailControl.DefaultControlHeight)
+                        if (this.Height - detailHeight <= this.detailControl.DefaultControlHeight)
                         {
-                            num2 = (int)(this.detailControl.DefaultControlHeight * 1.2);
+                            detailHeight = (int)(this.detailControl.DefaultControlHeight * 1.2);
                         }
                     }
 
-                    this.detailControl.Control.Top = this.Height - num2;
-                    this.detailControl.Control.Height = CheckHeight(num2);
+                    this.detailControl.Control.Top = this.Height - detailHeight;
+                    this.detailControl.Control.Height = CheckHeight(detailHeight);
                 }
 
-                int num3 = this.Height - num2;
-                this.digitalMeterControl.Control.Height = CheckHeight(this.Height - num2);
+                int graphAreaHeight = this.Height - detailHeight;
+                this.digitalMeterControl.Control.Height = CheckHeight(this.Height - detailHeight);
 
                 if (this.allInOne)
                 {
-                    this.graphControl.Control.Height = CheckHeight(num3);
+                    this.graphControl.Control.Height = CheckHeight(graphAreaHeight);
                 }
                 else
                 {
@@ -430,31 +430,31 @@ namespace Dortatro.Scope.Presentation
                     // The sweep label strip is reserved once and given to the bottom row only. For
                     // example, 500 px of space, a 20 px label and 2 rows give 240 px per row, and
                     // the bottom row gets 260 px with its labels. That totals 500.
-                    int height = (num3 - sweepLabelHeight) / this.rows;
-                    int num5 = 0;
-                    int num6 = 0;
+                    int height = (graphAreaHeight - sweepLabelHeight) / this.rows;
+                    int x = 0;
+                    int y = 0;
 
-                    int num7 = this.rows * this.columns;
-                    for (int i = 0; i < num7; i++)
+                    int graphCount = this.rows * this.columns;
+                    for (int i = 0; i < graphCount; i++)
                     {
                         // The last `columns` cells form the bottom row, so only they draw sweep
                         // labels and get the extra label height.
-                        bool flag2 = i >= num7 - this.columns && i < num7;
-                        this.graphControls[i].DisplaySweepLabels = flag2;
-                        int num8 = flag2 ? sweepLabelHeight : 0;
-                        int num9 = height + num8;
-                        this.graphControls[i].Control.Location = new Point(num5, num6);
-                        this.graphControls[i].Control.Size = new Size(CheckWidth(width), CheckHeight(num9));
+                        bool isBottomRow = i >= graphCount - this.columns && i < graphCount;
+                        this.graphControls[i].DisplaySweepLabels = isBottomRow;
+                        int labelHeight = isBottomRow ? sweepLabelHeight : 0;
+                        int cellHeight = height + labelHeight;
+                        this.graphControls[i].Control.Location = new Point(x, y);
+                        this.graphControls[i].Control.Size = new Size(CheckWidth(width), CheckHeight(cellHeight));
                         // After the last cell of a row, x returns to 0 and y moves down by that
                         // row's height. Otherwise x moves one cell width to the right.
                         if ((i + 1) % this.columns == 0)
                         {
-                            num5 = 0;
-                            num6 += num9;
+                            x = 0;
+                            y += cellHeight;
                         }
                         else
                         {
-                            num5 += width;
+                            x += width;
                         }
                     }
                 }
@@ -556,7 +556,7 @@ namespace Dortatro.Scope.Presentation
                     // The previous type and ignition-sweep state are read before the field is
                     // overwritten. The check below needs them to detect a change.
                     ScopeType scopeType = (this.scopeSettings == null) ? ScopeType.ScopeType_LabScope : this.scopeSettings.ScopeType;
-                    bool flag = this.scopeSettings != null && this.scopeSettings.Sweep.IsIgnitionSweep();
+                    bool wasIgnitionSweep = this.scopeSettings != null && this.scopeSettings.Sweep.IsIgnitionSweep();
                     this.scopeSettings = value;
                     this.graphControl.ScopeSettings = value;
                     IGraphControlInterface[] array = this.graphControls;
@@ -568,15 +568,15 @@ namespace Dortatro.Scope.Presentation
                     this.digitalMeterControl.ScopeSettings = value;
                     this.ignitionScopeDigitalKVControl.ScopeSettings = value;
                     this.detailControl.ScopeSettings = value;
-                    int num = 0;
+                    int graphIndex = 0;
                     // Enabled traces get the first grid cells in trace order. Disabled traces fill
                     // the cells after them, so a grid shows enabled traces first.
                     foreach (Trace trace in value.Traces)
                     {
                         if (trace.Enabled.Value)
                         {
-                            this.graphControls[num].DisplayOnlyTraceId = ((num < this.graphControls.Length) ? trace.Id : new TraceId(num + 1));
-                            num++;
+                            this.graphControls[graphIndex].DisplayOnlyTraceId = ((graphIndex < this.graphControls.Length) ? trace.Id : new TraceId(graphIndex + 1));
+                            graphIndex++;
                         }
                     }
 
@@ -584,15 +584,15 @@ namespace Dortatro.Scope.Presentation
                     {
                         if (!trace2.Enabled.Value)
                         {
-                            this.graphControls[num].DisplayOnlyTraceId = ((num < this.graphControls.Length) ? trace2.Id : new TraceId(num + 1));
-                            num++;
+                            this.graphControls[graphIndex].DisplayOnlyTraceId = ((graphIndex < this.graphControls.Length) ? trace2.Id : new TraceId(graphIndex + 1));
+                            graphIndex++;
                         }
                     }
 
                     // Visibility and layout are rebuilt only when the scope type or the
                     // ignition-sweep state changes. Other setting changes are only passed on to
                     // the children.
-                    if (scopeType != this.scopeSettings.ScopeType || flag != this.scopeSettings.Sweep.IsIgnitionSweep())
+                    if (scopeType != this.scopeSettings.ScopeType || wasIgnitionSweep != this.scopeSettings.Sweep.IsIgnitionSweep())
                     {
                         this.SetAllChildControlVisibility();
                         this.ResizeAll();
@@ -625,13 +625,13 @@ namespace Dortatro.Scope.Presentation
         {
             get
             {
-                bool flag = this.ignitionScopeDigitalKvVisible;
+                bool visible = this.ignitionScopeDigitalKvVisible;
                 if (((this.scopeSettings == null) ? ScopeType.ScopeType_LabScope : this.scopeSettings.ScopeType) != ScopeType.ScopeType_IgnitionScope)
                 {
-                    flag = false;
+                    visible = false;
                 }
 
-                return flag;
+                return visible;
             }
             set
             {
