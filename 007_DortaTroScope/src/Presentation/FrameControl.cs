@@ -233,8 +233,7 @@ namespace Dortatro.Scope.Presentation
         public void IsViewerRestricted(ScopeInstanceType instanceType, bool isViewerRestricted)
         {
             this.graphControl.IsViewerRestricted(instanceType, isViewerRestricted);
-            IGraphControlInterface[] array = this.graphControls;
-            foreach (IGraphControlInterface iGraphControlInterface in array)
+            foreach (IGraphControlInterface iGraphControlInterface in this.graphControls)
             {
                 iGraphControlInterface.IsViewerRestricted(instanceType, isViewerRestricted);
             }
@@ -245,8 +244,7 @@ namespace Dortatro.Scope.Presentation
         public void IsHardwareFound(bool isHardwareFound)
         {
             this.graphControl.IsHardwareFound(isHardwareFound);
-            IGraphControlInterface[] array = this.graphControls;
-            foreach (IGraphControlInterface iGraphControlInterface in array)
+            foreach (IGraphControlInterface iGraphControlInterface in this.graphControls)
             {
                 iGraphControlInterface.IsHardwareFound(isHardwareFound);
             }
@@ -257,8 +255,7 @@ namespace Dortatro.Scope.Presentation
         public void IsDownloadNeeded(bool isDownloadNeeded)
         {
             this.graphControl.IsDownloadNeeded(isDownloadNeeded);
-            IGraphControlInterface[] array = this.graphControls;
-            foreach (IGraphControlInterface iGraphControlInterface in array)
+            foreach (IGraphControlInterface iGraphControlInterface in this.graphControls)
             {
                 iGraphControlInterface.IsDownloadNeeded(isDownloadNeeded);
             }
@@ -269,8 +266,7 @@ namespace Dortatro.Scope.Presentation
         public void PeripheralCommState(PeripheralCommunicationState peripheralCommState)
         {
             this.graphControl.PeripheralCommState(peripheralCommState);
-            IGraphControlInterface[] array = this.graphControls;
-            foreach (IGraphControlInterface iGraphControlInterface in array)
+            foreach (IGraphControlInterface iGraphControlInterface in this.graphControls)
             {
                 iGraphControlInterface.PeripheralCommState(peripheralCommState);
             }
@@ -289,8 +285,7 @@ namespace Dortatro.Scope.Presentation
             {
                 this.rpmControl.Visible = false;
                 this.graphControl.Control.Visible = false;
-                IGraphControlInterface[] array = this.graphControls;
-                foreach (IGraphControlInterface iGraphControlInterface in array)
+                foreach (IGraphControlInterface iGraphControlInterface in this.graphControls)
                 {
                     iGraphControlInterface.Control.Visible = false;
                 }
@@ -303,8 +298,7 @@ namespace Dortatro.Scope.Presentation
             {
                 this.rpmControl.Visible = this.rpmVisible;
                 this.graphControl.Control.Visible = false;
-                IGraphControlInterface[] array = this.graphControls;
-                foreach (IGraphControlInterface iGraphControlInterface2 in array)
+                foreach (IGraphControlInterface iGraphControlInterface2 in this.graphControls)
                 {
                     iGraphControlInterface2.Control.Visible = false;
                 }
@@ -500,8 +494,7 @@ namespace Dortatro.Scope.Presentation
             set
             {
                 this.graphControl.SettingsCommands = value;
-                IGraphControlInterface[] array = this.graphControls;
-                foreach (IGraphControlInterface iGraphControlInterface in array)
+                foreach (IGraphControlInterface iGraphControlInterface in this.graphControls)
                 {
                     iGraphControlInterface.SettingsCommands = value;
                 }
@@ -518,8 +511,7 @@ namespace Dortatro.Scope.Presentation
             {
                 this.scopePresentationCommands = value;
                 this.graphControl.PresentationCommands = value;
-                IGraphControlInterface[] array = this.graphControls;
-                foreach (IGraphControlInterface iGraphControlInterface in array)
+                foreach (IGraphControlInterface iGraphControlInterface in this.graphControls)
                 {
                     iGraphControlInterface.PresentationCommands = value;
                 }
@@ -533,8 +525,7 @@ namespace Dortatro.Scope.Presentation
             set
             {
                 this.graphControl.PlaybackCommands = value;
-                IGraphControlInterface[] array = this.graphControls;
-                foreach (IGraphControlInterface iGraphControlInterface in array)
+                foreach (IGraphControlInterface iGraphControlInterface in this.graphControls)
                 {
                     iGraphControlInterface.PlaybackCommands = value;
                 }
@@ -559,8 +550,7 @@ namespace Dortatro.Scope.Presentation
                     bool wasIgnitionSweep = this.scopeSettings != null && this.scopeSettings.Sweep.IsIgnitionSweep();
                     this.scopeSettings = value;
                     this.graphControl.ScopeSettings = value;
-                    IGraphControlInterface[] array = this.graphControls;
-                    foreach (IGraphControlInterface iGraphControlInterface in array)
+                    foreach (IGraphControlInterface iGraphControlInterface in this.graphControls)
                     {
                         iGraphControlInterface.ScopeSettings = value;
                     }
@@ -610,8 +600,7 @@ namespace Dortatro.Scope.Presentation
             set
             {
                 this.graphControl.Grid = value;
-                IGraphControlInterface[] array = this.graphControls;
-                foreach (IGraphControlInterface iGraphControlInterface in array)
+                foreach (IGraphControlInterface iGraphControlInterface in this.graphControls)
                 {
                     iGraphControlInterface.Grid = value;
                 }
@@ -727,8 +716,7 @@ namespace Dortatro.Scope.Presentation
             set
             {
                 this.graphControl.NumberOfVerticalDivisions = value;
-                IGraphControlInterface[] array = this.graphControls;
-                foreach (IGraphControlInterface iGraphControlInterface in array)
+                foreach (IGraphControlInterface iGraphControlInterface in this.graphControls)
                 {
                     iGraphControlInterface.NumberOfVerticalDivisions = value;
                 }
@@ -740,8 +728,7 @@ namespace Dortatro.Scope.Presentation
             set
             {
                 this.graphControl.NumberOfHorizontalDivisions = value;
-                IGraphControlInterface[] array = this.graphControls;
-                foreach (IGraphControlInterface iGraphControlInterface in array)
+                foreach (IGraphControlInterface iGraphControlInterface in this.graphControls)
                 {
                     iGraphControlInterface.NumberOfHorizontalDivisions = value;
                 }
@@ -753,8 +740,7 @@ namespace Dortatro.Scope.Presentation
             set
             {
                 this.graphControl.Waveforms = value;
-                IGraphControlInterface[] array = this.graphControls;
-                foreach (IGraphControlInterface iGraphControlInterface in array)
+                foreach (IGraphControlInterface iGraphControlInterface in this.graphControls)
                 {
                     iGraphControlInterface.Waveforms = value;
                 }
@@ -840,8 +826,7 @@ namespace Dortatro.Scope.Presentation
             set
             {
                 this.BackColor = value.BackgroundPlot;
-                IGraphControlInterface[] array = this.graphControls;
-                foreach (IGraphControlInterface iGraphControlInterface in array)
+                foreach (IGraphControlInterface iGraphControlInterface in this.graphControls)
                 {
                     iGraphControlInterface.ColorSettings = value;
                 }
@@ -875,8 +860,7 @@ namespace Dortatro.Scope.Presentation
             set
             {
                 this.graphControl.TraceZOrder = value;
-                IGraphControlInterface[] array = this.graphControls;
-                foreach (IGraphControlInterface iGraphControlInterface in array)
+                foreach (IGraphControlInterface iGraphControlInterface in this.graphControls)
                 {
                     iGraphControlInterface.TraceZOrder = value;
                 }
@@ -888,8 +872,7 @@ namespace Dortatro.Scope.Presentation
             set
             {
                 this.graphControl.CursorZOrder = value;
-                IGraphControlInterface[] array = this.graphControls;
-                foreach (IGraphControlInterface iGraphControlInterface in array)
+                foreach (IGraphControlInterface iGraphControlInterface in this.graphControls)
                 {
                     iGraphControlInterface.CursorZOrder = value;
                 }
