@@ -145,12 +145,12 @@ namespace Dortatro.Scope.Presentation.Graph
         /// </summary>
         private System.Drawing.Point[] ptsAll = new Point[12]
         {
-            new Point(HRectArrow, 0), new Point(104,0),     // 42 , 104
-            new Point(104,SizeArrow), new Point(WRectAll,SizeArrow),   // 39 for line up
-            new Point(WRectAll,125), new Point(104,125),    // 125 = arrow + wSpacing +center + wSpacing + arrow , wSpacing = 3
-            new Point(104,164), new Point(42,164),        // 164 = hArrow +  dSpacing + hCenter +  dSpacing +  harrow
-            new Point(42,125), new Point(0,125),
-            new Point(0,39), new Point(42,39)
+            new Point(HRectArrow, 0), new Point(WArrowNCenter,0),     // 42 , 104
+            new Point(WArrowNCenter,SizeArrow), new Point(WRectAll,SizeArrow),   // 39 for line up
+            new Point(WRectAll,HArrowNCenter), new Point(WArrowNCenter,HArrowNCenter),    // 125 = arrow + wSpacing +center + wSpacing + arrow , wSpacing = 3
+            new Point(WArrowNCenter,HRectAll), new Point(HRectArrow,HRectAll),        // 164 = hArrow +  dSpacing + hCenter +  dSpacing +  harrow
+            new Point(HRectArrow,HArrowNCenter), new Point(0,HArrowNCenter),
+            new Point(0,SizeArrow), new Point(HRectArrow,SizeArrow)
         };
 
         /// <summary>
