@@ -62,7 +62,7 @@ namespace Dortatro.Scope.Data
         {
             Stream stream = null;
             System.IO.MemoryStream mybuffer = null;
-            System.IO.Compression.GZipStream mysteriousZipStream = null;
+            System.IO.Compression.GZipStream zipOut = null;
 
             try
             {
@@ -76,7 +76,7 @@ namespace Dortatro.Scope.Data
                     mybuffer = new System.IO.MemoryStream();
 
                     //Open file as is not encrypted
-                    mysteriousZipStream = new System.IO.Compression.GZipStream(stream, System.IO.Compression.CompressionMode.Compress, true);
+                    zipOut = new System.IO.Compression.GZipStream(stream, System.IO.Compression.CompressionMode.Compress, true);
 
                     //Save configuration settings and our waveform buffers to write file
                     XmlSerializer writer = new XmlSerializer(typeof(ConfigurationSettings));            
@@ -84,16 +84,16 @@ namespace Dortatro.Scope.Data
                     m_configSettings.ScopeSettings = scopeSettings;
                     // The XML is serialized to memory first and then compressed in a single write.
                     writer.Serialize(mybuffer, m_configSettings);
-                    mysteriousZipStream.Write(mybuffer.ToArray(), 0, (int)mybuffer.Length);
-                    mysteriousZipStream.Close();
+                    zipOut.Write(mybuffer.ToArray(), 0, (int)mybuffer.Length);
+                    zipOut.Close();
                     mybuffer.Close();
                     stream.Close();
                 }
             }
             catch (System.Exception e)
             {
-                if (mysteriousZipStream != null)
-                    mysteriousZipStream.Close();
+                if (zipOut != null)
+                    zipOut.Close();
                 if (mybuffer != null)
                     mybuffer.Close();
                 if (stream != null)
@@ -112,7 +112,7 @@ namespace Dortatro.Scope.Data
         {
             Stream stream = null;
             System.IO.MemoryStream mybuffer = null;
-            System.IO.Compression.GZipStream mysteriousZipStream = null;
+            System.IO.Compression.GZipStream zipOut = null;
 
             try
             {
@@ -131,7 +131,7 @@ namespace Dortatro.Scope.Data
                     mybuffer = new System.IO.MemoryStream();
 
                     //Open file as is not encrypted
-                    mysteriousZipStream = new System.IO.Compression.GZipStream(stream, System.IO.Compression.CompressionMode.Compress, true);
+                    zipOut = new System.IO.Compression.GZipStream(stream, System.IO.Compression.CompressionMode.Compress, true);
 
                     //Only write the current waveform to the output
                     XmlSerializer writer = new XmlSerializer(typeof(ConfigurationSettings));
@@ -188,13 +188,13 @@ namespace Dortatro.Scope.Data
                     //Write Configuration Settings
                     writer.Serialize(mybuffer, m_configSettings);
                     //Write Zip Data to stream
-                    mysteriousZipStream.Write(mybuffer.ToArray(), 0, (int)mybuffer.Length);
+                    zipOut.Write(mybuffer.ToArray(), 0, (int)mybuffer.Length);
                 }
             }
             catch (System.Exception e)
             {
-                if (mysteriousZipStream != null)
-                    mysteriousZipStream.Close();
+                if (zipOut != null)
+                    zipOut.Close();
                 if (mybuffer != null)
                     mybuffer.Close();
                 if (stream != null)
@@ -206,7 +206,7 @@ namespace Dortatro.Scope.Data
 
             // The gzip stream is closed before the file stream so the trailing compressed data is
             // flushed first.
-            mysteriousZipStream.Close();
+            zipOut.Close();
             mybuffer.Close();
             stream.Close();
 
@@ -222,7 +222,7 @@ namespace Dortatro.Scope.Data
         {
             Stream stream = null;
             System.IO.MemoryStream mybuffer = null;
-            System.IO.Compression.GZipStream mysteriousZipStream = null;
+            System.IO.Compression.GZipStream zipOut = null;
 
             try
             {
@@ -241,7 +241,7 @@ namespace Dortatro.Scope.Data
                     mybuffer = new System.IO.MemoryStream();
 
                     //Open file as is not encrypted
-                    mysteriousZipStream = new System.IO.Compression.GZipStream(stream, System.IO.Compression.CompressionMode.Compress, true);
+                    zipOut = new System.IO.Compression.GZipStream(stream, System.IO.Compression.CompressionMode.Compress, true);
 
                     //Save configuration settings and our waveform buffers to write file
                     XmlSerializer writer = new XmlSerializer(typeof(ConfigurationSettings));
@@ -318,7 +318,7 @@ namespace Dortatro.Scope.Data
 
                     //Write data to zip
                     writer.Serialize(mybuffer, m_configSettings);
-                    mysteriousZipStream.Write(mybuffer.ToArray(), 0, (int)mybuffer.Length);
+                    zipOut.Write(mybuffer.ToArray(), 0, (int)mybuffer.Length);
 
                     //Reset To Original Position
                     m_scopeDataPlayback.BufferPosition = new BufferPosition(m_configSettings.CurrentBufferPosition);
@@ -327,8 +327,8 @@ namespace Dortatro.Scope.Data
             }
             catch (System.Exception e)
             {
-                if (mysteriousZipStream != null)
-                    mysteriousZipStream.Close();
+                if (zipOut != null)
+                    zipOut.Close();
                 if (mybuffer != null)
                     mybuffer.Close();
                 if (stream != null)
@@ -338,7 +338,7 @@ namespace Dortatro.Scope.Data
                 throw;
             }
 
-            mysteriousZipStream.Close();
+            zipOut.Close();
             mybuffer.Close();
             stream.Close();
 
@@ -353,7 +353,7 @@ namespace Dortatro.Scope.Data
         {
             Stream stream = null;
             System.IO.MemoryStream mybuffer = null;
-            System.IO.Compression.GZipStream mysteriousZipStream = null;
+            System.IO.Compression.GZipStream zipOut = null;
 
             try
             {
@@ -372,7 +372,7 @@ namespace Dortatro.Scope.Data
                     mybuffer = new System.IO.MemoryStream();
 
                     //Open file as is not encrypted
-                    mysteriousZipStream = new System.IO.Compression.GZipStream(stream, System.IO.Compression.CompressionMode.Compress, true);
+                    zipOut = new System.IO.Compression.GZipStream(stream, System.IO.Compression.CompressionMode.Compress, true);
 
                     //Save configuration settings and our waveform buffers to write file
                     XmlSerializer writer = new XmlSerializer(typeof(ConfigurationSettings));
@@ -443,7 +443,7 @@ namespace Dortatro.Scope.Data
 
                     //Write data to zip
                     writer.Serialize(mybuffer, m_configSettings);
-                    mysteriousZipStream.Write(mybuffer.ToArray(), 0, (int)mybuffer.Length);
+                    zipOut.Write(mybuffer.ToArray(), 0, (int)mybuffer.Length);
 
                     //Reset To Original Position
                     m_scopeDataPlayback.BufferPosition = new BufferPosition(m_configSettings.CurrentBufferPosition);
@@ -452,8 +452,8 @@ namespace Dortatro.Scope.Data
             }
             catch (System.Exception e)
             {
-                if (mysteriousZipStream != null)
-                    mysteriousZipStream.Close();
+                if (zipOut != null)
+                    zipOut.Close();
                 if (mybuffer != null)
                     mybuffer.Close();
                 if (stream != null)
@@ -463,7 +463,7 @@ namespace Dortatro.Scope.Data
                 throw;
             }
 
-            mysteriousZipStream.Close();
+            zipOut.Close();
             mybuffer.Close();
             stream.Close();
 
