@@ -54,7 +54,7 @@ namespace Dortatro.Scope.Common.Library
 
                 double compression = Compression(frameSize, bufferSize);
 
-                if (((double)bufferSize.Value / (double)frameSize.Value) <= compression)
+                if (((double)bufferSize.Value / frameSize.Value) <= compression)
                     m_zoom = Zoom.Out;
             }
         }
@@ -72,7 +72,7 @@ namespace Dortatro.Scope.Common.Library
                 m_zoom--;
                 double compression = Compression(frameSize, bufferSize);
 
-                if (((double)bufferSize.Value / (double)frameSize.Value) > compression)
+                if (((double)bufferSize.Value / frameSize.Value) > compression)
                     break;
             }
         }
@@ -145,7 +145,7 @@ namespace Dortatro.Scope.Common.Library
                     break;
                 case Zoom.Out:
                     // At Out, this ratio makes the visible size equal the buffer size.
-                    compression = (double)bufferSize.Value / (double)frameSize.Value;
+                    compression = (double)bufferSize.Value / frameSize.Value;
                     break;
                 default:
                     compression = 1;
@@ -166,7 +166,7 @@ namespace Dortatro.Scope.Common.Library
             if (m_zoom == Zoom.Out)
                 visibleFrameSize = bufferSize.Value;
             else
-                visibleFrameSize = (UInt32)(Compression(frameSize, bufferSize) * (double)frameSize.Value);
+                visibleFrameSize = (UInt32)(Compression(frameSize, bufferSize) * frameSize.Value);
 
             return new BufferPosition(visibleFrameSize);
         }
