@@ -69,7 +69,7 @@ namespace Dortatro.Scope.Data
                 Array.Copy(headerTemp, 0, buffer, 0, headerLen);
 
                 //set stream to position after header
-                stream.Position = (long)headerLen;
+                stream.Position = headerLen;
             }
 
 
@@ -385,7 +385,7 @@ namespace Dortatro.Scope.Data
             int bytesRead = 0;
             byte[] tempReadBuf = new byte[1000000];
 
-            while ((bytesRead = stream.Read(tempReadBuf, 0, (int)tempReadBuf.Length)) != 0)
+            while ((bytesRead = stream.Read(tempReadBuf, 0, tempReadBuf.Length)) != 0)
             {
                 Array.Resize<byte>(ref buffer, curBufLen + bytesRead);
                 Array.Copy(tempReadBuf, 0, buffer, curBufLen, bytesRead);
