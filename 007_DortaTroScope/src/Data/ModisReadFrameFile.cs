@@ -184,7 +184,7 @@ namespace Dortatro.Scope.Data
                     // Blocks are as many rows as the source sweep width. In each row the four traces are interleaved, one
                     // 16-bit value per trace, so each row takes 8 bytes of the stream.
                     var sweepWidth = (int)dataPointCountFromBeforeConvert;
-                    int tempWidth = Math.Max(sweepWidth, (int)dataPointsCountTo);
+                    int tempWidth = Math.Max(sweepWidth, dataPointsCountTo);
 
                     ushort[][] bufferPointsToTemp = new ushort[tempWidth][];
                     ushort[][] bufferPointsToTemp1 = new ushort[tempWidth][];
@@ -421,7 +421,7 @@ namespace Dortatro.Scope.Data
                         // Example: raw 1000, offset 512, multiplier 5, divisor 100 gives (488 * 5)
                         // / 100 = 24.4.
                         float value = (float)((bufferPoints[k] - m_movieWaveformHeader[idx].calibrationOffset)
-                            * m_movieWaveformHeader[idx].calibrationMultiplier) / (float)(m_movieWaveformHeader[idx].calibrationDivisor);
+                            * m_movieWaveformHeader[idx].calibrationMultiplier) / m_movieWaveformHeader[idx].calibrationDivisor;
                         waveFormBuffer.Points[k - beginindex] = value;
                     }
                 }
@@ -438,7 +438,7 @@ namespace Dortatro.Scope.Data
                     else
                     {
                         float value = (float)((bufferPoints[k] - m_movieWaveformHeader[idx].calibrationOffset)
-                            * m_movieWaveformHeader[idx].calibrationMultiplier) / (float)(m_movieWaveformHeader[idx].calibrationDivisor);
+                            * m_movieWaveformHeader[idx].calibrationMultiplier) / m_movieWaveformHeader[idx].calibrationDivisor;
                         waveFormBuffer.Points[k] = value;
                     }
                 }
@@ -530,7 +530,7 @@ namespace Dortatro.Scope.Data
                         // for pulse width probes, which gives a reading of 0.000244 for a
                         // calibrated value of 244.
                         float value = (float)((bufferPoints[k] - m_movieWaveformHeader[idx].calibrationOffset)
-                            * m_movieWaveformHeader[idx].calibrationMultiplier) / (float)(m_movieWaveformHeader[idx].calibrationDivisor) / additionalDivisor;
+                            * m_movieWaveformHeader[idx].calibrationMultiplier) / m_movieWaveformHeader[idx].calibrationDivisor / additionalDivisor;
                         waveFormBuffer.Points[k - beginindex] = value;
                     }
                 }
@@ -547,7 +547,7 @@ namespace Dortatro.Scope.Data
                     else
                     {
                         float value = (float)((bufferPoints[k] - m_movieWaveformHeader[idx].calibrationOffset)
-                            * m_movieWaveformHeader[idx].calibrationMultiplier) / (float)(m_movieWaveformHeader[idx].calibrationDivisor) / additionalDivisor;
+                            * m_movieWaveformHeader[idx].calibrationMultiplier) / m_movieWaveformHeader[idx].calibrationDivisor / additionalDivisor;
                         waveFormBuffer.Points[k] = value;
                     }
                 }
