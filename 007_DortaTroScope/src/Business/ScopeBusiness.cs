@@ -1015,7 +1015,7 @@ namespace Dortatro.Scope.Business
                             // true.
                             if (ScopeSettings.Sweep.IsIgnitionSweep())
                             {
-                                dataReadyForClear = (this.scopeData.BufferSize.Value > (uint)1);
+                                dataReadyForClear = (this.scopeData.BufferSize.Value > 1);
                             }
                             else
                             {
