@@ -2692,7 +2692,7 @@ namespace Dortatro.Scope.Presentation
                                     {
                                         //pad with zeros
                                         float[] padded = new float[waveform.NumberPointsPerSweep.Value];
-                                        Array.Copy(waveform.Points, 0, padded, 0, (int) waveform.Points.Length);
+                                        Array.Copy(waveform.Points, 0, padded, 0, waveform.Points.Length);
                                         for (uint i = (uint) waveform.Points.Length;
                                              i < waveform.NumberPointsPerSweep.Value;
                                              ++i)
