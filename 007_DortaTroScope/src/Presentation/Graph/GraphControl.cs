@@ -678,7 +678,7 @@ namespace Dortatro.Scope.Presentation.Graph
                             if (sweep.IsIgnitionParadeSweep())
                             {
                                 // calculate horizontal deltas between divisions
-                                divisionWidth = (float)PlotSize.Width / (float)numberOfHorizontalDivisions;
+                                divisionWidth = (float)PlotSize.Width / numberOfHorizontalDivisions;
                                 positionX = this.LeftMargin;
 
                                 // calculate left label rect
@@ -763,7 +763,7 @@ namespace Dortatro.Scope.Presentation.Graph
                                 }
 
                                 // calculate horizontal deltas between divisions
-                                divisionWidth = (float)PlotSize.Width / (float)numberOfHorizontalDivisions;
+                                divisionWidth = (float)PlotSize.Width / numberOfHorizontalDivisions;
                                 positionX = this.LeftMargin;
 
                                 // calculate left label rect
@@ -839,7 +839,7 @@ namespace Dortatro.Scope.Presentation.Graph
 				positionX = this.LeftMargin + this.PlotSize.Width - SweepTextRightPosition;
 				positionY = this.Height - this.SweepLabelHeight + borderHeight + SweepTopSpacing + SweepTextBottomPosition;
 
-				RectangleF textRect = new RectangleF(positionX, positionY, (float)SweepTextRectWidth, (float)SweepTextRectHeight); 
+				RectangleF textRect = new RectangleF(positionX, positionY, SweepTextRectWidth, SweepTextRectHeight); 
 				string strSweep = String.Empty;
 
                 // The brushes for drawing the sweep labels, etc.
