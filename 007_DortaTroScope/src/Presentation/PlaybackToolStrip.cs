@@ -1175,7 +1175,7 @@ namespace Dortatro.Scope.Presentation
         private void TrackBarMouseDownHandler(object sender, MouseEventArgs e)
         {
             // Track the mouse down event when there is enough in the buffer.
-            if ((trackBar.Value - (long)PlaybackCommands.CurrentBufferPosition.Value) != 0L) 
+            if ((trackBar.Value - PlaybackCommands.CurrentBufferPosition.Value) != 0L) 
             {
                 if (trackBarClick) 
                 {
@@ -1187,7 +1187,7 @@ namespace Dortatro.Scope.Presentation
                     // direction. For example, a width of 200, a range of 0 to 1000 and X = 50 give
                     // 250; if Value is 400 the step goes back. Minimum is always set to 0 in this
                     // class, so the offset is not added.
-                    if (((double)e.X / (double)trackBar.Width) * (trackBar.Maximum - trackBar.Minimum) > trackBar.Value) 
+                    if (((double)e.X / trackBar.Width) * (trackBar.Maximum - trackBar.Minimum) > trackBar.Value) 
                     {
                         forward = true;
                         FastForward();
