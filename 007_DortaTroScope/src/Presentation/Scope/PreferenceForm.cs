@@ -497,8 +497,8 @@ namespace Dortatro.Scope.Presentation.Scope
         {
             // This is the inverse of the layout calculation. Left 815 plus half of 290 gives 960,
             // and 960 * 100 / 1920 = 50. The result is rounded to 4 decimal places.
-            var centerX = Math.Round((((float) this.Location.X + (float) (this.Width / 2)) * 100f / Screen.GetBounds(this).Width), 4);
-            var centerY = Math.Round((((float) this.Location.Y + (float) (this.Height / 2)) * 100f / Screen.GetBounds(this).Height), 4);
+            var centerX = Math.Round((((float) this.Location.X + (this.Width / 2)) * 100f / Screen.GetBounds(this).Width), 4);
+            var centerY = Math.Round((((float) this.Location.Y + (this.Height / 2)) * 100f / Screen.GetBounds(this).Height), 4);
             // The position is saved before Close so that the next form placed by OnFormLayout
             // opens where this one was.
             ScopeConfiguration.Instance.SetFormCenterLocationPercent("PreferenceForm", centerX, centerY);
