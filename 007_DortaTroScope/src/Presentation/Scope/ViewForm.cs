@@ -511,8 +511,8 @@ namespace Dortatro.Scope.Presentation.Scope
             }
 
             // save screen percent location
-            double percentScreenX = Math.Round((((double)(Location.X + (float)(Width / 2f)) * 100) / ((double)Screen.GetBounds(this).Width)), 4);
-            double percentScreenY = Math.Round((((double)(Location.Y + (float)(Height / 2f)) * 100) / ((double)Screen.GetBounds(this).Height)), 4);
+            double percentScreenX = Math.Round((((double)(Location.X + (float)(Width / 2f)) * 100) / Screen.GetBounds(this).Width), 4);
+            double percentScreenY = Math.Round((((double)(Location.Y + (float)(Height / 2f)) * 100) / Screen.GetBounds(this).Height), 4);
             // The key "ViewForm" must match the one read in OnFormLayout, or the saved place is
             // never restored.
             ScopeConfiguration.Instance.SetFormCenterLocationPercent("ViewForm", percentScreenX, percentScreenY);
