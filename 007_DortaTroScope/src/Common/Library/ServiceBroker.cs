@@ -24,7 +24,7 @@ namespace Dortatro.Scope.Common.Library
                 var providers = m_broker.GetProvidersOf(serviceType);
                 if (providers != null && providers.Count > 0)
                 {
-                    return ((IServiceProvider)providers[0]).GetService(serviceType);
+                    return providers[0].GetService(serviceType);
                 }
                 else
                     return null;
