@@ -29,7 +29,7 @@ namespace Dortatro.Scope.Presentation.Scope.Custom_Controls
                 // Chunk width scales the client width by Value/Maximum, e.g. Value 25, Maximum
                 // 100, width 200 gives a 50-pixel chunk. Skipped at zero so no empty chunk is
                 // drawn.
-                Rectangle rectangle1 = new Rectangle(rectangle.X, rectangle.Y, (int)Math.Round((double)(((float)base.Value) / ((float)base.Maximum) * rectangle.Width)), rectangle.Height);
+                Rectangle rectangle1 = new Rectangle(rectangle.X, rectangle.Y, (int)Math.Round((double)(((float)base.Value) / base.Maximum * rectangle.Width)), rectangle.Height);
                 if (ProgressBarRenderer.IsSupported)
                 {
                     ProgressBarRenderer.DrawHorizontalChunks(graphics1, rectangle1);
