@@ -368,18 +368,13 @@ namespace AlmeVel.Converter
             byte PIDID = binaryDataBytes[PIDCount];
             try
             {
-                string colName = PIDName;
-                string colName1 = PIDUnit;
-                string colName2 = PIDNoOfBytes;
-                string colName3 = PIDScaling;
-
                 string PID_ID_HexaValue = "PID0x" + PIDID.ToString("X").Insert(0, "0");
                 // PID name from BITMappedPIDs
                 DataRow[] dataRows = PIDListDetails.Tables[BITMappedPIDs].Select("PIDID='" + PID_ID_HexaValue + "'");
                 if (dataRows.Length != 0)
                 {
                     int maxColCount = 0;
-                    GetPIDDetails(ECUIDCount, colName, colName1, colName2, colName3, ref PIDValueCount, ref PIDHeaderIndex, false, true, PIDID, maxColCount, ref PIDCount, dataRows);
+                    GetPIDDetails(ECUIDCount, PIDName, PIDUnit, PIDNoOfBytes, PIDScaling, ref PIDValueCount, ref PIDHeaderIndex, false, true, PIDID, maxColCount, ref PIDCount, dataRows);
                 }
                 else
                 {
@@ -388,7 +383,7 @@ namespace AlmeVel.Converter
                     if (dataRows.Length != 0)
                     {
                         int maxColCount = 6;
-                        GetPIDDetails(ECUIDCount, colName, colName1, colName2, colName3, ref PIDValueCount, ref PIDHeaderIndex, false, false, PIDID, maxColCount, ref PIDCount, dataRows);
+                        GetPIDDetails(ECUIDCount, PIDName, PIDUnit, PIDNoOfBytes, PIDScaling, ref PIDValueCount, ref PIDHeaderIndex, false, false, PIDID, maxColCount, ref PIDCount, dataRows);
                     }
                     else
                     {
