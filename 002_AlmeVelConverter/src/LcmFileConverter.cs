@@ -411,10 +411,10 @@ namespace AlmeVel.Converter
         /// <summary>
         /// Getting PID Details like name, unit, no of bytes and scaling from PID list XML
         /// </summary>
-        /// <param name="colName1"></param>
-        /// <param name="colName2"></param>
-        /// <param name="colName3"></param>
-        /// <param name="colName4"></param>
+        /// <param name="nameColumn"></param>
+        /// <param name="unitColumn"></param>
+        /// <param name="byteCountColumn"></param>
+        /// <param name="scalingColumn"></param>
         /// <param name="ECUIDCount"></param>
         /// <param name="PIDHeaderIndex"></param>
         /// <param name="isDependentPID"></param>
@@ -424,7 +424,7 @@ namespace AlmeVel.Converter
         /// <param name="PIDValue"></param>
         /// <param name="isBitMapped"></param>
         /// <param name="dataRows"></param>
-        private void GetPIDDetails(int ECUIDCount, string colName1, string colName2, string colName3, string colName4, ref int[] PIDValue, ref int PIDHeaderIndex, bool isDependentPID, bool isBitMapped, byte PIDID, int colMaxCount, ref ushort PIDCount, DataRow[] dataRows)
+        private void GetPIDDetails(int ECUIDCount, string nameColumn, string unitColumn, string byteCountColumn, string scalingColumn, ref int[] PIDValue, ref int PIDHeaderIndex, bool isDependentPID, bool isBitMapped, byte PIDID, int colMaxCount, ref ushort PIDCount, DataRow[] dataRows)
         {
             try
             {
@@ -432,9 +432,9 @@ namespace AlmeVel.Converter
                 int PIDCountLength = 0, primaryUnitsValue = 0;
                 m_PIDHeaderCount = 0;
 
-                BitMappedGraphDetails(PIDID, ref PIDCountLength, ref primaryUnitsValue, PIDNameCount, dataRows, ECUIDCount, colName3, colMaxCount);
+                BitMappedGraphDetails(PIDID, ref PIDCountLength, ref primaryUnitsValue, PIDNameCount, dataRows, ECUIDCount, byteCountColumn, colMaxCount);
 
-                GetPIDHeaderDataDetails(ECUIDCount, PIDCountLength, isBitMapped, ref primaryUnitsValue, colName1, colName2, colName3, colName4, dataRows, ref PIDValue, ref PIDHeaderIndex, isDependentPID, PIDID, ref PIDCount);
+                GetPIDHeaderDataDetails(ECUIDCount, PIDCountLength, isBitMapped, ref primaryUnitsValue, nameColumn, unitColumn, byteCountColumn, scalingColumn, dataRows, ref PIDValue, ref PIDHeaderIndex, isDependentPID, PIDID, ref PIDCount);
             }
             catch (Exception e)
             {
@@ -450,17 +450,17 @@ namespace AlmeVel.Converter
         /// <param name="PIDCountLength"></param>
         /// <param name="isBitMapped"></param>
         /// <param name="primaryUnitsValue"></param>
-        /// <param name="colName1"></param>
-        /// <param name="colName2"></param>
-        /// <param name="colName3"></param>
-        /// <param name="colName4"></param>
+        /// <param name="nameColumn"></param>
+        /// <param name="unitColumn"></param>
+        /// <param name="byteCountColumn"></param>
+        /// <param name="scalingColumn"></param>
         /// <param name="dataRows"></param>
         /// <param name="PIDValue"></param>
         /// <param name="PIDHeaderIndex"></param>
         /// <param name="isDependentPID"></param>
         /// <param name="PIDID"></param>
         /// <param name="PIDCount"></param>
-        private void GetPIDHeaderDataDetails(int ECUIDCount, int PIDCountLength, bool isBitMapped, ref int primaryUnitsValue, string colName1, string colName2, string colName3, string colName4, DataRow[] dataRows, ref int[] PIDValue, ref int PIDHeaderIndex, bool isDependentPID, byte PIDID, ref ushort PIDCount)
+        private void GetPIDHeaderDataDetails(int ECUIDCount, int PIDCountLength, bool isBitMapped, ref int primaryUnitsValue, string nameColumn, string unitColumn, string byteCountColumn, string scalingColumn, DataRow[] dataRows, ref int[] PIDValue, ref int PIDHeaderIndex, bool isDependentPID, byte PIDID, ref ushort PIDCount)
         {
 
             try
@@ -475,20 +475,20 @@ namespace AlmeVel.Converter
                     ushort[] primaryUnitsTextLength = new ushort[(int)1], primaryUnits = new ushort[3];
                     ushort[] noOfBytes = new ushort[1];
 
-                    string primaryUnit = colName1;
+                    string primaryUnit = nameColumn;
                     string primaryUnit1 = string.Empty;
-                    string PIDNoOfBytes = colName3;
-                    string scaling1 = colName4 + PIDNameCount.ToString();
+                    string PIDNoOfBytes = byteCountColumn;
+                    string scaling1 = scalingColumn + PIDNameCount.ToString();
                     string PIDPrimaryDecimals = LcmFileConverter.PIDPrimaryDecimals + PIDNameCount.ToString();
 
                     //Set Primary Units to primaryUnits, primaryUnitsTextLength and primaryUnitsValue in SetPrimaryUnits method
-                    SetPrimaryUnits(PIDID, ref primaryUnit, primaryUnit1, ref PIDNoOfBytes, PIDNameCount, i, value, ref primaryUnitsTextLength, ref primaryUnits, colName2, dataRows, isDependentPID, ref primaryUnitsValue);
+                    SetPrimaryUnits(PIDID, ref primaryUnit, primaryUnit1, ref PIDNoOfBytes, PIDNameCount, i, value, ref primaryUnitsTextLength, ref primaryUnits, unitColumn, dataRows, isDependentPID, ref primaryUnitsValue);
 
                     // FCM does not have Bit mapped PID
                     if (BITMappedPIDs != dataRows[0].Table.TableName)
                     {
-                        primaryUnit = colName1 + PIDNameCount.ToString();
-                        PIDNoOfBytes = colName3 + PIDNameCount.ToString();
+                        primaryUnit = nameColumn + PIDNameCount.ToString();
+                        PIDNoOfBytes = byteCountColumn + PIDNameCount.ToString();
                         if (isPID4FSupported[i] == false)
                         {
                             PIDBytesStructure.ScalingData[PIDHeaderIndex] = dataRows[0][scaling1].ToString();
@@ -560,7 +560,7 @@ namespace AlmeVel.Converter
                     if (PIDCountLength == PIDNameCount)
                     {
                         m_testCount = m_abovePID65Count;
-                        m_abovePID65Count = m_testCount += (Convert.ToByte(dataRows[0][colName3]));
+                        m_abovePID65Count = m_testCount += (Convert.ToByte(dataRows[0][byteCountColumn]));
                         PIDCount++;
                     }
                     else
@@ -1179,9 +1179,9 @@ namespace AlmeVel.Converter
         /// <param name="nameCount"></param>
         /// <param name="dataRows"></param>
         /// <param name="ECUIDCount"></param>
-        /// <param name="colName3"></param>
+        /// <param name="byteCountColumn"></param>
         /// <param name="colMaxCount"></param>
-        private void BitMappedGraphDetails(byte PIDID, ref int PIDCountLength, ref int primaryUnitsValue, int nameCount, DataRow[] dataRows, int ECUIDCount, string colName3, int colMaxCount)
+        private void BitMappedGraphDetails(byte PIDID, ref int PIDCountLength, ref int primaryUnitsValue, int nameCount, DataRow[] dataRows, int ECUIDCount, string byteCountColumn, int colMaxCount)
         {
             try
             {
@@ -1290,7 +1290,7 @@ namespace AlmeVel.Converter
                         break;
 
                     default:
-                        while (string.IsNullOrEmpty(dataRows[0][colName3 + nameCount.ToString()].ToString()) == false)
+                        while (string.IsNullOrEmpty(dataRows[0][byteCountColumn + nameCount.ToString()].ToString()) == false)
                         {
                             m_PIDHeaderCount++;
                             if (nameCount == colMaxCount)
@@ -1342,12 +1342,12 @@ namespace AlmeVel.Converter
         /// <param name="primaryUnitValues"></param>
         /// <param name="primaryUnitsTextLength"></param>
         /// <param name="primaryUnits"></param>
-        /// <param name="colName2"></param>
+        /// <param name="unitColumn"></param>
         /// <param name="dataRows"></param>
         /// <param name="PIDID"></param>
         /// <param name="isDependentPID"></param>
         /// <param name="primaryUnitsValue"></param>
-        private void SetPrimaryUnits(byte PIDID, ref string PIDName, string primaryUnit, ref string PIDDataNoOfBytes, int PIDNameCount, int PIDGraphCount, byte[] primaryUnitValues, ref ushort[] primaryUnitsTextLength, ref ushort[] primaryUnits, string colName2, DataRow[] dataRows, bool isDependentPID, ref int primaryUnitsValue)
+        private void SetPrimaryUnits(byte PIDID, ref string PIDName, string primaryUnit, ref string PIDDataNoOfBytes, int PIDNameCount, int PIDGraphCount, byte[] primaryUnitValues, ref ushort[] primaryUnitsTextLength, ref ushort[] primaryUnits, string unitColumn, DataRow[] dataRows, bool isDependentPID, ref int primaryUnitsValue)
         {
             try
             {
@@ -1436,7 +1436,7 @@ namespace AlmeVel.Converter
                         SetPrimaryUnits(primaryUnitValues, ref primaryUnitsTextLength, ref primaryUnits, primaryUnitsCount);
                         break;
                     default:
-                        primaryUnit = colName2;
+                        primaryUnit = unitColumn;
                         if (isDependentPID == false)
                         {
                             PIDName = PIDName + PIDNameCount.ToString();
