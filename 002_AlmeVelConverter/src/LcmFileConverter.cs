@@ -472,7 +472,7 @@ namespace AlmeVel.Converter
                 for (int i = 0; i < PIDCountLength; i++)
                 {
                     byte[] value = new byte[6];
-                    ushort[] primaryUnitsTextLength = new ushort[(int)1], primaryUnits = new ushort[3];
+                    ushort[] primaryUnitsTextLength = new ushort[1], primaryUnits = new ushort[3];
                     ushort[] noOfBytes = new ushort[1];
 
                     string primaryUnit = nameColumn;
