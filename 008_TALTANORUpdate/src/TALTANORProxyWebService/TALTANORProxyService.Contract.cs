@@ -1,5 +1,5 @@
-// The part of the service reference that Reference.cs, Reference.2.cs and TALTANORProxy.cs do not
-// hold: the service contract, its SoapClient, the AppPing/DevicePing replies, the UpdateAction
+// The part of the service reference that Reference.cs, Reference.PlatformAndRequests.cs and TALTANORProxy.cs
+// do not hold: the service contract, its SoapClient, the AppPing/DevicePing replies, the UpdateAction
 // enum, the upgrade-progress request and the messages of the operations the client calls.
 namespace TALTANOR.Update.TALTANORProxyWebService {
     using System.Runtime.Serialization;
