@@ -7,7 +7,6 @@ using TALTANOR.Update.Interface;
 using TALTANOR.Update.Interface.UpdateEventArgs;
 using TALTANOR.Update.VisualComponents;
 using DortaTro.XtFramework;
-using System.Windows.Forms;
 
 namespace TALTANOR.Update {
     /// <summary>
@@ -82,7 +81,7 @@ namespace TALTANOR.Update {
             // here, so the subscription must come before Show.
             updateManager.updateManagerClosed += new UpdateManager.UpdateManagerClosed(UpdateManagerClosedCallback);
             isUpdating = true;
-            ((Control)updateManager).Show();
+            updateManager.Show();
         }
 
         /// <summary>
