@@ -186,7 +186,7 @@ namespace TALTANOR.Update.VisualComponents
         {
             if (!Visible)
             {
-                ((Control)this).Show();
+                Show();
             }
         }
 
