@@ -41,8 +41,8 @@ namespace TALTANOR.Host.Test
       m_directoryWatchTimer.Interval = 10000;
       m_directoryWatchTimer.Tick += new EventHandler(m_directoryWatchTimer_Tick);
 
-      string cd = Directory.GetCurrentDirectory();
-      string assembliesDirectory = Path.Combine(cd, ASSEMBLIES_DIRECTORY_NAME);
+      string currentDirectory = Directory.GetCurrentDirectory();
+      string assembliesDirectory = Path.Combine(currentDirectory, ASSEMBLIES_DIRECTORY_NAME);
 
       // The folder is set first, so the executing assembly and the folder's assemblies are both
       // loaded here.
