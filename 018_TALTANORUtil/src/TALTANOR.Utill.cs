@@ -29,7 +29,7 @@ namespace TALTANOR.Util
             }
             else
             {
-                DoWork(args[0], args[1]);
+                CopyMarketConfig(args[0], args[1]);
                 // The device settings folder comes from the third argument, separate from the
                 // config root in the first.
                 SelectDeviceSetting(args[2], args[1]);
@@ -67,10 +67,10 @@ namespace TALTANOR.Util
             }
         }
 
-        /// <summary>Does the work.</summary>
+        /// <summary>Copies the market's config file over ShopStreamConnect.exe.config.</summary>
         /// <param name="path">The path.</param>
         /// <param name="market">The market.</param>
-        private static void DoWork(string path, string market)
+        private static void CopyMarketConfig(string path, string market)
         {
             string value = market + ".config";
             // Plain concatenation with no separator, so the path must already end with a
