@@ -72,18 +72,18 @@ namespace TALTANOR.Util
         /// <param name="market">The market.</param>
         private static void CopyMarketConfig(string path, string market)
         {
-            string value = market + ".config";
+            string marketConfigName = market + ".config";
             // Plain concatenation with no separator, so the path must already end with a
             // backslash. For example, "C:\App\" and market "EU" give "C:\App\config
             // files\EU.config".
-            string str = path.Trim().ToString() + @"config files\";
-            string str2 = path.Trim().ToString();
-            string str3 = str + value;
-            string destFileName = str2 + "ShopStreamConnect.exe.config";
+            string configFolder = path.Trim().ToString() + @"config files\";
+            string installFolder = path.Trim().ToString();
+            string marketConfigFile = configFolder + marketConfigName;
+            string destFileName = installFolder + "ShopStreamConnect.exe.config";
 
             try
             {
-                File.Copy(str3, destFileName, true);
+                File.Copy(marketConfigFile, destFileName, true);
             }
             catch (Exception exception)
             {
@@ -91,7 +91,7 @@ namespace TALTANOR.Util
                 Console.ReadLine();
             }
 
-            Console.WriteLine($"Copying \n\r {str3} \n\r to \n\r  Destination={destFileName}");
+            Console.WriteLine($"Copying \n\r {marketConfigFile} \n\r to \n\r  Destination={destFileName}");
             Console.WriteLine("\n\r Please wait...");
         }
     }
