@@ -76,8 +76,8 @@ namespace TALTANOR.Util
             // Plain concatenation with no separator, so the path must already end with a
             // backslash. For example, "C:\App\" and market "EU" give "C:\App\config
             // files\EU.config".
-            string configFolder = path.Trim().ToString() + @"config files\";
-            string installFolder = path.Trim().ToString();
+            string configFolder = path.Trim() + @"config files\";
+            string installFolder = path.Trim();
             string marketConfigFile = configFolder + marketConfigName;
             string destFileName = installFolder + "ShopStreamConnect.exe.config";
 
