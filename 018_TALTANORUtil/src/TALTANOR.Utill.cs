@@ -63,7 +63,7 @@ namespace TALTANOR.Util
             }
             catch (Exception ex)
             {
-                Console.WriteLine($@"Unable to select Device Setting file" + ex.Message);
+                Console.WriteLine("Unable to select Device Setting file" + ex.Message);
             }
         }
 
