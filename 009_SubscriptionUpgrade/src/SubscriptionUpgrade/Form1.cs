@@ -42,13 +42,13 @@ namespace SubscriptionUpgrade
         string _deviceID;
 
         private System.ComponentModel.IContainer components = null;
-        private System.Windows.Forms.Label label1;
-        private System.Windows.Forms.Panel panel1;
-        private System.Windows.Forms.TextBox textBox1;
-        private System.Windows.Forms.ProgressBar progressBar1;
-        private System.Windows.Forms.Button button1;
-        private System.ComponentModel.BackgroundWorker backgroundWorker1;
-        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.Label titleLabel;
+        private System.Windows.Forms.Panel statusPanel;
+        private System.Windows.Forms.TextBox statusTextBox;
+        private System.Windows.Forms.ProgressBar progressBar;
+        private System.Windows.Forms.Button exitButton;
+        private System.ComponentModel.BackgroundWorker downloadWorker;
+        private System.Windows.Forms.Label downloadedLabel;
         private System.Windows.Forms.Label labelPlatform;
         private System.Windows.Forms.TextBox textBoxBundlePrompt;
         private System.Windows.Forms.Label lblProgress;
@@ -103,7 +103,7 @@ namespace SubscriptionUpgrade
 
         void Form1_Shown(object sender, EventArgs e)
         {
-            textBox1.Text = Resources.ValidatingDeviceText;
+            statusTextBox.Text = Resources.ValidatingDeviceText;
             try
             {
                 OnNewPlatformDeviceArrived(_deviceID, _driveName);
@@ -134,7 +134,7 @@ namespace SubscriptionUpgrade
             // DoEvents returns at once. ResetForm is the only place that clears it.
             _IsBlocked = true;
 
-            SetControlPropertyThreadSafe(textBox1, "Text", Resources.ConnectingInternet);
+            SetControlPropertyThreadSafe(statusTextBox, "Text", Resources.ConnectingInternet);
             string fileName = System.IO.Path.Combine(_downloadfolder, _fileName);
 
             // A package already on disk with the expected byte size is reused. The flag then stays
@@ -146,7 +146,7 @@ namespace SubscriptionUpgrade
                 // raises DownloadComplete.
                 _IsDownloadInProgress = true;
                 _taltanorWS.SendEvent<string>(_serial, _licenseFiles, _deviceID, "Download started");
-                backgroundWorker1.RunWorkerAsync();
+                downloadWorker.RunWorkerAsync();
             }
 
             // Wait till download is complete and animate the UI else it looks unresponsive
@@ -186,8 +186,8 @@ namespace SubscriptionUpgrade
                 return;
             }
 
-            SetControlPropertyThreadSafe(textBox1, "Text", "");
-            SetControlPropertyThreadSafe(button1, "Enabled", false);
+            SetControlPropertyThreadSafe(statusTextBox, "Text", "");
+            SetControlPropertyThreadSafe(exitButton, "Enabled", false);
             string development = Resources.WillBeProgrammed;
 
             // Set the captions before Register so the Yes/No buttons show them. Unregister right
@@ -203,14 +203,14 @@ namespace SubscriptionUpgrade
             DialogResult response = message.Show();
 
             MessageBoxManager.Unregister();
-            SetControlPropertyThreadSafe(button1, "Enabled", true);
+            SetControlPropertyThreadSafe(exitButton, "Enabled", true);
             if (response == DialogResult.No || !_IsBlocked)    // block could be set if user unplugged device
                 Application.Exit();
 
-            SetControlPropertyThreadSafe(textBox1, "Text", Resources.DeviceBeingProgrammed);
+            SetControlPropertyThreadSafe(statusTextBox, "Text", Resources.DeviceBeingProgrammed);
             SetControlPropertyThreadSafe(lblProgress, "Visible", true);
-            SetControlPropertyThreadSafe(progressBar1, "Visible", true);
-            SetControlPropertyThreadSafe(button1, "Enabled", false);
+            SetControlPropertyThreadSafe(progressBar, "Visible", true);
+            SetControlPropertyThreadSafe(exitButton, "Enabled", false);
             // While this is true, Form1_FormClosing cancels every close. The success path clears
             // it below, and error paths clear it through OnError and ResetForm.
             _IsProgrammingInProgress = true;
@@ -245,9 +245,9 @@ namespace SubscriptionUpgrade
             _taltanorWS.SendClientErrors<string>(_deviceID);
             _IsProgrammingInProgress = false;
             SetControlPropertyThreadSafe(lblProgress, "Visible", false);
-            SetControlPropertyThreadSafe(textBox1, "Text", Resources.DeviceProgrammedLegacy);
-            SetControlPropertyThreadSafe(button1, "Enabled", true);
-            SetControlPropertyThreadSafe(button1, "Text", Resources.Exit);
+            SetControlPropertyThreadSafe(statusTextBox, "Text", Resources.DeviceProgrammedLegacy);
+            SetControlPropertyThreadSafe(exitButton, "Enabled", true);
+            SetControlPropertyThreadSafe(exitButton, "Text", Resources.Exit);
         }
 
         /// <summary>
@@ -277,8 +277,8 @@ namespace SubscriptionUpgrade
                 return;
             }
 
-            SetControlPropertyThreadSafe(textBox1, "Text", "");
-            SetControlPropertyThreadSafe(button1, "Enabled", false);
+            SetControlPropertyThreadSafe(statusTextBox, "Text", "");
+            SetControlPropertyThreadSafe(exitButton, "Enabled", false);
             string development = Resources.WillBeProgrammed;
 
             MessageBoxManager.Yes = Resources.ContinueText;
@@ -292,14 +292,14 @@ namespace SubscriptionUpgrade
             DialogResult response = message.Show();
 
             MessageBoxManager.Unregister();
-            SetControlPropertyThreadSafe(button1, "Enabled", true);
+            SetControlPropertyThreadSafe(exitButton, "Enabled", true);
             if (response == DialogResult.No || !_IsBlocked)    // block could be set if user unplugged device
                 Application.Exit();
 
-            SetControlPropertyThreadSafe(textBox1, "Text", Resources.DeviceBeingProgrammed);
+            SetControlPropertyThreadSafe(statusTextBox, "Text", Resources.DeviceBeingProgrammed);
             SetControlPropertyThreadSafe(lblProgress, "Visible", true);
-            SetControlPropertyThreadSafe(progressBar1, "Visible", true);
-            SetControlPropertyThreadSafe(button1, "Enabled", false);
+            SetControlPropertyThreadSafe(progressBar, "Visible", true);
+            SetControlPropertyThreadSafe(exitButton, "Enabled", false);
             _IsProgrammingInProgress = true;
             SubscribeProgrammingProgressChanged(_device);
             SubscribeProgrammingFailureDetected(_device);
@@ -325,9 +325,9 @@ namespace SubscriptionUpgrade
             _taltanorWS.SendClientErrors<string>(_deviceID);
             _IsProgrammingInProgress = false;
             SetControlPropertyThreadSafe(lblProgress, "Visible", false);
-            SetControlPropertyThreadSafe(textBox1, "Text", Resources.DeviceProgrammedLegacy);
-            SetControlPropertyThreadSafe(button1, "Enabled", true);
-            SetControlPropertyThreadSafe(button1, "Text", Resources.Exit);
+            SetControlPropertyThreadSafe(statusTextBox, "Text", Resources.DeviceProgrammedLegacy);
+            SetControlPropertyThreadSafe(exitButton, "Enabled", true);
+            SetControlPropertyThreadSafe(exitButton, "Text", Resources.Exit);
         }
 
         /// <summary>
@@ -380,12 +380,12 @@ namespace SubscriptionUpgrade
         {
             _IsBlocked = false;
             _IsDownloadInProgress = _IsProgrammingInProgress = false;
-            SetControlPropertyThreadSafe(textBox1, "Text", Resources.ConnectPromptLong);
-            SetControlPropertyThreadSafe(progressBar1, "Value", 0);
-            SetControlPropertyThreadSafe(progressBar1, "Visible", false);
+            SetControlPropertyThreadSafe(statusTextBox, "Text", Resources.ConnectPromptLong);
+            SetControlPropertyThreadSafe(progressBar, "Value", 0);
+            SetControlPropertyThreadSafe(progressBar, "Visible", false);
             SetControlPropertyThreadSafe(lblProgress, "Visible", true);
-            SetControlPropertyThreadSafe(label2, "Visible", false);
-            SetControlPropertyThreadSafe(button1, "Text", Resources.Exit);
+            SetControlPropertyThreadSafe(downloadedLabel, "Visible", false);
+            SetControlPropertyThreadSafe(exitButton, "Text", Resources.Exit);
         }
 
         /// <summary>
@@ -437,7 +437,7 @@ namespace SubscriptionUpgrade
 
         /// <summary>
         /// progress must lie within the bar's range (Maximum is 100, set in
-        /// backgroundWorker1_DoWork). Otherwise ProgressBar.Value throws, wrapped by InvokeMember.
+        /// downloadWorker_DoWork). Otherwise ProgressBar.Value throws, wrapped by InvokeMember.
         /// Empty or blank text leaves the previous label in place.
         /// </summary>
         internal void OnProgressChanged(int progress, string progressText)
@@ -445,7 +445,7 @@ namespace SubscriptionUpgrade
             if (!string.IsNullOrWhiteSpace(progressText))
                 SetControlPropertyThreadSafe(lblProgress, "Text", progressText);
 
-            SetControlPropertyThreadSafe(progressBar1, "Value", progress);
+            SetControlPropertyThreadSafe(progressBar, "Value", progress);
             
             // Important thing to remember is that .NET UI treats user input (mouse clicks) 
             // as background activity. This is why a busy .NET program doesn´t handle 
@@ -481,17 +481,17 @@ namespace SubscriptionUpgrade
         /// </summary>
         void downloader_ProgressChanged(object sender, DownloadEventArgs e)
         {
-            SetControlPropertyThreadSafe(progressBar1, "Value", e.PercentDone);
+            SetControlPropertyThreadSafe(progressBar, "Value", e.PercentDone);
             float actualFileSize = ((float)e.CurrentFileSize / 1000000);
             float totalFileSize = ((float)_size / 1000000);
-            SetControlPropertyThreadSafe(label2, "Text",
+            SetControlPropertyThreadSafe(downloadedLabel, "Text",
                 string.Format(Resources.DownloadedText, actualFileSize.ToString("F"), totalFileSize));
         }
 
         void downloader_DownloadedComplete(object sender, EventArgs e)
         {
-            SetControlPropertyThreadSafe(label2, "Visible", false);
-            SetControlPropertyThreadSafe(button1, "Text", Resources.Exit);
+            SetControlPropertyThreadSafe(downloadedLabel, "Visible", false);
+            SetControlPropertyThreadSafe(exitButton, "Text", Resources.Exit);
             _IsDownloadInProgress = false;
         }
 
@@ -517,7 +517,7 @@ namespace SubscriptionUpgrade
         /// The interruption is reported only while a download is running. Environment.Exit then
         /// ends the process even if Application.Exit leaves the loop running.
         /// </summary>
-        private void button1_Click(object sender, EventArgs e)
+        private void exitButton_Click(object sender, EventArgs e)
         {
             if (_IsDownloadInProgress)
                 _taltanorWS.SendEvent<string>(_serial, _licenseFiles, _deviceID, "Download interrupted");
@@ -529,17 +529,17 @@ namespace SubscriptionUpgrade
         /// This runs on a worker thread, so every UI change goes through
         /// SetControlPropertyThreadSafe. A Maximum of 100 matches PercentDone.
         /// </summary>
-        private void backgroundWorker1_DoWork(object sender, DoWorkEventArgs e)
+        private void downloadWorker_DoWork(object sender, DoWorkEventArgs e)
         {
-            SetControlPropertyThreadSafe(progressBar1, "Visible", true);
-            SetControlPropertyThreadSafe(progressBar1, "Maximum", 100);
+            SetControlPropertyThreadSafe(progressBar, "Visible", true);
+            SetControlPropertyThreadSafe(progressBar, "Maximum", 100);
             SetControlPropertyThreadSafe(lblProgress, "Visible", false);
-            SetControlPropertyThreadSafe(label2, "Visible", true);
+            SetControlPropertyThreadSafe(downloadedLabel, "Visible", true);
             _downloader = new FileDownloader(_deviceID);
             _downloader.DownloadComplete += new EventHandler(downloader_DownloadedComplete);
             _downloader.ProgressChanged += new DownloadProgressHandler(downloader_ProgressChanged);
-            SetControlPropertyThreadSafe(button1, "Text", Resources.CancelDownload);
-            SetControlPropertyThreadSafe(textBox1, "Text", string.Format(Resources.UpgradeAvailable, _fileName));
+            SetControlPropertyThreadSafe(exitButton, "Text", Resources.CancelDownload);
+            SetControlPropertyThreadSafe(statusTextBox, "Text", string.Format(Resources.UpgradeAvailable, _fileName));
             _downloader.Download(_urlToPackage, _downloadfolder);
         }
 
@@ -580,44 +580,44 @@ namespace SubscriptionUpgrade
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Form1));
-            this.label1 = new System.Windows.Forms.Label();
-            this.panel1 = new System.Windows.Forms.Panel();
+            this.titleLabel = new System.Windows.Forms.Label();
+            this.statusPanel = new System.Windows.Forms.Panel();
             this.textBoxBundlePrompt = new System.Windows.Forms.TextBox();
-            this.label2 = new System.Windows.Forms.Label();
-            this.textBox1 = new System.Windows.Forms.TextBox();
-            this.progressBar1 = new System.Windows.Forms.ProgressBar();
-            this.button1 = new System.Windows.Forms.Button();
-            this.backgroundWorker1 = new System.ComponentModel.BackgroundWorker();
+            this.downloadedLabel = new System.Windows.Forms.Label();
+            this.statusTextBox = new System.Windows.Forms.TextBox();
+            this.progressBar = new System.Windows.Forms.ProgressBar();
+            this.exitButton = new System.Windows.Forms.Button();
+            this.downloadWorker = new System.ComponentModel.BackgroundWorker();
             this.labelPlatform = new System.Windows.Forms.Label();
             this.lblProgress = new System.Windows.Forms.Label();
-            this.panel1.SuspendLayout();
+            this.statusPanel.SuspendLayout();
             this.SuspendLayout();
             // 
-            // label1
+            // titleLabel
             // 
-            this.label1.AutoSize = true;
-            this.label1.Font = new System.Drawing.Font("Segoe UI", 15.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.label1.ForeColor = System.Drawing.Color.Maroon;
-            this.label1.Location = new System.Drawing.Point(18, 23);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(155, 30);
-            this.label1.TabIndex = 1;
-            this.label1.Text = "Online Update";
-            this.label1.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.titleLabel.AutoSize = true;
+            this.titleLabel.Font = new System.Drawing.Font("Segoe UI", 15.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.titleLabel.ForeColor = System.Drawing.Color.Maroon;
+            this.titleLabel.Location = new System.Drawing.Point(18, 23);
+            this.titleLabel.Name = "titleLabel";
+            this.titleLabel.Size = new System.Drawing.Size(155, 30);
+            this.titleLabel.TabIndex = 1;
+            this.titleLabel.Text = "Online Update";
+            this.titleLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
-            // panel1
+            // statusPanel
             // 
-            this.panel1.BackColor = System.Drawing.Color.Transparent;
-            this.panel1.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
-            this.panel1.Controls.Add(this.lblProgress);
-            this.panel1.Controls.Add(this.textBoxBundlePrompt);
-            this.panel1.Controls.Add(this.label2);
-            this.panel1.Controls.Add(this.textBox1);
-            this.panel1.Controls.Add(this.progressBar1);
-            this.panel1.Location = new System.Drawing.Point(14, 56);
-            this.panel1.Name = "panel1";
-            this.panel1.Size = new System.Drawing.Size(415, 201);
-            this.panel1.TabIndex = 2;
+            this.statusPanel.BackColor = System.Drawing.Color.Transparent;
+            this.statusPanel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
+            this.statusPanel.Controls.Add(this.lblProgress);
+            this.statusPanel.Controls.Add(this.textBoxBundlePrompt);
+            this.statusPanel.Controls.Add(this.downloadedLabel);
+            this.statusPanel.Controls.Add(this.statusTextBox);
+            this.statusPanel.Controls.Add(this.progressBar);
+            this.statusPanel.Location = new System.Drawing.Point(14, 56);
+            this.statusPanel.Name = "statusPanel";
+            this.statusPanel.Size = new System.Drawing.Size(415, 201);
+            this.statusPanel.TabIndex = 2;
             // 
             // textBoxBundlePrompt
             // 
@@ -630,51 +630,51 @@ namespace SubscriptionUpgrade
             this.textBoxBundlePrompt.TabIndex = 12;
             this.textBoxBundlePrompt.Visible = false;
             // 
-            // label2
+            // downloadedLabel
             // 
-            this.label2.CausesValidation = false;
-            this.label2.Location = new System.Drawing.Point(12, 154);
-            this.label2.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-            this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(385, 18);
-            this.label2.TabIndex = 13;
-            this.label2.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.downloadedLabel.CausesValidation = false;
+            this.downloadedLabel.Location = new System.Drawing.Point(12, 154);
+            this.downloadedLabel.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+            this.downloadedLabel.Name = "downloadedLabel";
+            this.downloadedLabel.Size = new System.Drawing.Size(385, 18);
+            this.downloadedLabel.TabIndex = 13;
+            this.downloadedLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
-            // textBox1
+            // statusTextBox
             // 
-            this.textBox1.Location = new System.Drawing.Point(8, 3);
-            this.textBox1.Multiline = true;
-            this.textBox1.Name = "textBox1";
-            this.textBox1.ReadOnly = true;
-            this.textBox1.Size = new System.Drawing.Size(390, 140);
-            this.textBox1.TabIndex = 0;
-            this.textBox1.TabStop = false;
+            this.statusTextBox.Location = new System.Drawing.Point(8, 3);
+            this.statusTextBox.Multiline = true;
+            this.statusTextBox.Name = "statusTextBox";
+            this.statusTextBox.ReadOnly = true;
+            this.statusTextBox.Size = new System.Drawing.Size(390, 140);
+            this.statusTextBox.TabIndex = 0;
+            this.statusTextBox.TabStop = false;
             // 
-            // progressBar1
+            // progressBar
             // 
-            this.progressBar1.Location = new System.Drawing.Point(9, 172);
-            this.progressBar1.Name = "progressBar1";
-            this.progressBar1.RightToLeft = System.Windows.Forms.RightToLeft.No;
-            this.progressBar1.Size = new System.Drawing.Size(389, 21);
-            this.progressBar1.Style = System.Windows.Forms.ProgressBarStyle.Continuous;
-            this.progressBar1.TabIndex = 1;
-            this.progressBar1.Visible = false;
+            this.progressBar.Location = new System.Drawing.Point(9, 172);
+            this.progressBar.Name = "progressBar";
+            this.progressBar.RightToLeft = System.Windows.Forms.RightToLeft.No;
+            this.progressBar.Size = new System.Drawing.Size(389, 21);
+            this.progressBar.Style = System.Windows.Forms.ProgressBarStyle.Continuous;
+            this.progressBar.TabIndex = 1;
+            this.progressBar.Visible = false;
             // 
-            // button1
+            // exitButton
             // 
-            this.button1.Location = new System.Drawing.Point(139, 311);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(163, 23);
-            this.button1.TabIndex = 3;
-            this.button1.Text = Resources.Exit;
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.exitButton.Location = new System.Drawing.Point(139, 311);
+            this.exitButton.Name = "exitButton";
+            this.exitButton.Size = new System.Drawing.Size(163, 23);
+            this.exitButton.TabIndex = 3;
+            this.exitButton.Text = Resources.Exit;
+            this.exitButton.UseVisualStyleBackColor = true;
+            this.exitButton.Click += new System.EventHandler(this.exitButton_Click);
             // 
-            // backgroundWorker1
+            // downloadWorker
             // 
-            this.backgroundWorker1.WorkerReportsProgress = true;
-            this.backgroundWorker1.WorkerSupportsCancellation = true;
-            this.backgroundWorker1.DoWork += new System.ComponentModel.DoWorkEventHandler(this.backgroundWorker1_DoWork);
+            this.downloadWorker.WorkerReportsProgress = true;
+            this.downloadWorker.WorkerSupportsCancellation = true;
+            this.downloadWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(this.downloadWorker_DoWork);
             // 
             // labelPlatform
             // 
@@ -704,9 +704,9 @@ namespace SubscriptionUpgrade
             this.BackColor = System.Drawing.SystemColors.Window;
             this.ClientSize = new System.Drawing.Size(441, 336);
             this.Controls.Add(this.labelPlatform);
-            this.Controls.Add(this.button1);
-            this.Controls.Add(this.panel1);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.exitButton);
+            this.Controls.Add(this.statusPanel);
+            this.Controls.Add(this.titleLabel);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.Fixed3D;
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.MaximizeBox = false;
@@ -719,8 +719,8 @@ namespace SubscriptionUpgrade
             this.Shown += new System.EventHandler(this.Form1_Shown);
             this.Click += new System.EventHandler(this.Form1_Click);
             this.DoubleClick += new System.EventHandler(this.Form1_DoubleClick);
-            this.panel1.ResumeLayout(false);
-            this.panel1.PerformLayout();
+            this.statusPanel.ResumeLayout(false);
+            this.statusPanel.PerformLayout();
             this.ResumeLayout(false);
             this.PerformLayout();
         }
