@@ -29,11 +29,11 @@ namespace BradaVio.ScannerDataViewer.Printing
         {
             this.m_okButton = new System.Windows.Forms.Button();
             this.m_cancelButton = new System.Windows.Forms.Button();
-            this.label1 = new System.Windows.Forms.Label();
+            this.m_graphsLabel = new System.Windows.Forms.Label();
             this.m_graphsListBox = new System.Windows.Forms.CheckedListBox();
-            this.label2 = new System.Windows.Forms.Label();
+            this.m_graphsPerPageLabel = new System.Windows.Forms.Label();
             this.m_graphsPerPageUpDownControl = new System.Windows.Forms.NumericUpDown();
-            this.label3 = new System.Windows.Forms.Label();
+            this.m_fontLabel = new System.Windows.Forms.Label();
             this.m_changeFontButton = new System.Windows.Forms.Button();
             this.m_fontNameLabel = new System.Windows.Forms.Label();
             ((System.ComponentModel.ISupportInitialize)(this.m_graphsPerPageUpDownControl)).BeginInit();
@@ -61,14 +61,14 @@ namespace BradaVio.ScannerDataViewer.Printing
             this.m_cancelButton.Text = "Cancel";
             this.m_cancelButton.UseVisualStyleBackColor = true;
             // 
-            // label1
+            // m_graphsLabel
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(12, 9);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(44, 13);
-            this.label1.TabIndex = 3;
-            this.label1.Text = "Graphs:";
+            this.m_graphsLabel.AutoSize = true;
+            this.m_graphsLabel.Location = new System.Drawing.Point(12, 9);
+            this.m_graphsLabel.Name = "m_graphsLabel";
+            this.m_graphsLabel.Size = new System.Drawing.Size(44, 13);
+            this.m_graphsLabel.TabIndex = 3;
+            this.m_graphsLabel.Text = "Graphs:";
             // 
             // m_graphsListBox
             // 
@@ -82,14 +82,14 @@ namespace BradaVio.ScannerDataViewer.Printing
             this.m_graphsListBox.Size = new System.Drawing.Size(366, 184);
             this.m_graphsListBox.TabIndex = 4;
             // 
-            // label2
+            // m_graphsPerPageLabel
             // 
-            this.label2.AutoSize = true;
-            this.label2.Location = new System.Drawing.Point(12, 217);
-            this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(89, 13);
-            this.label2.TabIndex = 5;
-            this.label2.Text = "Graphs per page:";
+            this.m_graphsPerPageLabel.AutoSize = true;
+            this.m_graphsPerPageLabel.Location = new System.Drawing.Point(12, 217);
+            this.m_graphsPerPageLabel.Name = "m_graphsPerPageLabel";
+            this.m_graphsPerPageLabel.Size = new System.Drawing.Size(89, 13);
+            this.m_graphsPerPageLabel.TabIndex = 5;
+            this.m_graphsPerPageLabel.Text = "Graphs per page:";
             // 
             // m_graphsPerPageUpDownControl
             // 
@@ -113,14 +113,14 @@ namespace BradaVio.ScannerDataViewer.Printing
             0,
             0});
             // 
-            // label3
+            // m_fontLabel
             // 
-            this.label3.AutoSize = true;
-            this.label3.Location = new System.Drawing.Point(11, 240);
-            this.label3.Name = "label3";
-            this.label3.Size = new System.Drawing.Size(31, 13);
-            this.label3.TabIndex = 7;
-            this.label3.Text = "Font:";
+            this.m_fontLabel.AutoSize = true;
+            this.m_fontLabel.Location = new System.Drawing.Point(11, 240);
+            this.m_fontLabel.Name = "m_fontLabel";
+            this.m_fontLabel.Size = new System.Drawing.Size(31, 13);
+            this.m_fontLabel.TabIndex = 7;
+            this.m_fontLabel.Text = "Font:";
             // 
             // m_changeFontButton
             // 
@@ -150,11 +150,11 @@ namespace BradaVio.ScannerDataViewer.Printing
             this.ControlBox = false;
             this.Controls.Add(this.m_fontNameLabel);
             this.Controls.Add(this.m_changeFontButton);
-            this.Controls.Add(this.label3);
+            this.Controls.Add(this.m_fontLabel);
             this.Controls.Add(this.m_graphsPerPageUpDownControl);
-            this.Controls.Add(this.label2);
+            this.Controls.Add(this.m_graphsPerPageLabel);
             this.Controls.Add(this.m_graphsListBox);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.m_graphsLabel);
             this.Controls.Add(this.m_cancelButton);
             this.Controls.Add(this.m_okButton);
             this.Name = "DataItemChooserDialog";
@@ -171,11 +171,11 @@ namespace BradaVio.ScannerDataViewer.Printing
 
         private System.Windows.Forms.Button m_okButton;
         private System.Windows.Forms.Button m_cancelButton;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label m_graphsLabel;
         private System.Windows.Forms.CheckedListBox m_graphsListBox;
-        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.Label m_graphsPerPageLabel;
         private System.Windows.Forms.NumericUpDown m_graphsPerPageUpDownControl;
-        private System.Windows.Forms.Label label3;
+        private System.Windows.Forms.Label m_fontLabel;
         private System.Windows.Forms.Button m_changeFontButton;
         private System.Windows.Forms.Label m_fontNameLabel;
     }
