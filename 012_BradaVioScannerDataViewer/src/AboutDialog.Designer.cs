@@ -28,9 +28,9 @@ namespace BradaVio.ScannerDataViewer
         private void InitializeComponent()
         {
             this.m_okButton = new System.Windows.Forms.Button();
-            this.label1 = new System.Windows.Forms.Label();
-            this.pictureBox1 = new System.Windows.Forms.PictureBox();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
+            this.m_aboutTextLabel = new System.Windows.Forms.Label();
+            this.m_logoPictureBox = new System.Windows.Forms.PictureBox();
+            ((System.ComponentModel.ISupportInitialize)(this.m_logoPictureBox)).BeginInit();
             this.SuspendLayout();
             // 
             // m_okButton
@@ -43,26 +43,26 @@ namespace BradaVio.ScannerDataViewer
             this.m_okButton.Text = "OK";
             this.m_okButton.UseVisualStyleBackColor = true;
             // 
-            // label1
+            // m_aboutTextLabel
             // 
-            this.label1.BackColor = System.Drawing.SystemColors.Info;
-            this.label1.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.label1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.label1.Location = new System.Drawing.Point(61, 27);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(338, 50);
-            this.label1.TabIndex = 1;
-            this.label1.Text = "(about text)";
-            this.label1.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.m_aboutTextLabel.BackColor = System.Drawing.SystemColors.Info;
+            this.m_aboutTextLabel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.m_aboutTextLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.m_aboutTextLabel.Location = new System.Drawing.Point(61, 27);
+            this.m_aboutTextLabel.Name = "m_aboutTextLabel";
+            this.m_aboutTextLabel.Size = new System.Drawing.Size(338, 50);
+            this.m_aboutTextLabel.TabIndex = 1;
+            this.m_aboutTextLabel.Text = "(about text)";
+            this.m_aboutTextLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
-            // pictureBox1
+            // m_logoPictureBox
             // 
-            this.pictureBox1.Image = global::BradaVio.ScannerDataViewer.Properties.Resources.Viewer_Scanner_app;
-            this.pictureBox1.Location = new System.Drawing.Point(63, 29);
-            this.pictureBox1.Name = "pictureBox1";
-            this.pictureBox1.Size = new System.Drawing.Size(17, 18);
-            this.pictureBox1.TabIndex = 2;
-            this.pictureBox1.TabStop = false;
+            this.m_logoPictureBox.Image = global::BradaVio.ScannerDataViewer.Properties.Resources.Viewer_Scanner_app;
+            this.m_logoPictureBox.Location = new System.Drawing.Point(63, 29);
+            this.m_logoPictureBox.Name = "m_logoPictureBox";
+            this.m_logoPictureBox.Size = new System.Drawing.Size(17, 18);
+            this.m_logoPictureBox.TabIndex = 2;
+            this.m_logoPictureBox.TabStop = false;
             // 
             // AboutDialog
             // 
@@ -72,15 +72,15 @@ namespace BradaVio.ScannerDataViewer
             this.BackColor = System.Drawing.SystemColors.Info;
             this.ClientSize = new System.Drawing.Size(460, 132);
             this.ControlBox = false;
-            this.Controls.Add(this.pictureBox1);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.m_logoPictureBox);
+            this.Controls.Add(this.m_aboutTextLabel);
             this.Controls.Add(this.m_okButton);
             this.Name = "AboutDialog";
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "About BradaVio Connect™ Scanner DataViewer";
             this.Load += new System.EventHandler(this.AboutDialog_Load);
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.m_logoPictureBox)).EndInit();
             this.ResumeLayout(false);
 
         }
@@ -88,7 +88,7 @@ namespace BradaVio.ScannerDataViewer
         #endregion
 
         private System.Windows.Forms.Button m_okButton;
-        private System.Windows.Forms.Label label1;
-        private System.Windows.Forms.PictureBox pictureBox1;
+        private System.Windows.Forms.Label m_aboutTextLabel;
+        private System.Windows.Forms.PictureBox m_logoPictureBox;
     }
 }

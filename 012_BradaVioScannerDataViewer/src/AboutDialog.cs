@@ -31,7 +31,7 @@ namespace BradaVio.ScannerDataViewer
             // This is the file version resource of the running executable, not the assembly
             // version. It replaces the designer's placeholder text on every load.
             FileVersionInfo versionInfo = FileVersionInfo.GetVersionInfo(Application.ExecutablePath);
-            label1.Text = "BradaVio™ Scanner Data Viewer v. "
+            m_aboutTextLabel.Text = "BradaVio™ Scanner Data Viewer v. "
                 + versionInfo.FileVersion + '\n' + '\n'
                 + "© 2007 Dortatro Incorporated. All Rights Reserved.";
         }
