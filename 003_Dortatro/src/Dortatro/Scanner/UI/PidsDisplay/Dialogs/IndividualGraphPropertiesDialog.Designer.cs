@@ -23,8 +23,8 @@ namespace DortaTro.Scanner.UI.PidsDisplay.Dialogs
 		private CheckBox m_autoScaleCheckBox;
 		private Panel m_buttonPanel;
 		private GroupBox m_scalingGroupBox;
-		private Label label1;
-		private Label label2;
+		private Label m_minLabel;
+		private Label m_maxLabel;
 		private NumericEntryControl.NumericEntryControl m_minNumericEntryControl;
 		private NumericEntryControl.NumericEntryControl m_maxNumericEntryControl;
 
@@ -54,8 +54,8 @@ namespace DortaTro.Scanner.UI.PidsDisplay.Dialogs
             this.m_scalingGroupBox = new System.Windows.Forms.GroupBox();
             this.m_maxNumericEntryControl = new NumericEntryControl.NumericEntryControl();
             this.m_minNumericEntryControl = new NumericEntryControl.NumericEntryControl();
-            this.label2 = new System.Windows.Forms.Label();
-            this.label1 = new System.Windows.Forms.Label();
+            this.m_maxLabel = new System.Windows.Forms.Label();
+            this.m_minLabel = new System.Windows.Forms.Label();
             this.m_triggerOnCheckBox = new System.Windows.Forms.CheckBox();
             this.m_autoScaleCheckBox = new System.Windows.Forms.CheckBox();
             this.m_cancelButton = new System.Windows.Forms.Button();
@@ -94,8 +94,8 @@ namespace DortaTro.Scanner.UI.PidsDisplay.Dialogs
             this.m_scalingGroupBox.BackColor = System.Drawing.Color.Transparent;
             this.m_scalingGroupBox.Controls.Add(this.m_maxNumericEntryControl);
             this.m_scalingGroupBox.Controls.Add(this.m_minNumericEntryControl);
-            this.m_scalingGroupBox.Controls.Add(this.label2);
-            this.m_scalingGroupBox.Controls.Add(this.label1);
+            this.m_scalingGroupBox.Controls.Add(this.m_maxLabel);
+            this.m_scalingGroupBox.Controls.Add(this.m_minLabel);
             this.m_scalingGroupBox.Location = new System.Drawing.Point(29, 42);
             this.m_scalingGroupBox.Name = "m_scalingGroupBox";
             this.m_scalingGroupBox.Size = new System.Drawing.Size(293, 95);
@@ -119,23 +119,23 @@ namespace DortaTro.Scanner.UI.PidsDisplay.Dialogs
             this.m_minNumericEntryControl.TabIndex = 3;
             this.m_minNumericEntryControl.Value = 0D;
             // 
-            // label2
+            // m_maxLabel
             // 
-            this.label2.AutoSize = true;
-            this.label2.Location = new System.Drawing.Point(19, 19);
-            this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(27, 13);
-            this.label2.TabIndex = 3;
-            this.label2.Text = Resources.MaxLabelText;
+            this.m_maxLabel.AutoSize = true;
+            this.m_maxLabel.Location = new System.Drawing.Point(19, 19);
+            this.m_maxLabel.Name = "m_maxLabel";
+            this.m_maxLabel.Size = new System.Drawing.Size(27, 13);
+            this.m_maxLabel.TabIndex = 3;
+            this.m_maxLabel.Text = Resources.MaxLabelText;
             // 
-            // label1
+            // m_minLabel
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(19, 63);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(24, 13);
-            this.label1.TabIndex = 2;
-            this.label1.Text = Resources.MinLabelText;
+            this.m_minLabel.AutoSize = true;
+            this.m_minLabel.Location = new System.Drawing.Point(19, 63);
+            this.m_minLabel.Name = "m_minLabel";
+            this.m_minLabel.Size = new System.Drawing.Size(24, 13);
+            this.m_minLabel.TabIndex = 2;
+            this.m_minLabel.Text = Resources.MinLabelText;
             // 
             // m_triggerOnCheckBox
             // 
