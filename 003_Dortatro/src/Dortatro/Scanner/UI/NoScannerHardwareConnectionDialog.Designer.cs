@@ -30,7 +30,7 @@ namespace DortaTro.Scanner.UI
         {
             this.m_restartButton = new System.Windows.Forms.Button();
             this.m_abortButton = new System.Windows.Forms.Button();
-            this.label1 = new System.Windows.Forms.Label();
+            this.m_messageLabel = new System.Windows.Forms.Label();
             this.SuspendLayout();
             // 
             // m_restartButton
@@ -53,17 +53,17 @@ namespace DortaTro.Scanner.UI
             this.m_abortButton.Text = global::DortaTro.Scanner.Properties.Resources.Abort;
             this.m_abortButton.UseVisualStyleBackColor = true;
             // 
-            // label1
+            // m_messageLabel
             // 
-            this.label1.BackColor = System.Drawing.Color.Transparent;
-            this.label1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.label1.Location = new System.Drawing.Point(0, 0);
-            this.label1.Name = "label1";
-            this.label1.Padding = new System.Windows.Forms.Padding(40);
-            this.label1.Size = new System.Drawing.Size(382, 288);
-            this.label1.TabIndex = 2;
-            this.label1.Text = global::DortaTro.Scanner.Properties.Resources.UnableToCommunicateWithScannerDeviceClickRestart;
-            this.label1.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.m_messageLabel.BackColor = System.Drawing.Color.Transparent;
+            this.m_messageLabel.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.m_messageLabel.Location = new System.Drawing.Point(0, 0);
+            this.m_messageLabel.Name = "m_messageLabel";
+            this.m_messageLabel.Padding = new System.Windows.Forms.Padding(40);
+            this.m_messageLabel.Size = new System.Drawing.Size(382, 288);
+            this.m_messageLabel.TabIndex = 2;
+            this.m_messageLabel.Text = global::DortaTro.Scanner.Properties.Resources.UnableToCommunicateWithScannerDeviceClickRestart;
+            this.m_messageLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // NoScannerHardwareConnectionDialog
             // 
@@ -75,7 +75,7 @@ namespace DortaTro.Scanner.UI
             this.ControlBox = false;
             this.Controls.Add(this.m_abortButton);
             this.Controls.Add(this.m_restartButton);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.m_messageLabel);
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "NoScannerHardwareConnectionDialog";
@@ -89,6 +89,6 @@ namespace DortaTro.Scanner.UI
         private System.Windows.Forms.Button m_restartButton;
         private System.Windows.Forms.Button m_abortButton;
 
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label m_messageLabel;
     }
 }
