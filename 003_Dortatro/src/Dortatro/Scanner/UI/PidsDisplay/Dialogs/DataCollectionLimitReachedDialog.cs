@@ -95,7 +95,7 @@ namespace DortaTro.Scanner.UI.PidsDisplay.Dialogs
             m_saveButton = new System.Windows.Forms.Button();
             m_continueButton = new System.Windows.Forms.Button();
             m_reasonLabel = new System.Windows.Forms.Label();
-            label2 = new System.Windows.Forms.Label();
+            m_questionLabel = new System.Windows.Forms.Label();
             m_exitButton = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
@@ -142,15 +142,15 @@ namespace DortaTro.Scanner.UI.PidsDisplay.Dialogs
             m_reasonLabel.TabIndex = 3;
             m_reasonLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
-            // label2
+            // m_questionLabel
             // 
-            label2.AutoSize = true;
-            label2.BackColor = System.Drawing.Color.Transparent;
-            label2.Location = new System.Drawing.Point(116, 229);
-            label2.Name = "label2";
-            label2.Size = new System.Drawing.Size(314, 13);
-            label2.TabIndex = 4;
-            label2.Text = global::DortaTro.Scanner.Properties.Resources.DoYouWantToClearTheBufferSaveTheBufferExitOrContinue;
+            m_questionLabel.AutoSize = true;
+            m_questionLabel.BackColor = System.Drawing.Color.Transparent;
+            m_questionLabel.Location = new System.Drawing.Point(116, 229);
+            m_questionLabel.Name = "m_questionLabel";
+            m_questionLabel.Size = new System.Drawing.Size(314, 13);
+            m_questionLabel.TabIndex = 4;
+            m_questionLabel.Text = global::DortaTro.Scanner.Properties.Resources.DoYouWantToClearTheBufferSaveTheBufferExitOrContinue;
             // 
             // m_exitButton
             // 
@@ -176,7 +176,7 @@ namespace DortaTro.Scanner.UI.PidsDisplay.Dialogs
             ClientSize = new System.Drawing.Size(546, 366);
             ControlBox = false;
             Controls.Add(m_exitButton);
-            Controls.Add(label2);
+            Controls.Add(m_questionLabel);
             Controls.Add(m_reasonLabel);
             Controls.Add(m_continueButton);
             Controls.Add(m_saveButton);
@@ -196,7 +196,7 @@ namespace DortaTro.Scanner.UI.PidsDisplay.Dialogs
         private System.Windows.Forms.Button m_saveButton;
         private System.Windows.Forms.Button m_continueButton;
         private System.Windows.Forms.Label m_reasonLabel;
-        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.Label m_questionLabel;
         private System.Windows.Forms.Button m_exitButton;
     }
 }
