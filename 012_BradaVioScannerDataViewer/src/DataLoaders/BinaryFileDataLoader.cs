@@ -100,10 +100,10 @@ namespace BradaVio.ScannerDataViewer.DataLoaders
             if (m_bigEndian)
             {
                 // The first byte is the high byte: 0x01 0x02 gives 258, and 0xFF 0xFE wraps to -2.
-                Int16 a = m_reader.ReadByte();
-                a = (Int16)(a << 8);
-                a += m_reader.ReadByte();
-                return a;
+                Int16 value = m_reader.ReadByte();
+                value = (Int16)(value << 8);
+                value += m_reader.ReadByte();
+                return value;
             }
 
             return m_reader.ReadInt16();
@@ -114,14 +114,14 @@ namespace BradaVio.ScannerDataViewer.DataLoaders
             if (m_bigEndian)
             {
                 // The first byte is most significant: 0x00 0x00 0x01 0x00 gives 256.
-                Int32 a = m_reader.ReadByte();
-                a = (Int32)(a << 8);
-                a += m_reader.ReadByte();
-                a = (Int32)(a << 8);
-                a += m_reader.ReadByte();
-                a = (Int32)(a << 8);
-                a += m_reader.ReadByte();
-                return a;
+                Int32 value = m_reader.ReadByte();
+                value = (Int32)(value << 8);
+                value += m_reader.ReadByte();
+                value = (Int32)(value << 8);
+                value += m_reader.ReadByte();
+                value = (Int32)(value << 8);
+                value += m_reader.ReadByte();
+                return value;
             }
 
             return m_reader.ReadInt32();
