@@ -115,11 +115,11 @@ namespace BradaVio.ScannerDataViewer.DataLoaders
             {
                 // The first byte is most significant: 0x00 0x00 0x01 0x00 gives 256.
                 Int32 value = m_reader.ReadByte();
-                value = (Int32)(value << 8);
+                value = value << 8;
                 value += m_reader.ReadByte();
-                value = (Int32)(value << 8);
+                value = value << 8;
                 value += m_reader.ReadByte();
-                value = (Int32)(value << 8);
+                value = value << 8;
                 value += m_reader.ReadByte();
                 return value;
             }
