@@ -228,7 +228,7 @@ namespace BradaVio.ScannerDataViewer
                     // This cast relies on every list item coming from GetDataSourceFor in
                     // DataItemChooserDialog.Initialise.
                     int graphId = (dataSource as GraphDataSourceAdaptor).DataSourceId;
-                    GraphRenderer graphRenderer = new GraphRenderer((SimpleGraphProperties)DataDisplaySystem.GetGraphPropertiesFor(graphId), dataSource, Properties.Settings.Default.GraphPrintingFont);
+                    GraphRenderer graphRenderer = new GraphRenderer(DataDisplaySystem.GetGraphPropertiesFor(graphId), dataSource, Properties.Settings.Default.GraphPrintingFont);
                     currentPage.AddGraph(graphTitle, graphRenderer);
 
                     if (currentPage.GraphsOnPage == dlg.GraphsPerPage)
