@@ -49,7 +49,7 @@ namespace DortaTro.Scanner.Bridge.LegacyDisplay
             char[] text = new char[width];
             for (int i = 0; i < width; ++i)
             {
-                text[i] = (char)' ';
+                text[i] = ' ';
             }
             return text;
         }
