@@ -76,8 +76,7 @@ namespace DortaTro.Scanner.UI.PidsDisplay
             // so both fields are set before this call.
             base.Initialise();
 
-            // This is null when the workspace control does not implement IWin32Window.
-            this.dialogsParent = dataWorkspaceControl as IWin32Window;
+            this.dialogsParent = dataWorkspaceControl;
 
             dataWorkspaceControl.SetDataListViewItemCreator(this.CreateShopStreamDataTextListItem);
             this.dataItemWatcher = new DataItemWatcher(this.DataDisplaySystem, this.DataSource);
