@@ -98,7 +98,7 @@ namespace DortaTro.Scanner.UI
                 // With GWL_WNDPROC (-4), SetWindowLongW installs the new procedure and returns the
                 // previous one. Unhandled messages are forwarded to that previous procedure.
                 this.previousMainWindowProc = SetWindowLongW(
-                    (IntPtr)topWindowHandle,
+                    topWindowHandle,
                     GWL_WNDPROC,
                     this.currentMainWindowProc);
             }
