@@ -241,11 +241,18 @@ namespace Dortatro.Scope.Hardware.Obdelia
                 float reading = 0;
                 try
                 {
-                    ReadOnlyCollection<ObdeliaScale> scaleList = obdeliaSettings.GetScaleList(ObdeliaSettings.ObdeliaChannelId.ObdeliaChannelId_1);
+                    ReadOnlyCollection<ObdeliaScale> scaleList = obdeliaSettings.GetScaleList(channelIndex == 0 ? ObdeliaSettings.ObdeliaChannelId.ObdeliaChannelId_1 : ObdeliaSettings.ObdeliaChannelId.ObdeliaChannelId_2);
                     // The first zero check is taken on the scale at list position 3, which assumes
                     // the list holds at least four entries; a shorter list throws and ends in the
                     // catch with calibrated false.
-                    obdeliaSettings.ChannelSoftwareScale1 = scaleList[3].Value;
+                    if (channelIndex == 0)
+                    {
+                        obdeliaSettings.ChannelSoftwareScale1 = scaleList[3].Value;
+                    }
+                    else
+                    {
+                        obdeliaSettings.ChannelSoftwareScale2 = scaleList[3].Value;
+                    }
                     // Repeats until a pass succeeds or the technician answers No to the failure
                     // prompt, which is the only way out other than an exception.
                     while (!calibrated && !cancelled)
@@ -270,7 +277,14 @@ namespace Dortatro.Scope.Hardware.Obdelia
                                     // 0.
                                     if ((int)scaleList[scaleIndex].Scale >= 3 && (int)scaleList[scaleIndex].Scale <= 5)
                                     {
-                                        obdeliaSettings.ChannelSoftwareScale1 = scaleList[scaleIndex].Value;
+                                        if (channelIndex == 0)
+                                        {
+                                            obdeliaSettings.ChannelSoftwareScale1 = scaleList[scaleIndex].Value;
+                                        }
+                                        else
+                                        {
+                                            obdeliaSettings.ChannelSoftwareScale2 = scaleList[scaleIndex].Value;
+                                        }
                                         reading = ReadPressureVacuumVoltage(hardware, obdeliaSettings, channelIndex);
                                         if (Math.Abs(reading) <= m_maxPressureVacuumOffset)
                                         {
