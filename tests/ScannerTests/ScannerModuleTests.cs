@@ -18,6 +18,7 @@ using MenuItem = DortaTro.Scanner.Bridge.Menus.MenuItem;
 using DortaTro.Scanner.UI.PidsDisplay;
 using DortaTro.Scanner.UI.PidsDisplay.Dialogs;
 using DortaTro.Scanner.UI.PrintingAndImageSaving;
+using DortaTro.Scanner.Utilities;
 using DortaTro.XtFramework;
 using NUnit.Framework;
 using ShopStreamXt.HostServices;
@@ -106,6 +107,17 @@ namespace ScannerTests
                 Settings.Default.SamplesAfterTrigger = saved;
                 Settings.Default.Save();
             }
+        }
+
+        [Test]
+        public void ANameSortsBeforeTheSameNameWithANumber()
+        {
+            List<KeyValuePair<int, string>> names = new List<KeyValuePair<int, string>>
+            {
+                new KeyValuePair<int, string>(1, "O2 Sensor 10"), new KeyValuePair<int, string>(2, "O2 Sensor"), new KeyValuePair<int, string>(3, "O2 Sensor 2")
+            };
+            names.Sort(new KeyValueNaturalSortComparer());
+            CollectionAssert.AreEqual(new[] { "O2 Sensor", "O2 Sensor 2", "O2 Sensor 10" }, names.Select(n => n.Value));
         }
 
         private XtScannerControl module;

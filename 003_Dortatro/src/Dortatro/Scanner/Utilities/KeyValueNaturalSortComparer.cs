@@ -89,10 +89,10 @@ namespace DortaTro.Scanner.Utilities
 
             // Default compare
             if (rightSplit.Length > leftSplit.Length)
-                return 1;
+                return -1;
 
             if (leftSplit.Length > rightSplit.Length)
-                return -1;
+                return 1;
 
             // Strings must be equal
             return 0;
