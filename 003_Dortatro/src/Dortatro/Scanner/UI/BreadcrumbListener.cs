@@ -253,11 +253,9 @@ namespace DortaTro.Scanner.UI
 			{
 				string assemblyLocation = Path.GetDirectoryName(Application.ExecutablePath);
 				string dirName = Path.Combine(assemblyLocation, "log");
-				// Created before the try, so a failure here is not caught and reaches the event
-				// source.
-				Directory.CreateDirectory(dirName);
 				try
 				{
+					Directory.CreateDirectory(dirName);
 					// The name has minute resolution and a 12-hour clock with no AM/PM, so a run
 					// started at 02:05 and one at 14:05 on the same day map to the same file,
 					// which this overwrites.
