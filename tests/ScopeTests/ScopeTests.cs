@@ -408,5 +408,23 @@ namespace ScopeTests
                 Assert.DoesNotThrow(() => strip.ShowModelessCursorForm());
             }
         }
+
+        [Test]
+        public void FrameFileWithALongDescriptionReadsBack()
+        {
+            ScopeSettings settings;
+            ScopeHardwareSimulator simulator = RecordedSimulator(out settings);
+            ScopeData writer = new ScopeData();
+            writer.ScopeDataPlayback = simulator;
+            string file = Path.Combine(m_dir, "long-description.vss");
+            // 500 characters, as many as the description box takes; each '&' is saved as "&amp;".
+            string description = string.Concat(System.Linq.Enumerable.Repeat("R&D ", 125));
+            Assert.IsTrue(writer.WriteSingleFrameData(file, "2012", "Make", "Model", description, settings));
+
+            ScopeData reader = new ScopeData();
+            Assert.IsNotNull(reader.ReadSingleFrameData(file));
+            StringAssert.EndsWith("</Vehicle>@@", reader.ReadHeader(file));
+            simulator.StopUpdateThread();
+        }
     }
 }

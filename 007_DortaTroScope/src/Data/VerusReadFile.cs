@@ -36,7 +36,7 @@ namespace Dortatro.Scope.Data
         #region Protected methods
         /// <summary>
         /// Returns the header length including the trailing "@@", or 0 when no "@@" occurs in the
-        /// first 1000 bytes. The buffer is resized and filled only when the marker is found;
+        /// stream. The buffer is resized and filled only when the marker is found;
         /// otherwise it is left as passed in.
         /// </summary>
         protected int ReadHeader(System.IO.Stream stream, ref byte[] buffer)
@@ -48,7 +48,7 @@ namespace Dortatro.Scope.Data
             int bytesRead = stream.Read(headerTemp, 0, 1000);
 
             //Parse the header up to the "@@" characters, store length, and set stream position after them
-            for (int x = 0; x < headerTemp.Length; x++)
+            for (int x = 0; x + 1 < bytesRead; x++)
             {
                 // 0x40 is '@', so this matches the two-byte "@@" end-of-header marker.
                 if (headerTemp[x] == 0x40 && headerTemp[x + 1] == 0x40)
@@ -57,6 +57,12 @@ namespace Dortatro.Scope.Data
                     // header text plus both '@' bytes.
                     headerLen = x + 2; //we account for all bytes here
                     break;
+                }
+                // A longer header (a long description) has no marker yet: read on, doubling the buffer
+                if (x + 2 == bytesRead)
+                {
+                    Array.Resize<byte>(ref headerTemp, bytesRead * 2);
+                    bytesRead += stream.Read(headerTemp, bytesRead, bytesRead);
                 }
             }
 

@@ -33,8 +33,7 @@ namespace Dortatro.Scope.Data
         const string DESCRIPTION_OPEN = "<Description>";
         const string DESCRIPTION_CLOSE = "</Description>";
         /// <summary>
-        /// The reader searches only the first 1000 bytes for these two '@' bytes, so the whole
-        /// header including "@@" must fit within that limit.
+        /// The reader takes the first two '@' bytes in a row as the end of the header.
         /// </summary>
         const string END_HEADER = "@@";
         /// <summary>
