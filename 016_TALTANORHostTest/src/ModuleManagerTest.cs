@@ -44,8 +44,8 @@ namespace TALTANOR.Host.Test
         public void LoadModulesFromConfigWithCommentedModuleTest()
         {
             XmlDocument doc = new XmlDocument();
-            // The document loaded here is only checked for its XtModules section; the expected
-            // count below is hard-coded rather than read from it.
+            // The document loaded here is checked for its XtModules section and is the manager's
+            // configuration; the expected count below is hard-coded rather than read from it.
             doc.Load("config files\\module_manager_test1.config");
 
             XmlNode node = doc.SelectSingleNode("configuration/XtFramework/XtModules");
@@ -57,13 +57,25 @@ namespace TALTANOR.Host.Test
             int modules = 2;
             int commentedModules = 1;
 
-            XtServiceBroker broker = new XtServiceBroker();
-            broker.Initialize(null);
+            // The manager reads the running program's configuration, so it runs in a domain whose
+            // configuration is the document loaded above.
+            AppDomainSetup setup = new AppDomainSetup();
+            setup.ApplicationBase = TestContext.CurrentContext.TestDirectory;
+            setup.ConfigurationFile = new Uri(doc.BaseURI).LocalPath;
+            AppDomain domain = AppDomain.CreateDomain("ModuleManagerTest", null, setup);
+            domain.DoCallBack(delegate
+            {
+                XtServiceBroker broker = new XtServiceBroker();
+                broker.Initialize(null);
 
-            ModuleManager manager = new ModuleManager();
-            manager.Initialize(broker);
+                ModuleManager manager = new ModuleManager();
+                manager.Initialize(broker);
+                AppDomain.CurrentDomain.SetData("Count", manager.Count);
+            });
+            int count = (int)domain.GetData("Count");
+            AppDomain.Unload(domain);
 
-            Assert.AreEqual(modules - commentedModules, manager.Count,
+            Assert.AreEqual(modules - commentedModules, count,
                 "Failed to initialise shopstream connect modules from configuration");
         }
 
@@ -71,8 +83,8 @@ namespace TALTANOR.Host.Test
         public void LoadModulesFromConfigWithMissingModuleTest()
         {
             XmlDocument doc = new XmlDocument();
-            // Loaded only to check that the section exists; the manager below does not receive
-            // this document.
+            // Loaded to check that the section exists; the manager below runs with this document as
+            // its configuration.
             doc.Load("config files\\module_manager_test2.config");
 
             XmlNode node = doc.SelectSingleNode("configuration/XtFramework/XtModules");
@@ -84,13 +96,25 @@ namespace TALTANOR.Host.Test
             int modules = 2;
             int commentedModules = 1;
 
-            XtServiceBroker broker = new XtServiceBroker();
-            broker.Initialize(null);
+            // The manager reads the running program's configuration, so it runs in a domain whose
+            // configuration is the document loaded above.
+            AppDomainSetup setup = new AppDomainSetup();
+            setup.ApplicationBase = TestContext.CurrentContext.TestDirectory;
+            setup.ConfigurationFile = new Uri(doc.BaseURI).LocalPath;
+            AppDomain domain = AppDomain.CreateDomain("ModuleManagerTest", null, setup);
+            domain.DoCallBack(delegate
+            {
+                XtServiceBroker broker = new XtServiceBroker();
+                broker.Initialize(null);
 
-            ModuleManager manager = new ModuleManager();
-            manager.Initialize(broker);
+                ModuleManager manager = new ModuleManager();
+                manager.Initialize(broker);
+                AppDomain.CurrentDomain.SetData("Count", manager.Count);
+            });
+            int count = (int)domain.GetData("Count");
+            AppDomain.Unload(domain);
 
-            Assert.AreEqual(modules - commentedModules, manager.Count,
+            Assert.AreEqual(modules - commentedModules, count,
                 "Failed to initialise shopstream connect modules from configuration");
         }
     }
