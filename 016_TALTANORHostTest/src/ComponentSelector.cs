@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data;
 using System.IO;
 using System.Reflection;
@@ -30,8 +31,8 @@ namespace TALTANOR.Host.Test
     {
       InitializeComponent();
 
-      m_modules                 = new List<Type>();
-      m_serviceProviders        = new List<Type>();
+      m_modules                 = new BindingList<Type>();
+      m_serviceProviders        = new BindingList<Type>();
 
       m_selectedModules         = new List<Type>();
       m_selectedServiceProviders= new List<Type>();
@@ -236,7 +237,7 @@ namespace TALTANOR.Host.Test
     {
       foreach (object selected in clbModules.CheckedItems)
       {
-        // The items are Type instances, because the lists are bound to List<Type>.
+        // The items are Type instances, because the lists are bound to lists of Type.
         m_selectedModules.Add(selected as Type);
       }
 
