@@ -196,12 +196,18 @@ namespace TALTANOR.Host.Test
 
     private void AddModule(Type assemblyType)
     {
-      m_modules.Add(assemblyType);
+      if (!m_modules.Contains(assemblyType))
+      {
+        m_modules.Add(assemblyType);
+      }
     }
 
     private void AddServiceProvider(Type assemblyType)
     {
-      m_serviceProviders.Add(assemblyType);
+      if (!m_serviceProviders.Contains(assemblyType))
+      {
+        m_serviceProviders.Add(assemblyType);
+      }
     }
 
     private Type[] GetServices(Type providerType)

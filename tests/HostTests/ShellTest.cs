@@ -110,5 +110,11 @@ namespace TALTANOR.Host.Test
         {
             CollectionAssert.AreEqual(new[] { "TestModule" }, ModulesAfterARescan(false));
         }
+
+        [Test]
+        public void SelectorListsEachModuleOnceAfterARescan()
+        {
+            CollectionAssert.AreEqual(new[] { "TestModule" }, ModulesAfterARescan(true));
+        }
     }
 }
