@@ -169,9 +169,10 @@ namespace TALTANOR.Update
         /// <param name="o">The arguments passed by the event.</param>
         private void NetTunnelChanged(object e, EventArgs o)
         {
-            // Losing connectivity cancels any running download. VerifyConnection may show the
-            // one-time message box from this network-change callback.
-            if (!this.VerifyConnection())
+            // Losing connectivity cancels any running download. This callback runs on a pool
+            // thread, where VerifyConnection would prompt and always return true, so only the
+            // network interfaces are checked here.
+            if (!NetworkInterfacesDownloadWiFiConnectivityTest())
             {
                 this.CancelDownload();
             }
