@@ -361,15 +361,15 @@ namespace TALTANOR.Update
 				}
 				return;
 			}
-			// Pre-install scripts run before the package contents overwrite the drive root.
-			PackageScripts scripts = new PackageScripts(mWorkFolder);
-			if (scripts.HasScript(PackageScripts.ScriptStage.PreInstall))
-			{
-				scripts.RunScript(PackageScripts.ScriptStage.PreInstall, m_device.DriveLetter);
-			}
 			string packageTempFolder = Path.Combine(mWorkFolder, "..\\packageTemp");
 			try
 			{
+				// Pre-install scripts run before the package contents overwrite the drive root.
+				PackageScripts scripts = new PackageScripts(mWorkFolder);
+				if (scripts.HasScript(PackageScripts.ScriptStage.PreInstall))
+				{
+					scripts.RunScript(PackageScripts.ScriptStage.PreInstall, m_device.DriveLetter);
+				}
 				ZipLibrary.ArchiveProgressChanged += OnArchiveProgressChanged;
 				FileSystemHelper.CopyProgressChanged += OnCopyProgressChanged;
 				string packageFile = Path.Combine(mWorkFolder, "package.zip");

@@ -66,5 +66,14 @@ namespace UpdateTests
             Assert.IsFalse(File.Exists(Path.Combine(device, "Scanner", "a.old")));
             Assert.IsTrue(File.Exists(Path.Combine(device, "Scanner", "b.old")));
         }
+
+        [Test]
+        public void Script_ReportsACopyThatFails()
+        {
+            File.WriteAllLines(Path.Combine(package, "maintenance.txt"), new[] {
+                "COPY " + At(Path.Combine(package, "extra.txt")) + " " + At(Path.Combine(device, "Missing", "extra.txt")) });
+
+            Assert.Catch(() => new PackageScripts(package).RunScript(PackageScripts.ScriptStage.PreInstall, device));
+        }
     }
 }

@@ -75,8 +75,8 @@ namespace TALTANOR.Update.Scripting
 			{
 				return;
 			}
-			// The first exception from a file or attribute command ends the whole run, and the
-			// remaining lines are skipped.
+			// The first exception from a file or attribute command ends the whole run, the
+			// remaining lines are skipped, and the exception is passed on to the caller.
 			try
 			{
 				foreach (string text in list)
@@ -103,6 +103,7 @@ namespace TALTANOR.Update.Scripting
 			catch (Exception ex)
 			{
 				string message = ex.Message;
+				throw;
 			}
 		}
 

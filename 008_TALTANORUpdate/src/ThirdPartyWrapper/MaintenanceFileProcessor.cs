@@ -109,7 +109,8 @@ namespace TALTANOR.Update.ThirdPartyWrapper
 				{
 					// Every '@' becomes the first character of the drive letter, so "DEL
 					// @:\temp\a.txt" with drive "E:" targets "E:\temp\a.txt". An empty driveLetter
-					// throws here, and the catch below then abandons all remaining instructions.
+					// throws here, and the catch below then abandons all remaining instructions
+					// and passes the error on to the caller.
 					string instruction = i.Replace('@', driveLetter[0]);
 
 					// MKD is tested before MD, and any line starting with DEL, MKD or MD goes to
@@ -133,6 +134,7 @@ namespace TALTANOR.Update.ThirdPartyWrapper
 			}
 			catch
 			{
+				throw;
 			}
 		}
 
