@@ -426,5 +426,32 @@ namespace ScopeTests
             StringAssert.EndsWith("</Vehicle>@@", reader.ReadHeader(file));
             simulator.StopUpdateThread();
         }
+
+        [Test]
+        public void RasterSpacingBarOfTraceTwoUsesItsOwnFullScale()
+        {
+            ScopeSettings settings;
+            RecordedSimulator(out settings, ScopeType.ScopeType_IgnitionScope).StopUpdateThread();
+            settings.Sweep = new Sweep(Sweep.SweepType.Ignition_Raster_5ms);
+            foreach (TraceScale scale in settings.Traces[1].Probe.Scales)
+            {
+                if (scale.FullScaleValue != settings.Traces[0].Scale.FullScaleValue)
+                {
+                    settings.Traces[1].Scale = scale;
+                    break;
+                }
+            }
+            // Half of trace 2's own full scale puts its bar halfway up.
+            settings.Traces[1].RasterSpacing.Value = settings.Traces[1].Scale.FullScaleValue / 2;
+
+            using (TraceForm form = new TraceForm(true, ScopeHardwareType.ScopeHardwareType_Simulator))
+            {
+                form.ColorSettings = new ColorSettingsFactory(ScopeHardwareType.ScopeHardwareType_Simulator).GetColorSettings(ColorScheme.DefaultStandard);
+                form.GraphSize = new System.Drawing.Size(400, 400);
+                form.ScopeSettings = settings;
+
+                Assert.AreEqual(200, ((PercentageScrollBar)form.Controls.Find("trace2RasterSpacingScrollBar", true)[0]).Value);
+            }
+        }
     }
 }

@@ -274,10 +274,10 @@ namespace Dortatro.Scope.Presentation.Scope.Trace
                                     trace2ZeroLineScrollBar.Maximum = graphSize.Height;
                                     if ((scopeSettings.ScopeType == ScopeType.ScopeType_IgnitionScope) && (scopeSettings.Sweep.IsIgnitionRasterSweep()))
                                     {
-                                        // Raster spacing for traces 2 to 4 takes its full scale
-                                        // from the first trace, Traces[0], not from its own trace;
-                                        // the zero line bar just above uses its own trace.
-                                        trace2RasterSpacingScrollBar.FullScaleValue = scopeSettings.Traces[0].Scale.FullScaleValue;
+                                        // Raster spacing is in the trace's own units, so the bar
+                                        // takes its full scale from its own trace, as the zero
+                                        // line bar just above does.
+                                        trace2RasterSpacingScrollBar.FullScaleValue = scopeSettings.Traces[1].Scale.FullScaleValue;
                                         trace2RasterSpacingScrollBar.Minimum = 0;
                                         trace2RasterSpacingScrollBar.ActualMaximum = graphSize.Height;
                                         trace2RasterSpacingScrollBar.Maximum = graphSize.Height;
@@ -292,7 +292,7 @@ namespace Dortatro.Scope.Presentation.Scope.Trace
                                     trace3ZeroLineScrollBar.Maximum = graphSize.Height;
                                     if ((scopeSettings.ScopeType == ScopeType.ScopeType_IgnitionScope) && (scopeSettings.Sweep.IsIgnitionRasterSweep()))
                                     {
-                                        trace3RasterSpacingScrollBar.FullScaleValue = scopeSettings.Traces[0].Scale.FullScaleValue;
+                                        trace3RasterSpacingScrollBar.FullScaleValue = scopeSettings.Traces[2].Scale.FullScaleValue;
                                         trace3RasterSpacingScrollBar.Minimum = 0;
                                         trace3RasterSpacingScrollBar.ActualMaximum = graphSize.Height;
                                         trace3RasterSpacingScrollBar.Maximum = graphSize.Height;
@@ -307,7 +307,7 @@ namespace Dortatro.Scope.Presentation.Scope.Trace
                                     trace4ZeroLineScrollBar.Maximum = graphSize.Height;
                                     if ((scopeSettings.ScopeType == ScopeType.ScopeType_IgnitionScope) && (scopeSettings.Sweep.IsIgnitionRasterSweep()))
                                     {
-                                        trace4RasterSpacingScrollBar.FullScaleValue = scopeSettings.Traces[0].Scale.FullScaleValue;
+                                        trace4RasterSpacingScrollBar.FullScaleValue = scopeSettings.Traces[3].Scale.FullScaleValue;
                                         trace4RasterSpacingScrollBar.Minimum = 0;
                                         trace4RasterSpacingScrollBar.ActualMaximum = graphSize.Height;
                                         trace4RasterSpacingScrollBar.Maximum = graphSize.Height;
