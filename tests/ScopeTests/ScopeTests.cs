@@ -453,5 +453,44 @@ namespace ScopeTests
                 Assert.AreEqual(200, ((PercentageScrollBar)form.Controls.Find("trace2RasterSpacingScrollBar", true)[0]).Value);
             }
         }
+
+        /// <summary>
+        /// Settings commands that only record the names of the calls made.
+        /// </summary>
+        private class SettingsCommandsRecorder : System.Runtime.Remoting.Proxies.RealProxy
+        {
+            public readonly System.Collections.Generic.List<string> Calls = new System.Collections.Generic.List<string>();
+
+            public SettingsCommandsRecorder() : base(typeof(Dortatro.Scope.Business.Interfaces.IScopeBusinessSettingsCommands)) { }
+
+            public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage msg)
+            {
+                System.Runtime.Remoting.Messaging.IMethodCallMessage call = (System.Runtime.Remoting.Messaging.IMethodCallMessage)msg;
+                Calls.Add(call.MethodName);
+                return new System.Runtime.Remoting.Messaging.ReturnMessage(null, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        [Test]
+        public void IgnitionTriggerLevelBarRaisedWithItsUpArrowSendsTheLevel()
+        {
+            ScopeSettings settings;
+            RecordedSimulator(out settings, ScopeType.ScopeType_IgnitionScope).StopUpdateThread();
+            SettingsCommandsRecorder commands = new SettingsCommandsRecorder();
+
+            using (TriggerFormIS form = new TriggerFormIS(true))
+            {
+                form.SettingsCommands = (Dortatro.Scope.Business.Interfaces.IScopeBusinessSettingsCommands)commands.GetTransparentProxy();
+                form.GraphSize = new System.Drawing.Size(400, 400);
+                form.ScopeSettings = settings;
+                PercentageScrollBar bar = (PercentageScrollBar)form.Controls.Find("levelScrollBar", true)[0];
+
+                // The user clicks the bar's up arrow.
+                typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(bar, new object[] { new MouseEventArgs(MouseButtons.Left, 1, bar.ArrowUpArea.X + 1, bar.ArrowUpArea.Y + 1, 0) });
+
+                Assert.Contains("SetTriggerLevel", commands.Calls);
+            }
+        }
     }
 }

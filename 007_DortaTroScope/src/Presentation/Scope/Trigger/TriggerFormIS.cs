@@ -114,10 +114,10 @@ namespace Dortatro.Scope.Presentation.Scope.Trigger
                             tempLevel = -tempLevel;
                         }
 
-                        // Only Decrement and SmallDecrement actions send a level to the
+                        // Only Decrement and Increment actions send a level to the
                         // instrument; any other action type leaves the level unchanged.
                         if (scrollbar.ActionType == PercentageScrollBar.ChangeType.Decrement
-                            || scrollbar.ActionType == PercentageScrollBar.ChangeType.Decrement)
+                            || scrollbar.ActionType == PercentageScrollBar.ChangeType.Increment)
                         {
                             MoveTriggerLevel(tempLevel);
                         }
