@@ -492,5 +492,42 @@ namespace ScopeTests
                 Assert.Contains("SetTriggerLevel", commands.Calls);
             }
         }
+
+        [Test]
+        public void DeactivatingTheModuleKeepsTheCursorDialogOpen()
+        {
+            ScopeSettings settings;
+            RecordedSimulator(out settings).StopUpdateThread();
+            bool shownAfterReactivation = false;
+
+            using (SettingsToolStrip strip = new SettingsToolStrip())
+            using (System.Windows.Forms.Timer host = new System.Windows.Forms.Timer())
+            {
+                strip.ScopeSettings = settings;
+                // As ScopeControl.ScopeController_OnActivationStatusChange does while the dialog is shown.
+                int tick = 0;
+                host.Interval = 200;
+                host.Tick += (sender, e) =>
+                {
+                    if (++tick == 1)
+                    {
+                        strip.ActivationStatusChange(false);
+                        return;
+                    }
+                    host.Stop();
+                    strip.ActivationStatusChange(true);
+                    foreach (Form form in Application.OpenForms)
+                    {
+                        shownAfterReactivation |= form is Dortatro.Scope.Presentation.Scope.Cursor.CursorForm && form.Visible;
+                    }
+                    strip.RemoveModelessCursorForm();
+                };
+                host.Start();
+
+                strip.ShowModelessCursorForm();
+            }
+
+            Assert.IsTrue(shownAfterReactivation);
+        }
     }
 }

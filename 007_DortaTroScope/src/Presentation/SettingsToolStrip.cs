@@ -348,8 +348,9 @@ namespace Dortatro.Scope.Presentation
         public void ActivationStatusChange(bool isActivated)
         {
             // Hides the form without disposing it, so it comes back with its state intact when
-            // reactivated.
-            if (this.cursorForm != null && !this.cursorForm.Disposed)
+            // reactivated. A modal form is left shown: hiding it would end its ShowDialog, and
+            // ShowModelessCursorForm would then dispose it.
+            if (this.cursorForm != null && !this.cursorForm.Disposed && !this.cursorForm.Modal)
             {
                 this.cursorForm.Visible = isActivated ? true : false;
             }
