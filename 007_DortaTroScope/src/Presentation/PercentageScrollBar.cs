@@ -94,10 +94,8 @@ namespace Dortatro.Scope.Presentation
                         }
                         else
                         {
-                            // Unlike PercentageHScrollBar, the no-move case here returns the
-                            // absolute position rather than 0. Example: Value 20 with a scale of 2
-                            // gives 40.
-                            currentScrollBarValue = (this.Value * (fullScaleValue / actualMaximum));
+                            // There was no movement, so the result stays 0, as in
+                            // PercentageHScrollBar.
                             actionType = ChangeType.None;
                         }
                     }                    
