@@ -57,25 +57,7 @@ namespace TALTANOR.Host.Test
             int modules = 2;
             int commentedModules = 1;
 
-            // The manager reads the running program's configuration, so it runs in a domain whose
-            // configuration is the document loaded above.
-            AppDomainSetup setup = new AppDomainSetup();
-            setup.ApplicationBase = TestContext.CurrentContext.TestDirectory;
-            setup.ConfigurationFile = new Uri(doc.BaseURI).LocalPath;
-            AppDomain domain = AppDomain.CreateDomain("ModuleManagerTest", null, setup);
-            domain.DoCallBack(delegate
-            {
-                XtServiceBroker broker = new XtServiceBroker();
-                broker.Initialize(null);
-
-                ModuleManager manager = new ModuleManager();
-                manager.Initialize(broker);
-                AppDomain.CurrentDomain.SetData("Count", manager.Count);
-            });
-            int count = (int)domain.GetData("Count");
-            AppDomain.Unload(domain);
-
-            Assert.AreEqual(modules - commentedModules, count,
+            Assert.AreEqual(modules - commentedModules, CountModulesLoadedWith(doc),
                 "Failed to initialise shopstream connect modules from configuration");
         }
 
@@ -96,8 +78,16 @@ namespace TALTANOR.Host.Test
             int modules = 2;
             int commentedModules = 1;
 
-            // The manager reads the running program's configuration, so it runs in a domain whose
-            // configuration is the document loaded above.
+            Assert.AreEqual(modules - commentedModules, CountModulesLoadedWith(doc),
+                "Failed to initialise shopstream connect modules from configuration");
+        }
+
+        /// <summary>
+        /// The manager reads the running program's configuration, so it runs in a domain whose
+        /// configuration is the given document; returns how many modules it loaded.
+        /// </summary>
+        private static int CountModulesLoadedWith(XmlDocument doc)
+        {
             AppDomainSetup setup = new AppDomainSetup();
             setup.ApplicationBase = TestContext.CurrentContext.TestDirectory;
             setup.ConfigurationFile = new Uri(doc.BaseURI).LocalPath;
@@ -113,9 +103,7 @@ namespace TALTANOR.Host.Test
             });
             int count = (int)domain.GetData("Count");
             AppDomain.Unload(domain);
-
-            Assert.AreEqual(modules - commentedModules, count,
-                "Failed to initialise shopstream connect modules from configuration");
+            return count;
         }
     }
 }
